@@ -1,0 +1,10 @@
+namespace CommonLibrary;
+
+/// <summary>
+/// Normal tenpins or duckpins. It decides which scoring rules apply.
+/// </summary>
+public enum GameType
+{
+    Normal,
+    Duckpins,
+}

@@ -1,0 +1,12 @@
+namespace CommonLibrary;
+
+/// <summary>
+/// The ball currently being rolled. NoRoll means none yet.
+/// </summary>
+public enum RollNum
+{
+    NoRoll,
+    FirstRoll,
+    SecondRoll,
+    ThirdRoll
+}

@@ -1,0 +1,7 @@
+namespace FrontDesk
+{
+    /// <summary>
+    /// Handler signature for events that pass ButtonClickEventArgs.
+    /// </summary>
+    public delegate void ButtonClickEvent(object sender, ButtonClickEventArgs e);
+}

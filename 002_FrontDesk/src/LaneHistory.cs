@@ -1,0 +1,150 @@
+using FrontDesk.Models;
+using Newtonsoft.Json;
+using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace FrontDesk
+{
+	/// <summary>
+	/// Per-lane game history kept as one JSON file per game id in ./History/&lt;lane number&gt;,
+	/// keeping at most about ten files.
+	/// </summary>
+	public class LaneHistory
+	{
+		public List<GameHistory> History { get; private set; } = new List<GameHistory>();
+		public GameHistory CurrentGame { get; private set; }
+		public int LaneNumber { get; set; }
+		int _lastPlayedFrames = 0;
+
+		public LaneHistory(int laneNumber)
+		{
+			// The constructor takes the zero-based index; LaneNumber is one-based and names the
+			// folder.
+			LaneNumber = laneNumber + 1;
+			DeleteOldGames();
+			LoadFromFile();
+		}
+
+		private void DeleteOldGames()
+		{
+			string path = $"./History/{LaneNumber}";
+			if (!Directory.Exists(path))
+				return;
+
+			List<string> files = new List<string>();
+
+			files.AddRange(Directory.GetFiles(path, "*.game"));
+			// Sorting is by file name, i.e. by game id text, so "oldest" means lowest name; with
+			// 13 files the first 3 are deleted.
+			files.Sort();
+			if (files.Count > 10)
+			{
+				int countToLeave = files.Count - 10;
+				for (int i = 0; i < countToLeave; i++)
+				{
+					File.Delete(files[i]);
+				}
+			}
+		}
+
+		public void LaneClosed()
+		{
+			_lastPlayedFrames = 0; //lane closed so restart this value
+		}
+
+		public void Update(NetworkGameInfo ngi,string rawNetworkGameInfo)
+		{
+			// Saves only when the played frame count changes, so identical polls do not rewrite
+			// the file.
+			if (ngi.TotalPlayedFrames == _lastPlayedFrames)
+			{
+				return;
+			}
+
+			_lastPlayedFrames = ngi.TotalPlayedFrames;
+
+			if (CurrentGame==null)
+			{
+				CurrentGame = new GameHistory();
+			}
+			CurrentGame.GameInfo = ngi;
+			CurrentGame.DateOfGame = DateTime.Now;
+			CurrentGame.RawGameInfo = rawNetworkGameInfo;
+
+			// The same GameHistory object is reused across games, so a new game id adds it again
+			// while earlier entries point to the same instance.
+			if (History.Any(h => h.GameInfo.NetworkOpenGame.GameId == CurrentGame.GameInfo.NetworkOpenGame.GameId) == false)
+			{
+				History.Add(CurrentGame);
+			}
+
+			SaveToFile();
+		}
+
+		public void LoadFromFile()
+		{
+			History = new List<GameHistory>();
+			string path = $"./History/{LaneNumber}";
+			if (!Directory.Exists(path))
+				return;
+
+			List<string> files = new List<string>();
+
+			files.AddRange(Directory.GetFiles(path, "*.game"));
+			files.Sort();
+
+			foreach (string file in files)
+			{
+				try
+				{
+					GameHistory gh = JsonConvert.DeserializeObject<GameHistory>(File.ReadAllText(file));
+					// Games with no frames played are skipped on load.
+					if (gh.GameInfo.TotalPlayedFrames == 0)
+						continue;
+					History.Add(gh);
+				}
+				catch { }
+			}
+		}
+
+		/// <summary>
+		/// Prefers the game tracked in this session, otherwise the last loaded file in name order;
+		/// null when there is none.
+		/// </summary>
+		public GameHistory LastGame 
+		{ 
+			get 
+			{
+				if (CurrentGame!=null)
+					return CurrentGame;
+
+				if (History.Count > 0)
+					return History[History.Count - 1];
+
+				return null;
+			} 
+		}
+
+		private void SaveToFile()
+		{
+			string path = "./History";
+			if (!Directory.Exists(path))
+			{
+				Directory.CreateDirectory(path);
+			}
+
+			path = $"./History/{LaneNumber}";
+			if (!Directory.Exists(path))
+			{
+				Directory.CreateDirectory(path);
+			}
+
+			string raw = JsonConvert.SerializeObject(this.CurrentGame, Formatting.Indented);
+			File.WriteAllText($"{path}/{CurrentGame.GameInfo.NetworkOpenGame.GameId}.game", raw);
+		}
+
+	}
+}

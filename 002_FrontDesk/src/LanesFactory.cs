@@ -1,0 +1,85 @@
+using CommonLibrary;
+using FrontDesk.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace FrontDesk
+{
+	public class LanesFactory
+	{
+		#region Singleton
+
+		private static LanesFactory _instance;
+
+		public static LanesFactory Instance
+		{
+			get
+			{
+				if (_instance==null)
+				{
+					_instance = new LanesFactory();
+				}
+
+				return _instance;
+			}
+		}
+
+
+		/// <summary>
+		/// Builds one Lane per configured lane in settings order, so list index equals Lane.Index;
+		/// each starts disconnected.
+		/// </summary>
+		private LanesFactory()
+		{
+			OperatorSettings os = OperatorSettingsManager.Instance.Settings;
+
+			for (int i = 0; i < os.Lanes.Count; i++)
+			{
+				Lane lane = new Lane(os.Lanes[i])
+				{
+					Index = i,
+
+					Status = new LaneStatus()
+					{
+						Index = i,
+                        IsLeague = false,
+                        IsLimitedByGame = false,
+						ViewNumber = i + 1,
+						LimitValue = 0,
+						Status = LaneStatusEnum.Dis
+					},
+
+					History = new LaneHistory(i)
+				};
+				
+				_lanes.Add(lane);
+			}
+		}
+
+		#endregion
+
+		private List<Lane> _lanes = new List<Lane>();
+
+		public void Close()
+		{
+
+		}
+
+		public int NumberOfLanes { get { return _lanes.Count; } }
+
+		/// <summary>
+		/// Zero based number
+		/// </summary>
+		/// <param name="laneNumber"></param>
+		/// <returns></returns>
+		public Lane GetLane(int laneNumber)
+		{
+			if (laneNumber>= _lanes.Count)
+			{
+				return null;
+			}
+			return _lanes[laneNumber];
+		}
+	}
+}
