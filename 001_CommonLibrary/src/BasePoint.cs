@@ -200,12 +200,13 @@ namespace CommonLibrary
                     return false;
                 }
 
-                if (BallNum == 2 && P1 + P2 == 10)
+                if (BallNum == 2 && P1 != 10 && P1 + P2 == 10)
                 {
                     return true;
                 }
 
-                if (BallNum == 0 && P2 + P3 == 10)
+                // Ball three shares a rack with ball two only after a ball-one strike.
+                if (BallNum == 0 && P1 == 10 && P2 != 10 && P2 + P3 == 10)
                 {
                     return true;
                 }

@@ -22,7 +22,7 @@ namespace CommonLibrary
         public bool Load()
         {
             // The file sits one folder above the executable's directory, not beside it.
-            string file = AppDomain.CurrentDomain.BaseDirectory + @"../BasicSettings.txt";
+            string file = AppDomain.CurrentDomain.BaseDirectory + @"/../BasicSettings.txt";
 
             if (File.Exists(file))
             {

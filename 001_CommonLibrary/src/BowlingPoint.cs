@@ -684,8 +684,12 @@ namespace CommonLibrary
                         }
                         else
                         {
-                            // After a spare or a ball-two strike, ball three has a fresh rack and
-                            // p is used as it is, with no no-tap conversion on this path.
+                            // After a spare, ball three has a fresh rack, so no-tap applies as on
+                            // ball one.
+                            if ((StrikeMode == StrikeMode.NoTap9 && p >= 9) || (this.StrikeMode == StrikeMode.NoTap8 && p >= 8))
+                            {
+                                p = 10;
+                            }
                             P3 = p;
                         }
                         B3Pins = string.Copy(pins);

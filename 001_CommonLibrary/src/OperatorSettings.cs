@@ -34,6 +34,7 @@ public class OperatorSettings
     public bool EnableAnnouncement { get; set; }
     public AutoExtend AutoExtend { get; set; }
     public bool UseSsh { get; set; }
+    public ReceiptPrint ReceiptPrint { get; set; }
 }
 
 public class OperatorSettingsManager

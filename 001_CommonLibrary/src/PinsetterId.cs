@@ -8,6 +8,7 @@ public enum PinsetterId
     UNKNOWN = 0,
     BRUNSWICK_GS98 = 1,
     BALL_BOWLER_PK2 = 2,
+    PS3 = 3,
     BRUNSWICK_A2 = 10,
     BRUNSWICK_GSX = 15,
 

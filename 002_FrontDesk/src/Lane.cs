@@ -6,6 +6,7 @@ using FrontDesk.Properties;
 using FrontDesk.Services;
 using Newtonsoft.Json;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using GameMode = MELBEREN.Bowling.ScoringFrontDesk.Share.GameMode;
 using MELBEREN.FrontDesk.SSH;
 using System;
 using System.Collections.Generic;
@@ -66,8 +67,13 @@ namespace FrontDesk
 
 		public void LaneDisconnected()
 		{
-			if (Status.Status != LaneStatusEnum.Dis)
-				Status.Status = LaneStatusEnum.Dis;
+			if (Status.Status != LaneStatusEnum.Disconnected)
+				Status.Status = LaneStatusEnum.Disconnected;
+		}
+
+		public void StopPolling()
+		{
+			_getGameInfoCancllationToken.Cancel();
 		}
 
 		/// <summary>

@@ -47,7 +47,7 @@ namespace FrontDesk
                         IsLimitedByGame = false,
 						ViewNumber = i + 1,
 						LimitValue = 0,
-						Status = LaneStatusEnum.Dis
+						Status = LaneStatusEnum.Disconnected
 					},
 
 					History = new LaneHistory(i)
@@ -61,9 +61,13 @@ namespace FrontDesk
 
 		private List<Lane> _lanes = new List<Lane>();
 
+		/// <summary>
+		/// Stops what the start began: each lane's polling and the tournament timer.
+		/// </summary>
 		public void Close()
 		{
-
+			_lanes.ForEach(lane => lane.StopPolling());
+			TournamentEventsManager.Instance.Dispose();
 		}
 
 		public int NumberOfLanes { get { return _lanes.Count; } }

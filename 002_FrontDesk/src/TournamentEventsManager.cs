@@ -5,6 +5,7 @@ using FrontDesk.Models;
 using FrontDesk.Models.Tournament;
 using MyDatabase;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using GameMode = MELBEREN.Bowling.ScoringFrontDesk.Share.GameMode;
 using MELBEREN.FrontDesk.URL;
 using System;
 using System.Collections.Generic;
@@ -258,7 +259,7 @@ namespace FrontDesk
                 {
                     return;
                 }
-                var shouldLaneMovementBeHandled = currentEvent.SetupModel.LaneMovementType != LaneMovementTypesShareEnum.NoMove;
+                var shouldLaneMovementBeHandled = currentEvent.SetupModel.LaneMovementType != LaneMovementTypesShareEnum.NoMovement;
                 if (!shouldLaneMovementBeHandled && !gameInfo.IsSessionFinished)
                 {
                     //do nothing
@@ -287,7 +288,7 @@ namespace FrontDesk
                     if (!hasRemaining)
                     {
                         currentEvent.IsFinished= true;
-                        currentEvent.Status = TournamentStatus.Ended;
+                        currentEvent.Status = TournamentStatus.Completed;
                     }
                     await SaveTournamentFile(currentEvent);
                     return;
@@ -374,7 +375,7 @@ namespace FrontDesk
                     break;
                 }
             }
-            if (setupModel.NumberOfGames == 1 && laneMovementType != LaneMovementTypesShareEnum.NoMove)
+            if (setupModel.NumberOfGames == 1 && laneMovementType != LaneMovementTypesShareEnum.NoMovement)
             {
                 throw new Exception("Number of games must be greater than 1 if lane movement is set");
             }
@@ -397,8 +398,8 @@ namespace FrontDesk
                 {
                     UID = GeneralHelpers.GetShortGuid(),
                     GameId = gameId++,
-                    GameMode = GameMode.Normal,
-                    LimitType = NetworkLimitType.Game,
+                    GameMode = GameMode.Tournament,
+                    LimitType = NetworkLimitType.NormalLimited,
                     NumberOfFrames = setupModel.NumberOfFrames,
                     NumberOfGames = setupModel.NumberOfGames,
                     StrikeMode = setupModel.StrikeMode,
@@ -423,7 +424,7 @@ namespace FrontDesk
                             ActualTeamNumber = p.TeamNumber,
                             Handicap = p.Bowlers[j].Handicap,
                             Average = p.Bowlers[j].Average,
-                            Status = NetworkBowlerStatus.IsSubstitute
+                            Status = NetworkBowlerStatus.Substitute
                         });
                     }
                     myGame.Teams = [myTeam];
@@ -475,7 +476,7 @@ namespace FrontDesk
             endLane--;
             switch (laneMovementType)
             {
-                case LaneMovementTypesShareEnum.NoMove:
+                case LaneMovementTypesShareEnum.NoMovement:
                     // NoMove returns index 0 rather than the current lane. HandleLaneData never
                     // moves sessions when the type is NoMove.
                     return 0;

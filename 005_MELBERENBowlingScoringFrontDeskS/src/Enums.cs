@@ -23,6 +23,12 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
 		Practice,
 
 		Match,
+
+		League,
+
+		Tournament,
+
+		CrossLane,
 	}
 
 	public enum GameType
@@ -129,6 +135,15 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
 
 		[Display(Name = "369 Free Strike")]
 		FreeStrike_369,
+
+		[Display(Name = "Double Turkey")]
+		DoubleTurkey,
+
+		[Display(Name = "Triple Turkey")]
+		TripleTurkey,
+
+		[Display(Name = "3 XX Per Frame")]
+		ThreeXX_PerFrame,
 	}
 
 	public enum LegacyPinsetterCom
@@ -205,6 +220,8 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
 	[Flags]
 	public enum ShowAnimations : ushort
 	{
+		None = 0,
+
 		Miss = 0x01,
 		
 		Strike = 0x02,

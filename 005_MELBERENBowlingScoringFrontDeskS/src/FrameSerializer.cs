@@ -42,9 +42,6 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
                     break;
             }
 
-            // The frame count is written in hex but read back with int.TryParse. It only
-            // round-trips for 0 to 9, or for 10 written as "A". For example, 12 becomes "C", which
-            // parses as 0.
             string info = $"{version}:{gamet}:{m.NumberOfFrames:X}:{strike}:{m.Handicap}:{m.Total}>";
             var validsFramesCnt = 0;
 
@@ -70,11 +67,11 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
                     info += ScoreToString(frm.P2);
                     info += ScoreToString(frm.P3);
                     info += ",";
-                    // Each view mark should trim to at most one character, because the reader
-                    // takes them by position.
-                    info += frm.ViewB1.Trim();
-                    info += frm.ViewB2.Trim();
-                    info += frm.ViewB3.Trim();
+                    // Each view mark is one character, blanks kept, because the reader takes them
+                    // by position.
+                    info += frm.ViewB1;
+                    info += frm.ViewB2;
+                    info += frm.ViewB3;
                     info += ",";
 
                     // Flags are cast to ushort, so values above 0xFFFF lose their high bits. A
@@ -403,7 +400,7 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
                 else
                 {
                     // A field that fails to parse sets NumberOfFrames to 0.
-                    int.TryParse(infoParts[2], out var frmCnt);
+                    int.TryParse(infoParts[2], System.Globalization.NumberStyles.HexNumber, null, out var frmCnt);
                     model.NumberOfFrames = frmCnt;
                 }
             }

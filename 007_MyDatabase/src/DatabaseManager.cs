@@ -4,21 +4,21 @@ using System.Data.Entity;
 namespace MyDatabase
 {
     /// <summary>
-    /// Lazily creates one shared BssDb for the whole process; neither the instance nor the context
+    /// Lazily creates one shared Db for the whole process; neither the instance nor the context
     /// creation is guarded against concurrent first access.
     /// </summary>
     public class DatabaseManager : IDisposable
     {
         private static DatabaseManager _instance;
-        private BssDb _db;
+        private Db _db;
 
-        public BssDb Db
+        public Db Db
         {
             get
             {
                 if (_db == null)
                 {
-                    _db = new BssDb();
+                    _db = new Db();
                 }
                 return _db;
             }

@@ -14,7 +14,7 @@ namespace MyDatabase
 
         public static DbTeam GetTeam(int teamId)
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 return db.Teams.Where(t => t.IsDeleted == false).FirstOrDefault(t => t.Id == teamId);
             }
@@ -22,7 +22,7 @@ namespace MyDatabase
 
         public static DbBowler GetBowler(int bowlerId)
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 return db.Bowlers.Where(t => t.IsDeleted == false).FirstOrDefault(t => t.Id == bowlerId);
             }
@@ -30,7 +30,7 @@ namespace MyDatabase
 
         public static List<DbTeam> GetAllTeam()
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 return db.Teams.Where(t => t.IsDeleted == false).ToList();
             }
@@ -38,7 +38,7 @@ namespace MyDatabase
 
         public static List<DbBowler> GetAllBowlers()
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 return db.Bowlers.Where(t => t.IsDeleted == false).ToList();
             }
@@ -51,7 +51,7 @@ namespace MyDatabase
         /// </summary>
         public static List<DbTeam> GetTeamsIncludeBowler(int bowlerId, bool isGetDeleted = false)
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 if (isGetDeleted == false)
                 {
@@ -64,12 +64,10 @@ namespace MyDatabase
                     }
                     else
                     {
-                        // SingleOrDefault runs the query; if no bowler matches it yields null and
-                        // the following Where throws.
                         return db.Bowlers
                         .Where(b => b.Id == bowlerId && b.IsDeleted == false)
                         .Include(b => b.Teams)
-                        .Select(b => b.Teams).SingleOrDefault()
+                        .SelectMany(b => b.Teams)
                         .Where(t => t.IsDeleted == false).ToList();
                     }
                 }
@@ -86,7 +84,7 @@ namespace MyDatabase
                         return db.Bowlers
                         .Where(b => b.Id == bowlerId)
                         .Include(b => b.Teams)
-                        .Select(b => b.Teams).SingleOrDefault()
+                        .SelectMany(b => b.Teams)
                         .Where(t => t.IsDeleted == false).ToList();
                     }
                 }
@@ -99,7 +97,7 @@ namespace MyDatabase
         /// </summary>
         public static List<DbBowler> GetAllBowlersInATeam(int teamId, bool isGetDeleted = false)
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 if (isGetDeleted == false)
                 {
@@ -111,12 +109,10 @@ namespace MyDatabase
                     }
                     else
                     {
-                        // A missing team makes SingleOrDefault return null, so the Where after it
-                        // throws.
                         return db.Teams
                             .Where(t => t.Id == teamId)
                             .Include(t => t.Bowlers)
-                            .Select(t => t.Bowlers).SingleOrDefault()
+                            .SelectMany(t => t.Bowlers)
                             .Where(b => b.IsDeleted == false).ToList();
                     }
                 }
@@ -133,7 +129,6 @@ namespace MyDatabase
                             .Where(t => t.Id == teamId)
                             .Include(t => t.Bowlers)
                             .Select(t => t.Bowlers).SingleOrDefault();
-                        // Only this branch turns a missing team into an empty list.
                         return bowlers ?? new List<DbBowler>();
                     }
                 }
@@ -146,7 +141,7 @@ namespace MyDatabase
         public static int AddOpenGameToDatabase()
         {
 
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
             }
             return 0;
@@ -160,7 +155,7 @@ namespace MyDatabase
         /// </summary>
         public static int GetLastLaneActivityId()
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 DbLaneActivity activity = db.LaneActivities.OrderByDescending(a => a.Id).FirstOrDefault();
                 if (activity == null) { return 0; }
@@ -177,7 +172,7 @@ namespace MyDatabase
         /// </summary>
         public static int GetLastFinancialTransactionId()
         {
-            using (BssDb db = new BssDb())
+            using (Db db = new Db())
             {
                 DbFinancialTransaction dbFinancialTransaction = db.FinancialTransactions
                     .OrderByDescending(t => t.Id)

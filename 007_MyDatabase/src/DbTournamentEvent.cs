@@ -135,5 +135,7 @@ namespace MyDatabase
         NotStarted,
         InProgress,
         Completed,
+        Active,
+        Deleted,
     }
 }

@@ -15,7 +15,8 @@ namespace MyDatabase {
     public enum PaidBy { Cash, BankCard, PrePaid }
     public enum Sex { Male, Female }
     public enum OptionsToSell { Game, Time, HalfSession, FullSession }
-    public enum LaneEvent { NONE, Open, CloseLane, OpenLeague, CloseLeague, Transfer, Remote, Extend, ExtendLeague, OpenPractice, Restore }
+    public enum LaneEvent { NONE, Open, CloseLane, OpenLeague, CloseLeague, Transfer, Remote, Extend, ExtendLeague, OpenPractice, Restore, Tournament, open_veritas }
+    public enum PriceHourRow { Timeslot1, Timeslot2, Timeslot3, Timeslot4 }
     public enum AdminEvent { UpdateLanesSoftware, UpdateFirmware, CameraCalibration, ChangePricing, ManualTransactionValue, }
     public enum RecordStatus { Normal, Edited, Deleted, Added };
     public enum CardType { DebitCard, CreditCard }

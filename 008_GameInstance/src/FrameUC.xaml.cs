@@ -65,7 +65,7 @@ namespace GameInstance
             txtP1.Text = Point.ViewP1;
             txtP2.Text = Point.ViewP2;
             // The third ball mark is drawn only for the final frame.
-            if (Point.Type == PointType.Final)
+            if (Point.Type == PointType.Last)
             {
                 txtP3.Text = Point.ViewP3;
             }
@@ -98,7 +98,7 @@ namespace GameInstance
 
             switch (Point.Type)
             {
-                case PointType.Midle:
+                case PointType.Normal:
                     if (PGrid.ColumnDefinitions.Count == 3)
                     {
                         // Middle frames have two balls, so the third column is dropped and the two
@@ -113,7 +113,7 @@ namespace GameInstance
                     Grid.SetRow(TotalBox, 2);
                     Grid.SetRowSpan(TotalBox, 2);
                     return;
-                case PointType.Final:
+                case PointType.Last:
                     HandicapTitleBox.Visibility = Visibility.Hidden;
                     HandicapBox.Visibility = Visibility.Hidden;
                     Grid.SetRowSpan(PGrid, 2);

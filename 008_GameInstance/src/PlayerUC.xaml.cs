@@ -60,18 +60,18 @@ namespace GameInstance
             var pointList = Util.DeserializePoints(player.SerializedPoints);
             if (pointList.Count > 0)
             {
-                GameType gameType = pointList[0].StrikeMode;
+                GameType gameType = pointList[0].GameType;
             }
 
             switch (player.PlayerStatus)
             {
-                case PlayerStatus.Initialized:
+                case PlayerStatus.Waiting:
                     brdMain.Background = System.Windows.Media.Brushes.Orange;
                     break;
-                case PlayerStatus.Processing:
+                case PlayerStatus.Active:
                     brdMain.Background = System.Windows.Media.Brushes.MediumTurquoise;
                     break;
-                case PlayerStatus.Finish:
+                case PlayerStatus.Finished:
                     brdMain.Background = System.Windows.Media.Brushes.LightGray;
                     break;
             }
@@ -123,7 +123,7 @@ namespace GameInstance
             {
                 pointList.Add(Frames[i].Point);
             }
-            _playerInstance.SerializedPoints = Util.SerializePoints(GameType.SameAsStrike, pointList);
+            _playerInstance.SerializedPoints = Util.SerializePoints(pointList.Count > 0 ? pointList[0].GameType : GameType.Normal, pointList);
 
             return _playerInstance;
         }
@@ -171,7 +171,7 @@ namespace GameInstance
             if (editFrame.Point.P3 != -1)
                 _editScore++;
             // The tenth frame has three balls, so its slot is taken modulo 3 instead of modulo 2.
-            if (editFrame.Point.Type == PointType.Frame10)
+            if (editFrame.Point.Type == PointType.Last)
             {
                 editFrame.SetEditMode(_editScore % 3);
             }
@@ -223,7 +223,7 @@ namespace GameInstance
                 _editFrame = Frames[(_editScore) / 2];
                 return;
             }
-            if(_editFrame.Point.Type == PointType.Frame10)
+            if(_editFrame.Point.Type == PointType.Last)
             {
                 _editFrame.SetEditMode(_editScore % 3);
             }
@@ -272,7 +272,7 @@ namespace GameInstance
                 bool canGoBack = false;
                 IPoint p = _editFrame.Point;
                 
-                if(p.Type == PointType.Frame10)
+                if(p.Type == PointType.Last)
                 {
                     // In the tenth frame, going back is allowed from the third ball, or from a
                     // ball whose following ball is still empty, so only the last entered ball is
@@ -294,7 +294,7 @@ namespace GameInstance
                 if (canGoBack == false)
                     return;
 
-                if(_editFrame.Point.Type != PointType.Frame10)
+                if(_editFrame.Point.Type != PointType.Last)
                 {
                     _editFrame.DeleteLastBall(_editScore % 2);
                 }
@@ -363,7 +363,7 @@ namespace GameInstance
                         prevScore = Frames[i - 1].Point.Sum;
                     }
 
-                    if (p.Type == PointType.Frame1To9)
+                    if (p.Type == PointType.Normal)
                     {
                         if (p.IsStrike || p.IsSpare)
                         {
@@ -380,7 +380,7 @@ namespace GameInstance
                                 // tenth frame, or P1 of the frame after next.
                                 if (nextPoint.IsStrike)
                                 {
-                                    if (nextPoint.Type == PointType.Frame10)
+                                    if (nextPoint.Type == PointType.Last)
                                     {
                                         if (nextPoint.P2 == -1)
                                             return TotalPoint + Handicap;
@@ -394,7 +394,7 @@ namespace GameInstance
                                 }
                                 if (nextPoint.IsStrike)
                                 {
-                                    if (nextPoint.Type == PointType.Frame10)
+                                    if (nextPoint.Type == PointType.Last)
                                     {
                                         // Two strikes in a row add 20 plus the next ball. Example:
                                         // previous sum 30, strike, strike, then 7 gives 30 + 20 +
@@ -439,7 +439,7 @@ namespace GameInstance
                             
                         }
                     }
-                    else if (p.Type == PointType.Frame10)
+                    else if (p.Type == PointType.Last)
                     {
                         if (p.IsStrike)
                         {
@@ -493,7 +493,7 @@ namespace GameInstance
             if (fc.Index > _editFrame.Index && _editFrame.Point.IsCompleted == false)
                 return;
 
-            if (fc.Point.Type == PointType.Frame10)
+            if (fc.Point.Type == PointType.Last)
             {
                 // A ball slot can be selected only if the balls before it in that frame are
                 // entered.

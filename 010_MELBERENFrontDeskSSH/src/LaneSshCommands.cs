@@ -24,10 +24,8 @@ public static class LaneSshCommands
     }
     public static bool RestartScoringService(string host)
     {
-        // The return value of the helper is ignored, so this reports true even when a restart
-        // fails or the host is unreachable.
-        _tryToRunCommandsAndExitIfAnyError(host, new string[] { "sudo systemctl restart ui", "sudo systemctl restart scoring" });
-        return true;
+        // Reports false when a restart fails or the host is unreachable.
+        return _tryToRunCommandsAndExitIfAnyError(host, new string[] { "sudo systemctl restart ui", "sudo systemctl restart scoring" });
     }
     public static List<string> GetAppVersions(string host)
     {
@@ -65,8 +63,12 @@ public static class LaneSshCommands
         try
         {
             client.Connect();
-            // Removes the folder and recreates it empty. If creation fails after deletion, the
-            // folder is left missing and false is returned.
+            // Deletes the files, removes the folder and recreates it empty. If creation fails after
+            // deletion, the folder is left missing and false is returned.
+            foreach (var file in client.ListDirectory(folder))
+            {
+                if (file.IsRegularFile) client.DeleteFile(file.FullName);
+            }
             client.DeleteDirectory(folder);
             client.CreateDirectory(folder);
             return true;

@@ -12,16 +12,18 @@ namespace FrontDesk.Helpers
         public HotKeys()
         { }
         public HotKeys(string command, List<int> selectedLanes)
-        { }
+        {
+            foreach (var laneNumber in selectedLanes)
+                CommandSelecetor(command, laneNumber - 1);
+        }
 
         /// <summary>
-        /// laneNumber is taken as 1-based here. The focus scroll receives it unchanged, while the
-        /// command receives laneNumber - 1.
+        /// laneNumber is taken as 1-based here; the focus scroll and the command receive laneNumber - 1.
         /// </summary>
         public HotKeys(string command, int laneNumber, bool focus)
         {
             if (focus)
-                ScrollCommand(laneNumber);
+                ScrollCommand(laneNumber - 1);
             CommandSelecetor(command, laneNumber - 1);
         }
 

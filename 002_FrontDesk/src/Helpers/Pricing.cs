@@ -22,7 +22,7 @@ namespace FrontDesk.Helpers
 
 			string startTime = "";
 			string endTime = "";
-			using (BssDb dbContext = new BssDb())
+			using (Db dbContext = new Db())
 			{
                 var pricingRow = -1;
                 var priceHours = dbContext.PriceHours.ToList();
@@ -67,10 +67,10 @@ namespace FrontDesk.Helpers
                 // and rows are taken regardless of IsEnable.
                 if (calendarRules.Count == 0)
                 {
-                    var prices = dbContext.LanePrices.Where(lp => lp.DayType == PriceDayType.SunToSun && lp.Row == pricingRow).ToList();
+                    var prices = dbContext.LanePrices.Where(lp => lp.DayType == PriceDayType.Weekday && lp.Row == pricingRow).ToList();
                     // A price type with no row becomes 0 rather than an error.
                     var priceGame = prices.FirstOrDefault(p => p.Per == PricePer.Game);
-                    var priceTime = prices.FirstOrDefault(p => p.Per == PricePer.TimeMin);
+                    var priceTime = prices.FirstOrDefault(p => p.Per == PricePer.Time);
                     var priceHalfSession = prices.FirstOrDefault(p => p.Per == PricePer.HalfSession);
                     var priceFullSession = prices.FirstOrDefault(p => p.Per == PricePer.FullSession);
 
@@ -83,7 +83,7 @@ namespace FrontDesk.Helpers
                         FullSession = priceFullSession?.Price ?? 0,
                         StartTime = startTime,
                         EndTime = endTime,
-                        DayType = PriceDayType.SunToSun
+                        DayType = PriceDayType.Weekday
                     });
 
                     return models;
@@ -97,7 +97,7 @@ namespace FrontDesk.Helpers
 							&& lp.DayType == rule.DayType).ToList();
 
                     var priceGame = prices.FirstOrDefault(p => p.Per == PricePer.Game);
-                    var priceTime = prices.FirstOrDefault(p => p.Per == PricePer.TimeMin);
+                    var priceTime = prices.FirstOrDefault(p => p.Per == PricePer.Time);
                     var priceHalfSession = prices.FirstOrDefault(p => p.Per == PricePer.HalfSession);
                     var priceFullSession = prices.FirstOrDefault(p => p.Per == PricePer.FullSession);
 

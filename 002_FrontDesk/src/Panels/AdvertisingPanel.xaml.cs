@@ -23,7 +23,7 @@ namespace FrontDesk.Panels
 
             // Setting IsChecked here fires the Checked handler when the saved value is true, which
             // pushes the setting to every lane while the page is being built.
-            chkShowAdInPindicationForm.IsChecked = Settings.Default.ShowPindicationAd;
+            chkShowAdInPindicationForm.IsChecked = Properties.Settings.Default.ShowPindicationAd;
 
             // Offers one entry per lane, numbered from 1, for choosing which lane shows its next
             // background.
@@ -62,8 +62,8 @@ namespace FrontDesk.Panels
         {
             WaitingWindow.ShowWaitingWindow("Please wait...", false);
 
-            Settings.Default.ShowPindicationAd = isEnable;
-            Settings.Default.Save();
+            Properties.Settings.Default.ShowPindicationAd = isEnable;
+            Properties.Settings.Default.Save();
 
          
             LanesFactory lf = LanesFactory.Instance;

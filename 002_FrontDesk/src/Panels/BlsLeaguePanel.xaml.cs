@@ -304,7 +304,7 @@ namespace FrontDesk.Panels
 				NetworkOpenGame practiceInfo = new NetworkOpenGame()
 				{
 					GameMode = GameMode.League,
-					GameType = GameType.Bowling,
+					GameType = GameType.Normal,
 					IsLimitedByFrame = true,
 					NumberOfFrames = 10,
 					NumberOfGames = games,

@@ -60,7 +60,7 @@ namespace FrontDesk.Panels
             {
                 // Only the three open event types have a game or time limit; all others show a
                 // single space.
-                if (Event != LaneEvent.open_regular && Event != LaneEvent.open_practice && Event != LaneEvent.open_veritas)
+                if (Event != LaneEvent.Open && Event != LaneEvent.OpenPractice && Event != LaneEvent.open_veritas)
                     return " ";
 
                 if (OpenGame != null && OpenGame > 0)
@@ -94,7 +94,7 @@ namespace FrontDesk.Panels
             {
                 // Bowler and frame counts show only for regular and practice open play, not for
                 // open_veritas.
-                if (Event != LaneEvent.open_regular && Event != LaneEvent.open_practice)
+                if (Event != LaneEvent.Open && Event != LaneEvent.OpenPractice)
                     return "";
 
                 return NumberOfBowler.ToString();
@@ -105,7 +105,7 @@ namespace FrontDesk.Panels
         {
             get
             {
-                if (Event != LaneEvent.open_regular && Event != LaneEvent.open_practice)
+                if (Event != LaneEvent.Open && Event != LaneEvent.OpenPractice)
                     return "";
 
                 return NumberOfFrames.ToString();

@@ -152,18 +152,18 @@ namespace FrontDesk.Panels
             to = to1.Hour == 23 ? to1 : (to1.Date + new TimeSpan(23, 59, 59));
 
             List<DbFinancialTransaction> list = null;
-            using (var db = new BssDb())
+            using (var db = new Db())
             {
                 // Filtering matches on the combo's displayed text, so it must equal these
                 // captions. An unmatched text leaves list null.
                 if (cboSourceOfIncome.Text == "All")
                     list = db.FinancialTransactions.Where(ft => ft.Date >= from && ft.Date < to).ToList();
                 else if (cboSourceOfIncome.Text == "Bank card")
-                    list = db.FinancialTransactions.Where(ft => ft.Date >= from && ft.Date < to && ft.SourceOfIncome == FinancialTransactionSource.BankCard).ToList();
+                    list = db.FinancialTransactions.Where(ft => ft.Date >= from && ft.Date < to && ft.SourceOfIncome == PaidBy.BankCard).ToList();
                 else if (cboSourceOfIncome.Text == "Cash")
-                    list = db.FinancialTransactions.Where(ft => ft.Date >= from && ft.Date < to && ft.SourceOfIncome == FinancialTransactionSource.Cash).ToList();
+                    list = db.FinancialTransactions.Where(ft => ft.Date >= from && ft.Date < to && ft.SourceOfIncome == PaidBy.Cash).ToList();
                 else if (cboSourceOfIncome.Text == "Prepaid")
-                    list = db.FinancialTransactions.Where(ft => ft.Date >= from && ft.Date < to && ft.SourceOfIncome == FinancialTransactionSource.Prepaid).ToList();
+                    list = db.FinancialTransactions.Where(ft => ft.Date >= from && ft.Date < to && ft.SourceOfIncome == PaidBy.PrePaid).ToList();
             }
             // With no rows the grid stays cleared and the sum stays 0, but txtTx keeps its earlier
             // count.

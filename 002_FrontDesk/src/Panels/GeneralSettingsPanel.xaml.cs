@@ -84,11 +84,11 @@ namespace FrontDesk.Panels
         /// </summary>
         public bool IsDefOpenByGame
         {
-            get => Settings.Default.OpenGameLimit == "Game";
+            get => Properties.Settings.Default.OpenGameLimit == "Game";
             set
             {
-                Settings.Default.OpenGameLimit = "Game";
-                Settings.Default.Save();
+                Properties.Settings.Default.OpenGameLimit = "Game";
+                Properties.Settings.Default.Save();
 
                 NotifyPropertyChanged(nameof(this.IsDefOpenByGame));
                 NotifyPropertyChanged(nameof(this.IsDefOpenByTime));
@@ -98,11 +98,11 @@ namespace FrontDesk.Panels
 
         public bool IsDefOpenByTime
         {
-            get => Settings.Default.OpenGameLimit == "Time";
+            get => Properties.Settings.Default.OpenGameLimit == "Time";
             set
             {
-                Settings.Default.OpenGameLimit = "Time";
-                Settings.Default.Save();
+                Properties.Settings.Default.OpenGameLimit = "Time";
+                Properties.Settings.Default.Save();
 
                 NotifyPropertyChanged(nameof(this.IsDefOpenByGame));
                 NotifyPropertyChanged(nameof(this.IsDefOpenByTime));
@@ -112,11 +112,11 @@ namespace FrontDesk.Panels
 
         public bool IsDefOpenByTimeTable
         {
-            get => Settings.Default.OpenGameLimit == "TimeTable";
+            get => Properties.Settings.Default.OpenGameLimit == "TimeTable";
             set
             {
-                Settings.Default.OpenGameLimit = "TimeTable";
-                Settings.Default.Save();
+                Properties.Settings.Default.OpenGameLimit = "TimeTable";
+                Properties.Settings.Default.Save();
 
                 NotifyPropertyChanged(nameof(this.IsDefOpenByGame));
                 NotifyPropertyChanged(nameof(this.IsDefOpenByTime));
@@ -126,17 +126,17 @@ namespace FrontDesk.Panels
 
         public bool IsAutoAssignName1to9
         {
-            get => Settings.Default.IsAutoAssignName1to9;
+            get => Properties.Settings.Default.IsAutoAssignName1to9;
             set
             {
-                if (value == Settings.Default.IsAutoAssignName1to9)
+                if (value == Properties.Settings.Default.IsAutoAssignName1to9)
                 {
                     return;
                 }
 
                 // Changes the value without calling Save here. The checked handlers below do
                 // persist it.
-                Settings.Default.IsAutoAssignName1to9 = value;
+                Properties.Settings.Default.IsAutoAssignName1to9 = value;
 
                 NotifyPropertyChanged(nameof(this.IsAutoAssignName1to9));
                 NotifyPropertyChanged(nameof(this.IsAutoAssignNameAtoZ));
@@ -149,16 +149,16 @@ namespace FrontDesk.Panels
         /// </summary>
         public bool IsAutoAssignNameAtoZ
         {
-            get => !(Settings.Default.IsAutoAssignName1to9);
+            get => !(Properties.Settings.Default.IsAutoAssignName1to9);
             set
             {
-                if (value == !(Settings.Default.IsAutoAssignName1to9))
+                if (value == !(Properties.Settings.Default.IsAutoAssignName1to9))
                 {
                     return;
                 }
 
                 // Stores the negation, so choosing A to Z turns 1 to 9 off.
-                Settings.Default.IsAutoAssignName1to9 = !value;
+                Properties.Settings.Default.IsAutoAssignName1to9 = !value;
 
                 NotifyPropertyChanged(nameof(this.IsAutoAssignNameAtoZ));
                 NotifyPropertyChanged(nameof(this.IsAutoAssignName1to9));
@@ -182,7 +182,7 @@ namespace FrontDesk.Panels
         {
             this.txtActivationStatus.Text = License.Validator.ExpireDate;
 
-            var setting = Settings.Default;
+            var setting = Properties.Settings.Default;
 
             //Set # of frames.
             this.cboNumberOfFrames.Text = setting.NumberOfFrames.ToString();
@@ -327,47 +327,47 @@ namespace FrontDesk.Panels
 
         private void optOpenGameLimitByGame_Checked(object sender, RoutedEventArgs e)
         {
-            if (Settings.Default.OpenGameLimit != "Game")
+            if (Properties.Settings.Default.OpenGameLimit != "Game")
             {
-                Settings.Default.OpenGameLimit = "Game";
-                Settings.Default.Save();
+                Properties.Settings.Default.OpenGameLimit = "Game";
+                Properties.Settings.Default.Save();
 
             }
         }
 
         private void optOpenGameLimitByTime_Checked(object sender, RoutedEventArgs e)
         {
-            if (Settings.Default.OpenGameLimit != "Time")
+            if (Properties.Settings.Default.OpenGameLimit != "Time")
             {
-                Settings.Default.OpenGameLimit = "Time";
-                Settings.Default.Save();
+                Properties.Settings.Default.OpenGameLimit = "Time";
+                Properties.Settings.Default.Save();
             }
         }
 
         private void optOpenGameLimitByTimeTable_Checked(object sender, RoutedEventArgs e)
         {
-            if (Settings.Default.OpenGameLimit != "TimeTable")
+            if (Properties.Settings.Default.OpenGameLimit != "TimeTable")
             {
-                Settings.Default.OpenGameLimit = "TimeTable";
-                Settings.Default.Save();
+                Properties.Settings.Default.OpenGameLimit = "TimeTable";
+                Properties.Settings.Default.Save();
             }
         }
 
         private void optAutoAssignName1to9_Checked(object sender, RoutedEventArgs e)
         {
-            if (!Settings.Default.IsAutoAssignName1to9)
+            if (!Properties.Settings.Default.IsAutoAssignName1to9)
             {
-                Settings.Default.IsAutoAssignName1to9 = true;
-                Settings.Default.Save();
+                Properties.Settings.Default.IsAutoAssignName1to9 = true;
+                Properties.Settings.Default.Save();
             }
         }
 
         private void optAutoAssignNameAtoZ_Checked(object sender, RoutedEventArgs e)
         {
-            if (Settings.Default.IsAutoAssignName1to9)
+            if (Properties.Settings.Default.IsAutoAssignName1to9)
             {
-                Settings.Default.IsAutoAssignName1to9 = false;
-                Settings.Default.Save();
+                Properties.Settings.Default.IsAutoAssignName1to9 = false;
+                Properties.Settings.Default.Save();
             }
         }
 
@@ -380,7 +380,7 @@ namespace FrontDesk.Panels
 
             var content = (e.AddedItems[0] as ComboBoxItem).Content as string;
 
-            if (Settings.Default.SaveUserActivity)
+            if (Properties.Settings.Default.SaveUserActivity)
                 Logger.Instance.AddInfo("GeneralSettingsPanel", "Pinsetter " + content + " selected", "cboPinsetterModels_SelectionChanged", 321);
 
 
@@ -403,7 +403,7 @@ namespace FrontDesk.Panels
 
             var content = (e.AddedItems[0] as ComboBoxItem).Content as string;
 
-            if (Settings.Default.SaveUserActivity)
+            if (Properties.Settings.Default.SaveUserActivity)
                 Logger.Instance.AddInfo("GeneralSettingsPanel", "Default number of frame: " + content + " selected", "cboNumberOfFrames_SelectionChanged", 360);
 
             // The item text must be a plain integer such as "10". Any other text makes int.Parse

@@ -235,14 +235,14 @@ namespace FrontDesk.Panels
             var laneTo = int.Parse(cboLaneTo.Text);
             // Unknown stands for "All"; any action text not listed below also falls through to no
             // event filter.
-            var laneEvent = LaneEvent.Unknown;
+            var laneEvent = LaneEvent.NONE;
             switch (cboLaneAction.Text)
             {
                 case "Open Lane":
                     laneEvent = LaneEvent.Open;
                     break;
                 case "Close Lane":
-                    laneEvent = LaneEvent.Close;
+                    laneEvent = LaneEvent.CloseLane;
                     break;
                 case "Open League":
                     laneEvent = LaneEvent.OpenLeague;
@@ -257,13 +257,13 @@ namespace FrontDesk.Panels
                     laneEvent = LaneEvent.Remote;
                     break;
                 case "Extend":
-                    laneEvent = LaneEvent.Extended;
+                    laneEvent = LaneEvent.Extend;
                     break;
                 case "Restore":
-                    laneEvent = LaneEvent.Unpause;
+                    laneEvent = LaneEvent.Restore;
                     break;
                 case "Practice":
-                    laneEvent = LaneEvent.Practice;
+                    laneEvent = LaneEvent.OpenPractice;
                     break;
                 default:
                     break;
@@ -275,11 +275,11 @@ namespace FrontDesk.Panels
             {
                 // From and to lanes are inclusive; if Lane From is greater than Lane To no rows
                 // match.
-                if (laneEvent ==  LaneEvent.Unknown)
+                if (laneEvent ==  LaneEvent.NONE)
                 {
                     ret = db.LaneActivities
-                        .Where(a => a.CreateTime >= from
-                                    && a.CreateTime <= to)
+                        .Where(a => a.Time >= from
+                                    && a.Time <= to)
                         .Where(a => a.Lane >= laneFrom
                                     && a.Lane <= laneTo)
                         .ToList();
@@ -287,8 +287,8 @@ namespace FrontDesk.Panels
                 else
                 {
                     ret = db.LaneActivities
-                        .Where(a => a.CreateTime >= from
-                                    && a.CreateTime <= to)
+                        .Where(a => a.Time >= from
+                                    && a.Time <= to)
                         .Where(a => a.Lane >= laneFrom
                                     && a.Lane <= laneTo)
                         .Where(a => (int)a.Event == (int)laneEvent)
@@ -307,7 +307,7 @@ namespace FrontDesk.Panels
                 _laneActivityViews.Add(new LaneActivityReportModel
                 {
                     Id = at.Id,
-                    CreateTime = at.CreateTime,
+                    CreateTime = at.Time,
                     Lane = at.Lane,
                     LaneDes = at.LaneDes,
                     IsLeague = at.IsLeague,

@@ -7,13 +7,14 @@ using System.Windows.Media.Imaging;
 using CommonLibrary;
 using FrontDesk.Windows;
 using FrontDesk.Helpers;
-using FrontDesk.Converters;
 using FrontDesk.Models;
 using PinSetters;
 using MELBEREN.FrontDesk.URL;
 using System.IO;
 using System.Diagnostics;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using GameMode = MELBEREN.Bowling.ScoringFrontDesk.Share.GameMode;
+using GameType = MELBEREN.Bowling.ScoringFrontDesk.Share.GameType;
 
 namespace FrontDesk.Panels
 {
@@ -88,12 +89,12 @@ namespace FrontDesk.Panels
                     DisableAll(isLeft);
                     return;
                 }
-                // This text is read back in the league branch below, where "Dis" on the other side
+                // This text is read back in the league branch below, where "Disconnected" on the other side
                 // decides whether this side's close button is enabled.
                 _statusLables[number].Text = laneStatus.Status.ToString();
                 switch (laneStatus.Status)
                 {
-                    case LaneStatusEnum.Dis:
+                    case LaneStatusEnum.Disconnected:
 
                         // DisableAll leaves the game option and pinsetter buttons as they are, so
                         // those stay usable on a disconnected lane.
@@ -106,19 +107,19 @@ namespace FrontDesk.Panels
                         {
                             // Only the right lane is null-checked here; GetLane(_leftLaneNumber)
                             // is dereferenced directly.
-                            if( (LanesFactory.Instance.GetLane(_leftLaneNumber).GameInfo?.NetworkOpenGame?.GameMode == GameMode.OpenPlay
-                                || lane.GameInfo?.NetworkOpenGame?.GameMode == GameMode.OpenPlay))
+                            if( (LanesFactory.Instance.GetLane(_leftLaneNumber).GameInfo?.NetworkOpenGame?.GameMode == GameMode.Open
+                                || lane.GameInfo?.NetworkOpenGame?.GameMode == GameMode.Open))
                             {
                                 if (isLeft == true)
                                 {
                                     // It is left instance
-                                    if (lane.Status.Status != LaneStatusEnum.Dis)
+                                    if (lane.Status.Status != LaneStatusEnum.Disconnected)
                                         btnCloseLaneRight.IsEnabled = true;
                                 }
                                 else
                                 {
                                     // It is Right instance
-                                    if (LanesFactory.Instance.GetLane(_leftLaneNumber).Status.Status != LaneStatusEnum.Dis)
+                                    if (LanesFactory.Instance.GetLane(_leftLaneNumber).Status.Status != LaneStatusEnum.Disconnected)
                                         btnCloseLaneLeft.IsEnabled = true;
                                 }
                             }
@@ -157,7 +158,7 @@ namespace FrontDesk.Panels
                             // In a league, a side can close its lane on its own only when its
                             // partner is disconnected. Otherwise closing goes through Close League
                             // for both lanes.
-                            if (_statusLables[otherIndex].Text == "Dis")
+                            if (_statusLables[otherIndex].Text == "Disconnected")
                                 _closeButtons[number].IsEnabled = true;
                             else
                                 _closeButtons[number].IsEnabled = false;
@@ -358,7 +359,7 @@ namespace FrontDesk.Panels
             var lane = LanesFactory.Instance.GetLane(laneNumber);
             if (lane == null)
                 return;
-            if (lane.Status.Status == LaneStatusEnum.Dis)
+            if (lane.Status.Status == LaneStatusEnum.Disconnected)
             {
                 MessageBox.Show($"Lane {laneNumber + 1} is disconnected");
                 return;
@@ -385,9 +386,9 @@ namespace FrontDesk.Panels
                 MessageBox.Show($"Please open the line first!");
                 return;
             }
-            // Any limit type other than Unknown is treated as already extended, so a lane can be
+            // Any limit type other than NormalLimited is treated as already extended, so a lane can be
             // extended only once.
-            if(lane.Status.LimitType != NetworkLimitType.Unknown)
+            if(lane.Status.LimitType != NetworkLimitType.NormalLimited)
             {
                 MessageBox.Show($"This lane is extended already to End of the Game, Max value, You can't extend it again");
                 return;
@@ -429,8 +430,8 @@ namespace FrontDesk.Panels
                 {
                     db.LaneActivities.Add(new DbLaneActivity()
                     {
-                        CreateTime = DateTime.Now,
-                        Event = LaneEvent.Close,
+                        Time = DateTime.Now,
+                        Event = LaneEvent.CloseLane,
                         Lane = laneNumber + 1,
                         GameId = lane.GameInfo.NetworkOpenGame.GameId
                     });
@@ -525,7 +526,7 @@ namespace FrontDesk.Panels
                 }
                 else if (wnd.ReqOptionWindow == ReqGameOptionWindow.ChangeScore || wnd.ReqOptionWindow == ReqGameOptionWindow.RemoteWindow)
                 {
-                    if (lane.GameInfo.NetworkOpenGame.GameType == GameType.Duckpin)
+                    if (lane.GameInfo.NetworkOpenGame.GameType == GameType.Duckpins)
                     {
                         MessageBox.Show("Change score for Duckpin game is not available now", "Not available option", MessageBoxButton.OK, MessageBoxImage.Error);
                         return;
@@ -573,7 +574,7 @@ namespace FrontDesk.Panels
             {
                 db.LaneActivities.Add(new DbLaneActivity()
                 {
-                    CreateTime = DateTime.Now,
+                    Time = DateTime.Now,
                     Event = LaneEvent.CloseLeague,
                     Lane = _leftLaneNumber + 1,
                     GameId = LanesFactory.Instance.GetLane(laneNumber).GameInfo.NetworkOpenGame.GameId
@@ -627,7 +628,7 @@ namespace FrontDesk.Panels
                 {
                     db.LaneActivities.Add(new DbLaneActivity()
                     {
-                        CreateTime = DateTime.Now,
+                        Time = DateTime.Now,
                         Event = LaneEvent.Restore,
                         Lane = laneNumber + 1,
                         GameId = lastGameHistory.GameInfo.NetworkOpenGame.GameId

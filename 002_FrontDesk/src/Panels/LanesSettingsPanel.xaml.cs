@@ -70,14 +70,14 @@ public partial class LanesSettingsPanel : Page
 
     private void chkSeperateCamera_Checked(object sender, RoutedEventArgs e)
     {
-        Settings.Default.IsSeperateCameraPerLane = true;
-        Settings.Default.Save();
+        Properties.Settings.Default.IsSeperateCameraPerLane = true;
+        Properties.Settings.Default.Save();
     }
 
     private void chkSeperateCamera_Unchecked(object sender, RoutedEventArgs e)
     {
-        Settings.Default.IsSeperateCameraPerLane = false;
-        Settings.Default.Save();
+        Properties.Settings.Default.IsSeperateCameraPerLane = false;
+        Properties.Settings.Default.Save();
     }
 
     private void UpdateList()
@@ -475,7 +475,7 @@ public partial class LanesSettingsPanel : Page
 
         int laneNumber = 0;
 
-        if (!Settings.Default.IsSeperateCameraPerLane)
+        if (!Properties.Settings.Default.IsSeperateCameraPerLane)
         {
             laneNumber = (_selectedLane.Number / 2) + 1;
             if ((_selectedLane.Number % 2) == 0)
@@ -619,7 +619,7 @@ public partial class LanesSettingsPanel : Page
             return;
         }
 
-        if (Settings.Default.SaveUserActivity)
+        if (Properties.Settings.Default.SaveUserActivity)
         {
             Logger.Instance.AddInfo(nameof(LanesSettingsPanel), $"Shutdown lane {_selectedLane.Number}");
         }
@@ -639,7 +639,7 @@ public partial class LanesSettingsPanel : Page
             return;
         }
 
-        if (Settings.Default.SaveUserActivity)
+        if (Properties.Settings.Default.SaveUserActivity)
         {
             Logger.Instance.AddInfo(nameof(LanesSettingsPanel), $"Restart lane {_selectedLane.Number} application");
         }

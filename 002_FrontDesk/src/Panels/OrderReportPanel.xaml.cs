@@ -213,7 +213,7 @@ public partial class OrderReportPanel : Page
                 _paymentMethod = PaidByEnum.BankCard;
                 break;
             case "Prepaid":
-                _paymentMethod = PaidByEnum.Prepaid;
+                _paymentMethod = PaidByEnum.PrePaid;
                 break;
         }
         

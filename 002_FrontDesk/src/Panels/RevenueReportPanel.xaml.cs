@@ -247,7 +247,7 @@ namespace FrontDesk.Panels
                     break;
 
                 case "Prepaid":
-                    _paymentMethod = PaidByEnum.Prepaid;
+                    _paymentMethod = PaidByEnum.PrePaid;
                     break;
             }
 

@@ -3,7 +3,10 @@ using CommunityToolkit.Mvvm.Input;
 using FrontDesk.Services;
 using FrontDesk.ViewModels.StatusBar;
 using FrontDesk.Windows;
+using License;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using System;
+using System.Drawing;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows;
@@ -38,6 +41,29 @@ namespace FrontDesk.ViewModels
 				ShowButtenTexts = Visibility.Collapsed;
 				BtnShowTabsText = "\uF054";
 			}
+		}
+
+		/// <summary>
+		/// Runs the licence check: an invalid or expired licence disables the lanes and shows in the
+		/// status bar.
+		/// </summary>
+		public async Task CheckLicense()
+		{
+			ValidateToken token;
+			try
+			{
+				token = await Validator.IsValid();
+			}
+			catch (Exception ex)
+			{
+				token = new ValidateToken { IsError = true, ErrMsg = ex.Message };
+			}
+			var isExpired = token.IsError || token.RemainingDays <= 0;
+			LanesPanelManager.Instance.IsLicenseExpired = isExpired;
+			LanesPanelManager.Instance.WebApiSettings = token.WebApiSettings;
+			StatusBarViewModel.LicenseStatus = token.IsError ? "Licence: " + token.ErrMsg
+				: isExpired ? "Licence expired" : $"Licence: {token.RemainingDays} days left";
+			StatusBarViewModel.LicenseStatusBkg = isExpired ? Color.Red : Color.LightGreen;
 		}
 
 		/// <summary>

@@ -93,8 +93,8 @@ namespace FrontDesk.Windows
             {
                 db.LaneActivities.Add(new DbLaneActivity()
                 {
-                    CreateTime = DateTime.Now,
-                    Event = LaneEvent.LaneRestoredFromHistory,
+                    Time = DateTime.Now,
+                    Event = LaneEvent.Restore,
                     Lane = Lane.Index + 1,
                     GameId = _currentGameHistory.GameInfo.NetworkOpenGame.GameId,
                 });

@@ -1,5 +1,4 @@
 using DevExpress.Xpf.Core;
-using FrontDesk.Converters;
 using FrontDesk.Helpers;
 using FrontDesk.Models;
 using FrontDesk.ViewModels;
@@ -53,14 +52,17 @@ namespace FrontDesk.Windows
                 DependencyObject), new FrameworkPropertyMetadata(Int32.MaxValue));
         }
 
-        private void Window_Loaded(object sender, RoutedEventArgs e)
+        private async void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // Set on Loaded, so Instance is null until this window has loaded.
             Instance = this;
 
-           
+            frmSettings.Navigate(new Panels.Settings.MainSettingsPanel());
+            frmReports.Navigate(new Panels.Reports.MainReportsPanel());
             _lanesPanelManager = LanesPanelManager.Instance;
             _lanesPanelManager.SetViewPanel(pnlLanes);
+            // After the panels exist, so an invalid licence disables them all.
+            await _viewModel.CheckLicense();
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace FrontDesk.Windows
         /// </summary>
         private void LoadPricesFromDatabase()
         {
-            using (BssDb dbContext = new BssDb())
+            using (Db dbContext = new Db())
             {
                 int row = 0;
                 PriceDayType dayType = 0;
@@ -134,7 +134,7 @@ namespace FrontDesk.Windows
                 {
                     Controls.PricingCell pricingCell = _pricingCells[i];
                     pricingCell.GamePrice = dbContext.LanePrices.FirstOrDefault(lp => lp.Per == PricePer.Game && lp.Row == row && lp.DayType == dayType)?.Price.ToString();
-                    pricingCell.MinutePrice = dbContext.LanePrices.FirstOrDefault(lp => lp.Per == PricePer.Minute && lp.Row == row && lp.DayType == dayType)?.Price.ToString();
+                    pricingCell.MinutePrice = dbContext.LanePrices.FirstOrDefault(lp => lp.Per == PricePer.Time && lp.Row == row && lp.DayType == dayType)?.Price.ToString();
                     pricingCell.FullSessionPrice = dbContext.LanePrices.FirstOrDefault(lp => lp.Per == PricePer.FullSession && lp.Row == row && lp.DayType == dayType)?.Price.ToString();
                     pricingCell.HalfSessionPrice = dbContext.LanePrices.FirstOrDefault(lp => lp.Per == PricePer.HalfSession && lp.Row == row && lp.DayType == dayType)?.Price.ToString();
                     if (++row >= 4)
@@ -239,7 +239,7 @@ namespace FrontDesk.Windows
         /// </summary>
         private void LoadHoursFromDatabase()
         {
-            using (BssDb dbContext = new BssDb())
+            using (Db dbContext = new Db())
             {
                 // Expects one PriceHours row per timeslot; if one is missing, FirstOrDefault
                 // yields null and the property access throws.
@@ -259,7 +259,7 @@ namespace FrontDesk.Windows
 
         private void SaveHoursToDatabase()
         {
-            using (BssDb dbContext = new BssDb())
+            using (Db dbContext = new Db())
             {
                 dbContext.PriceHours.FirstOrDefault(x => x.Row == (int)PriceHourRow.Timeslot1).StartTime = cboT1S.Text;
                 dbContext.PriceHours.FirstOrDefault(x => x.Row == (int)PriceHourRow.Timeslot1).EndTime = cboT1E.Text;
@@ -279,7 +279,7 @@ namespace FrontDesk.Windows
 
         private void SavePricesToDatabase()
         {
-            using (BssDb dbContext = new BssDb())
+            using (Db dbContext = new Db())
             {
                 // 20 equals the number of cells: 5 day types × 4 slots.
                 for (int i = 0; i < 20; i++)
@@ -303,7 +303,7 @@ namespace FrontDesk.Windows
                     }
                     lanePrice.Price = value;
 
-                    lanePrice = dbContext.LanePrices.FirstOrDefault(lp => lp.Row == row && lp.DayType == dayType && lp.Per == PricePer.Minute);
+                    lanePrice = dbContext.LanePrices.FirstOrDefault(lp => lp.Row == row && lp.DayType == dayType && lp.Per == PricePer.Time);
                     if (lanePrice == null)
                     {
                         continue;

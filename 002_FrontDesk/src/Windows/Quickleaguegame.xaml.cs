@@ -1,12 +1,14 @@
 using CommonLibrary;
 using DevExpress.Xpf.Core;
 using FrontDesk.Helpers;
-using FrontDesk.LaneControl;
 using FrontDesk.Models;
 using FrontDesk.Properties;
 using MyDatabase;
 using PinSetters;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using GameMode = MELBEREN.Bowling.ScoringFrontDesk.Share.GameMode;
+using GameType = MELBEREN.Bowling.ScoringFrontDesk.Share.GameType;
+using StrikeMode = MELBEREN.Bowling.ScoringFrontDesk.Share.StrikeMode;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -225,7 +227,7 @@ namespace FrontDesk.Windows
             {
                 if (string.IsNullOrEmpty(_txtPlayerNamesList[(int)side][i].Text))
                 {
-                    if (Settings.Default.IsAutoAssignName1to9)
+                    if (Properties.Settings.Default.IsAutoAssignName1to9)
                     {
                         _txtPlayerNamesList[(int)side][i].Text = (i + 1).ToString();
                     }
@@ -303,7 +305,7 @@ namespace FrontDesk.Windows
             NetworkOpenGame msg = new NetworkOpenGame()
             {
                 GameMode = GameMode.CrossLane,
-                GameType = (chkDuckpin.IsChecked == true) ? GameType.Duckpin : GameType.Tenpin,
+                GameType = (chkDuckpin.IsChecked == true) ? GameType.Duckpins : GameType.Normal,
                 NumberOfFrames = numberOfFrame,
                 NumberOfGames = numberOfGame,
                 IsLimitedByFrame = true,
@@ -323,8 +325,8 @@ namespace FrontDesk.Windows
             {
                 db.LaneActivities.Add(new DbLaneActivity()
                 {
-                    CreateTime = DateTime.Now,
-                    Event = LaneEvent.OpenGame,
+                    Time = DateTime.Now,
+                    Event = LaneEvent.Open,
                     Lane = _lanes[LEFT].Number,
                     IsLeague = false,
                     OpenGame = pinCounts[LEFT] + pinCounts[RIGHT],

@@ -11,6 +11,8 @@ namespace MyDatabase.Migrations {
             AutomaticMigrationsEnabled = true;
         }
 
+        internal void SeedOnce(BssDb context) => Seed(context);
+
         protected override void Seed(BssDb context) {
 
             base.Seed(context);

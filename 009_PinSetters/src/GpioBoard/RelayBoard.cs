@@ -35,6 +35,8 @@ public class RelayBoard
     private Settings _settings;
     private int _tryConnectLogger;
     private CancellationTokenSource cts = new CancellationTokenSource();
+    // Address of the first lane pair's relay box; lane pair n uses the address n above it.
+    public static string BoxAddress = "192.168.0.101";
 
     /// <summary>
     /// The read loop starts here, so the first access to Instance begins connecting.
@@ -226,8 +228,7 @@ public class RelayBoard
     {
         using TcpClient tcpClient = new TcpClient();
         {
-            int sensorBoardIp = 101 + (laneNumber / 2);
-            string ip = $"192.168.0.{sensorBoardIp}";
+            string ip = PairAddress(laneNumber / 2);
             if (!Util.PingHost(ip))
             {
                 throw new Exception("Can not ping Relay Box, Can not send command to Pinsetter");
@@ -279,7 +280,8 @@ public class RelayBoard
             stream.ReadTimeout = 1000;
             data = new byte[256];
             // A single read is returned, so a reply split across TCP segments comes back partial.
-            int receviedLength = await stream.ReadAsync(data, 0, data.Length);
+            // The synchronous read keeps ReadTimeout, so a silent board throws instead of hanging.
+            int receviedLength = stream.Read(data, 0, data.Length);
             stream.Close();
             byte[] respond = new byte[receviedLength];
 
@@ -330,7 +332,7 @@ public class RelayBoard
                 {
                     isDataAvailable = IsPortOpenedOrThrewException() && IsDataAvailableToRead();
                 }
-                catch(PortNotOpenException)
+                catch (Exception)
                 {
                     isDataAvailable = false;
                     try
@@ -351,7 +353,7 @@ public class RelayBoard
                         continue;
                     }
                 }
-                catch (PortNotOpenException) when (Logger.IsRelease)
+                catch (Exception)
                 {
                     try
                     {
@@ -514,7 +516,6 @@ public class RelayBoard
             return true;
         }
 
-        int sensorBoardIp = 101 + ((_settings.LaneNumber - 1) / 2);
         int tcpPort = 50001;
         if (_settings.LaneNumber % 2 == 0)
         {
@@ -523,7 +524,7 @@ public class RelayBoard
 
         try
         {
-            string ip = $"192.168.0.{sensorBoardIp}";
+            string ip = PairAddress((_settings.LaneNumber - 1) / 2);
             // Limits connect logging to 100 attempts until a successful connect resets the count.
             if (_tryConnectLogger++ < 100)
             {
@@ -547,6 +548,12 @@ public class RelayBoard
         {
             return false;
         }
+    }
+    private static string PairAddress(int pair)
+    {
+        byte[] address = System.Net.IPAddress.Parse(BoxAddress).GetAddressBytes();
+        address[3] += (byte)pair;
+        return new System.Net.IPAddress(address).ToString();
     }
     private bool IsPortOpenedOrThrewException()
     {

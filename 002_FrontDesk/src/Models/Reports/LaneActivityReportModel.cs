@@ -84,7 +84,7 @@ namespace FrontDesk.Models.Reports {
             get {
                 // Only bowling, league and tournament events show a limit; others get a single
                 // space.
-                if (Event != LaneEvent.Bowling && Event != LaneEvent.League && Event != LaneEvent.Tournament) {
+                if (Event != LaneEvent.Open && Event != LaneEvent.OpenLeague && Event != LaneEvent.Tournament) {
                     return " ";
                 }
                 // OpenGame is counted in frames and split into games by the frame count, which
@@ -111,7 +111,7 @@ namespace FrontDesk.Models.Reports {
         public string NumberOfBowlerView {
             get {
                 // Tournament rows show blank here, unlike LimitView.
-                if (Event != LaneEvent.Bowling && Event != LaneEvent.League) {
+                if (Event != LaneEvent.Open && Event != LaneEvent.OpenLeague) {
                     return "";
                 }
                 return NumberOfBowler.ToString();
@@ -119,7 +119,7 @@ namespace FrontDesk.Models.Reports {
         }
         public string NumberOfFrameView {
             get {
-                if (Event != LaneEvent.Bowling && Event != LaneEvent.League) {
+                if (Event != LaneEvent.Open && Event != LaneEvent.OpenLeague) {
                     return "";
                 }
                 return NumberOfFrames.ToString();

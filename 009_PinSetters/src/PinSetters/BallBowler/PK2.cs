@@ -38,7 +38,7 @@ namespace PinSetters.BallBowler
         /// </summary>
         public override void OnFrame(bool isLeft, IPoint p)
         {
-            if (p.Type == PointType.POINT10)
+            if (p.Type == PointType.Last)
             {
                 if (p.IsCompleted == true)
                 {// tiro 3, completado

@@ -42,7 +42,7 @@ namespace PinSetters.Brunswick
         /// </summary>
         public override void OnFrame(bool isLeft, IPoint p)
         {
-            if (p.Type == PointType.POINT10)
+            if (p.Type == PointType.Last)
             {
                 if (p.IsCompleted == true)
                 {

@@ -135,7 +135,7 @@ namespace PinSetters.Brunswick
         {
             // A completed tenth frame with BallNum 0 sends a second-ball reset. The reset is
             // skipped when the third ball was a spare or a 10.
-            if ((p.Type == PointType.POINT10) && (p.BallNum == 0) && p.IsCompleted)
+            if ((p.Type == PointType.Last) && (p.BallNum == 0) && p.IsCompleted)
             {
                 if (p.IsP3Spare == true)
                     return;

@@ -1,0 +1,12 @@
+namespace CommonLibrary.Models;
+
+/// <summary>
+/// Logger levels as stored in BowlerInterfaceSettings.LogLevel; a message is written when its
+/// level is at or below the logger's level.
+/// </summary>
+public static class eLogLevel
+{
+    public const int ERROR = 0;
+    public const int INFO = 1;
+    public const int DEBUG = 2;
+}

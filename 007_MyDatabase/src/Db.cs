@@ -1,0 +1,27 @@
+using System.Data.Entity;
+using System.Linq;
+
+namespace MyDatabase
+{
+    /// <summary>
+    /// The program's context: BssDb's sets plus the newer ones. Its database is created from the
+    /// current model when missing and seeded once by Migrations.Configuration's seed.
+    /// </summary>
+    public class Db : BssDb
+    {
+        static Db() => Database.SetInitializer(new Initializer());
+        public IQueryable<DbUserPermission> Roles => UserPermissions;
+        public DbSet<DbHolidays> Holidays { get; set; }
+        public DbSet<DbOrder> Orders { get; set; }
+        public DbSet<DbOrderedItem> OrderedItems { get; set; }
+        public DbSet<DbPriceRole> PriceRoles { get; set; }
+        public DbSet<DbProduct> Products { get; set; }
+        public DbSet<DbTournament> Tournaments { get; set; }
+        public DbSet<DbTournamentEvent> TournamentEvents { get; set; }
+
+        private class Initializer : CreateDatabaseIfNotExists<Db>
+        {
+            protected override void Seed(Db context) => new Migrations.Configuration().SeedOnce(context);
+        }
+    }
+}
