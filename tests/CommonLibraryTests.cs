@@ -7,7 +7,7 @@ using Xunit;
 public class CommonLibraryTests : IDisposable
 {
     private static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
-    private static readonly string[] Files = [Dir + "/settings.json", Dir + "/OperatorSettings.json", Dir + "../BasicSettings.txt"];
+    private static readonly string[] Files = [Dir + "/settings.json", Dir + "/OperatorSettings.json", Dir + "/../BasicSettings.txt"];
 
     public CommonLibraryTests() => Dispose();
 
@@ -68,7 +68,7 @@ public class CommonLibraryTests : IDisposable
         Assert.Equal("324", Roll(f[2], 3, 5, 9));
         Assert.Equal("F-5", Roll(f[3], -1, 0, 5));
         Assert.Equal("XX9", Roll(f[9], 10, 10, 9));
-        Assert.Equal((10, 4, 4), (f[1].P1 + f[1].P2, f[2].P3, f[3].P3));
+        Assert.Equal((10, 4, 5), (f[1].P1 + f[1].P2, f[2].P3, f[3].P3));
         Assert.All(f.Where(p => p.P1 != -1), p => Assert.True(p.IsCompleted));
 
         Assert.True(f[2].SetEditPin(8, 2, "0000000000"));

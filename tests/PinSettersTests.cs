@@ -117,6 +117,20 @@ public class PinSettersTests
     }
 
     [Fact]
+    public void LanePcLinkGoesOnAfterABadPacket()
+    {
+        Assert.True(LaneUp.Value);
+        PinSetterNewPointEventArgs point = null;
+        Gs98.Instance.OnNewScore += (s, e) => point = e;
+        Box.Send(0x01, 0x02); // a version reply too short to read
+        for (int i = 0; i < 50 && point == null; i++, Thread.Sleep(100))
+        {
+            Box.Send(0x56, 0, 2, 0xFF, 0x03);
+        }
+        Assert.NotNull(point);
+    }
+
+    [Fact]
     public void LanePcResetsEachRelayKind()
     {
         Assert.True(LaneUp.Value);

@@ -41,7 +41,7 @@ public class ShareTests
     {
         var open = new NetworkOpenGame
         {
-            GameMode = GameMode.Match, LimitType = NetworkLimitType.Unlimited,
+            LimitType = NetworkLimitType.Unlimited,
             LeagueOptions = new MatchOptionsShareModel { LaneMovementType = LaneMovementTypesShareEnum.PairsMoveLeft },
             Teams = { new NetworkOpenTeam { Players = new() { new NetworkInitialPlayer { FirstName = "Ann", Hand = NetworkBowlerHand.Left } } } }
         };
@@ -49,7 +49,7 @@ public class ShareTests
         var json = JsonConvert.SerializeObject(open);
 
         Assert.Contains("\"Hand\":76", json);
-        Assert.Contains("\"GameMode\":2", json);
+        Assert.Contains("\"LimitType\":4", json);
         Assert.Equal(json, JsonConvert.SerializeObject(JsonConvert.DeserializeObject<NetworkOpenGame>(json)));
     }
 

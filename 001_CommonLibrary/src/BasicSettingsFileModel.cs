@@ -58,11 +58,10 @@ namespace CommonLibrary
                                 }
                                 else if (temp.Contains("frontdesk"))
                                 {
-                                    // Unlike the other yes/no keys, this value is compared
-                                    // case-sensitively without ToLower, so "Yes" or "TRUE" turn
-                                    // the front desk off. Any other value explicitly sets it to
-                                    // false.
-                                    if (split[1] == "1" || split[1] == "y" || split[1] == "yes" || split[1] == "true")
+                                    // Like the other yes/no keys, the value is compared in lower
+                                    // case. Any other value explicitly sets it to false.
+                                    string isFrontDesk = split[1].ToLower();
+                                    if (isFrontDesk == "1" || isFrontDesk == "y" || isFrontDesk == "yes" || isFrontDesk == "true")
                                     {
                                         IsFrontDeskAvailable = true;
                                     }

@@ -269,13 +269,15 @@ namespace CommonLibrary
         /// </summary>
         private void Migrate(BasicSettingsFileModel basicSettings)
         {
+            // Read before the first step saves, because the saved file drops the old pin lists.
+            string oldFileText = File.ReadAllText(setFile);
             if (Settings.Version < 2)
             {
                 MigrateToV2(basicSettings);
             }
             if (Settings.Version < 3)
             {
-                MigrateToV3();
+                MigrateToV3(oldFileText);
             }
             if (Settings.Version < 4)
             {
@@ -312,15 +314,15 @@ namespace CommonLibrary
             Save();
 
         }
-        private void MigrateToV3()
+        private void MigrateToV3(string oldFileText)
         {
             // When Pins is already set, this step leaves Version unchanged. The version 4 check
             // below still applies because it tests "< 4".
             if(Settings.PinDetectorSettings.Pins == null && File.Exists(setFile))
             {
-                // Reads the file as untyped JSON to reach LeftPins and RightPins under
-                // PinDetectorSettings.
-                dynamic deserializedValues = JsonConvert.DeserializeObject(File.ReadAllText(setFile));
+                // Reads the file as it was loaded, as untyped JSON, to reach LeftPins and RightPins
+                // under PinDetectorSettings.
+                dynamic deserializedValues = JsonConvert.DeserializeObject(oldFileText);
 
 
                 Settings.PinDetectorSettings.Pins = new Pin[]

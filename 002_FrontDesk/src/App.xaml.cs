@@ -2,7 +2,6 @@ using DevExpress.Xpf.Core;
 using System;
 using System.IO;
 using System.Windows;
-using System.Windows.Themes;
 
 namespace FrontDesk
 {

@@ -89,10 +89,12 @@ namespace FrontDesk
 				pnl.Children.Add(panel);
 				var laneStatus = LanesFactory.Instance.GetLane(i).Status;
 				laneStatus.OnStatusChanged += LaneStatus_OnStatusChanged;
+				laneStatus.OnNewError += LaneStatus_OnNewError;
 				var laneStatus1 = LanesFactory.Instance.GetLane(i+1);
 				if (laneStatus1 != null)
 				{
 					laneStatus1.Status.OnStatusChanged += LaneStatus_OnStatusChanged;
+					laneStatus1.Status.OnNewError += LaneStatus_OnNewError;
 				}
 				_lstViewPanels.Add( panel );
 			}
@@ -108,6 +110,14 @@ namespace FrontDesk
 				throw new ArgumentNullException("sender");
 			LaneStatus status = (LaneStatus)sender;
 			_lstViewPanels[status.Index/2].SetStatus(status); 
+		}
+
+		/// <summary>
+		/// Shows each newly reported lane error to the operator.
+		/// </summary>
+		private void LaneStatus_OnNewError(object sender, LaneError e)
+		{
+			System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => new Windows.NotificationWindow(e.Title, e.Message).Show()));
 		}
 
 		public int GetViewPanelCount()

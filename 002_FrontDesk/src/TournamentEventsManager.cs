@@ -150,7 +150,7 @@ namespace FrontDesk
             var jsonString = JsonSerializer.Serialize(eventModel, new JsonSerializerOptions {
                 WriteIndented = true
             });
-            await File.WriteAllTextAsync(file_name, jsonString);
+            File.WriteAllText(file_name, jsonString);
         }
 
         private async Task OnTimer()

@@ -66,7 +66,7 @@ namespace MyControl
         /// Replaces any existing entry for the day, so the list holds at most one entry per day,
         /// then rebuilds the day button style.
         /// </summary>
-        public void SetCellColor(int day, SolidColorBrush brushe, int dbId, int dayType)
+        public void SetCellColor(int day, SolidColorBrush brushe, int dbId, int dayType = 0)
         {
             // A dbId of 0 keeps the id already stored for that day, so recolouring a day does not
             // lose its record id.

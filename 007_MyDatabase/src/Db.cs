@@ -10,6 +10,7 @@ namespace MyDatabase
     public class Db : BssDb
     {
         static Db() => Database.SetInitializer(new Initializer());
+        // The user roles (named rights sets); EF maps one set per entity type, so this reads UserPermissions.
         public IQueryable<DbUserPermission> Roles => UserPermissions;
         public DbSet<DbHolidays> Holidays { get; set; }
         public DbSet<DbOrder> Orders { get; set; }

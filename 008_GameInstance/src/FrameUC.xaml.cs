@@ -283,7 +283,8 @@ namespace GameInstance
                 return;
             }
 
-            if (EditBall == -1)
+            // A spare needs a first ball, so "/" on ball one is ignored.
+            if (EditBall == -1 || (k == "/" && EditBall == 0))
                 return;
 
             // "X" and "/" count as 10 pins, "-" as 0, and any other key must parse as a number.

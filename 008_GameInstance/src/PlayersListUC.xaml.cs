@@ -130,8 +130,8 @@ namespace GameInstance
                 _editPlayer?.SelectPreviousScoreToEdit();
                 return;
             }
-            // "10" and "Spare" both map to "X", which the frame scores as 10 pins.
-            _editPlayer?.SetEditKey(key is "10" or "Spare" ? "X" : key);
+            // "10" maps to "X" and "Spare" to "/"; the frame scores both as 10 pins, and ignores "/" on ball one.
+            _editPlayer?.SetEditKey(key == "10" ? "X" : key == "Spare" ? "/" : key);
         }
 
         /// <summary>

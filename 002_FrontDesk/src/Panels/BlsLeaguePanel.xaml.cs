@@ -1,5 +1,4 @@
 using FrontDesk.Helpers;
-using FrontDesk.Interfaces;
 using FrontDesk.Models;
 using FrontDesk.Services;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;

@@ -223,7 +223,7 @@ namespace FrontDesk.Panels
                 if (msgResult == MessageBoxResult.No) return;
                 if (_isThereAnyF103)
                 {
-                    var downloader = new Downloader("https://updates.example/bss/v2/" + serverFileModelF103.FileName, serverFileModelF103.FileName, true, this.Dispatcher);
+                    var downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + serverFileModelF103.FileName, serverFileModelF103.FileName, true, this.Dispatcher);
                     downloader.OnComplete += DownloaderF103_OnDownloadComplete;
                     downloader.OnError +=
                         (s, ev) => MessageBox.Show("Download F103 failed - " + ev.ErrorMsg);
@@ -237,7 +237,7 @@ namespace FrontDesk.Panels
 
                 if (!_isThereAnyF103 && _isThereAnyF105)
                 {
-                    Downloader downloader = new Downloader("https://updates.example/bss/v2/" + serverFileModelF105.FileName, serverFileModelF105.FileName, true, this.Dispatcher);
+                    Helpers.Downloader downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + serverFileModelF105.FileName, serverFileModelF105.FileName, true, this.Dispatcher);
                     downloader.OnComplete += DownloaderF105_OnDownloadComplete;
                     downloader.OnError +=
                         (s, ev) => MessageBox.Show("Download F105 failed - " + ev.ErrorMsg);
@@ -256,7 +256,7 @@ namespace FrontDesk.Panels
             if (_isThereAnyF105)
             {
                 _f103FileName = e.FileName;
-                Downloader downloader = new Downloader("https://updates.example/bss/v2/" + _f105FileName, _f105FileName, true, this.Dispatcher);
+                Helpers.Downloader downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + _f105FileName, _f105FileName, true, this.Dispatcher);
                 downloader.OnComplete += DownloaderF105_OnDownloadComplete;
                 downloader.OnError +=
                     (s, ev) => MessageBox.Show("Download F105 failed - " + ev.ErrorMsg);

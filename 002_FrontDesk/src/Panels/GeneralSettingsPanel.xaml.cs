@@ -1,13 +1,10 @@
 using CommonLibrary;
 using Downloader;
-using Emgu.CV.Ocl;
 using FrontDesk.Controls;
 using FrontDesk.Extensions;
 using FrontDesk.Helpers;
 using FrontDesk.Properties;
 using FrontDesk.Windows;
-using MELBEREN.Bowling.Database.Collections;
-using MELBEREN.Bowling.Scoring.FrontDesk.Data;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
 using System;
 using System.IO;
@@ -289,7 +286,7 @@ namespace FrontDesk.Panels
             try
             {
                 // This waiting window is closed only on the success path, after validation.
-                WaitingWindow.ShowWaitingWindow("Please wait...", false);
+                Helpers.WaitingWindow.ShowWaitingWindow("Please wait...", false);
                 //Check the content
                 CommonLibrary.Util.ReadStringFromZipFile(dialog.FileName, String.Empty);
 
@@ -299,7 +296,7 @@ namespace FrontDesk.Panels
                 //issue#55 : Force to VALIDATE new file
                 var v = await License.Validator.IsValid();
 
-                WaitingWindow.CloseWaitingWindow();
+                Helpers.WaitingWindow.CloseWaitingWindow();
 
                 //issue#56 : notify about REMAINING days
                 if (v.RemainingDays > 30000)
@@ -313,12 +310,12 @@ namespace FrontDesk.Panels
 
                 System.Windows.MessageBox.Show("Restart needed, The application will close soon, please run the application again.", "Restart needed", MessageBoxButton.OK);
 
-                WaitingWindow.ShowWaitingWindow("Please wait...", false);
+                Helpers.WaitingWindow.ShowWaitingWindow("Please wait...", false);
                 // The process ends here, so the new licence state takes effect only on the next
                 // start.
                 System.Environment.Exit(0);
 
-                WaitingWindow.CloseWaitingWindow();
+                Helpers.WaitingWindow.CloseWaitingWindow();
             }
             catch when (App.IsRelease)
             {

@@ -17,7 +17,6 @@ using DrameNix.Server.Update;
 using DrameNix.Server.Update.Model;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
 using MELBEREN.FrontDesk.SSH;
-using Downloader = FrontDesk.Helpers.Downloader;
 using System.Windows.Input;
 
 namespace FrontDesk.Panels;
@@ -245,7 +244,7 @@ public partial class LanesSettingsPanel : Page
 
             if (!isUpdateFileExist)
             {
-                Downloader d = new Downloader(UpdateServer.GetDownloadUrl(coreVersionInfo.FileName), updateFileName, true, Dispatcher);
+                Helpers.Downloader d = new Helpers.Downloader(UpdateServer.GetDownloadUrl(coreVersionInfo.FileName), updateFileName, true, Dispatcher);
                 d.OnError += (s, ev) => { MessageBox.Show("Download failed - " + ev.ErrorMsg); };
                 d.OnComplete += async (s, ev) => { await StartUpdating(updateFileName); };
                 await d.Start("Downloading Update file");
@@ -372,7 +371,7 @@ public partial class LanesSettingsPanel : Page
 
     private async void btnRefresh_Click(object sender, RoutedEventArgs e)
     {
-        WaitingWindow.ShowWaitingWindow("Please wait...", false);
+        Helpers.WaitingWindow.ShowWaitingWindow("Please wait...", false);
 
         foreach (LineViewSettings lineViewSetting in ListOfLanes)
         {
@@ -386,7 +385,7 @@ public partial class LanesSettingsPanel : Page
 
         await GetVersionBySsh();
 
-        WaitingWindow.CloseWaitingWindow();
+        Helpers.WaitingWindow.CloseWaitingWindow();
     }
 
     private async Task GetVersionBySsh()

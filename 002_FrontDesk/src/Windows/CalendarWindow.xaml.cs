@@ -108,7 +108,7 @@ public partial class CalendarWindow : Window
     /// </summary>
     private void SaveHolidaysToDatabase()
     {
-        WaitingWindow.ShowWaitingWindow("Saving to database...", false);
+        Helpers.WaitingWindow.ShowWaitingWindow("Saving to database...", false);
         using (var db = new Db())
         {
             var user = db.SystemUsers.FirstOrDefault(u => u.Id == 1);
@@ -152,7 +152,7 @@ public partial class CalendarWindow : Window
         // Reloading after the commit replaces the Id 0 of newly added days with their real Ids, so
         // a second save does not insert them again.
         LoadHolidaysFromDatabase(_lstCalendars[0].YearToShow);
-        WaitingWindow.CloseWaitingWindow();
+        Helpers.WaitingWindow.CloseWaitingWindow();
         _hasChaged = false;
     }
 

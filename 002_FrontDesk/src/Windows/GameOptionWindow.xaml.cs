@@ -1,7 +1,6 @@
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Printing;
 using DevExpress.XtraReports.UI;
-using FrontDesk.Enums;
 using FrontDesk.Helpers;
 using FrontDesk.Models;
 using FrontDesk.Reports;

@@ -97,11 +97,11 @@ namespace FrontDesk.Windows
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            WaitingWindow.ShowWaitingWindow("Loading...", false);
+            Helpers.WaitingWindow.ShowWaitingWindow("Loading...", false);
             UpdatePriceColumnColors();
             LoadPricesFromDatabase();
             LoadHoursFromDatabase();
-            WaitingWindow.CloseWaitingWindow();
+            Helpers.WaitingWindow.CloseWaitingWindow();
 
         }
         /// <summary>
@@ -211,13 +211,13 @@ namespace FrontDesk.Windows
 
         private void btnPricingSave_Click(object sender, RoutedEventArgs e)
         {
-            WaitingWindow.ShowWaitingWindow("Updating database...", false);
+            Helpers.WaitingWindow.ShowWaitingWindow("Updating database...", false);
             // Hours and prices are committed by separate contexts. If the price save fails, hours
             // already saved stay saved.
             SaveHoursToDatabase();
             SavePricesToDatabase();
 
-            WaitingWindow.CloseWaitingWindow();
+            Helpers.WaitingWindow.CloseWaitingWindow();
             // Invalid prices do not stop the window closing with a true result.
             DialogResult = true;
         }

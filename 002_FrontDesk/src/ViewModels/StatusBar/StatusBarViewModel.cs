@@ -61,7 +61,7 @@ namespace FrontDesk.ViewModels.StatusBar
                     return;
                 }
 
-                var dl = new Helpers.Downloader(UpdateServer.GetDownloadUrl(model.FileName), model.FileName);
+                var dl = new Helpers.Downloader(UpdateServer.GetDownloadUrl(model.FileName), model.FileName, false, null);
                
                 dl.OnComplete += SuiDownloader_OnComplete;
                 dl.OnError += SuiDownloader_OnError;
@@ -87,7 +87,9 @@ namespace FrontDesk.ViewModels.StatusBar
             try
             {
                 UpdateDownloadExternalResourceLabel("Unzipping...");
-                System.IO.Compression.ZipFile.ExtractToDirectory(e.FileName, ScoringUi.ScoringUiDir, true);
+                if (Directory.Exists(ScoringUi.ScoringUiDir))
+                    Directory.Delete(ScoringUi.ScoringUiDir, true);
+                System.IO.Compression.ZipFile.ExtractToDirectory(e.FileName, ScoringUi.ScoringUiDir);
                 ShowSuiVersion();
             }
             catch
