@@ -4,16 +4,30 @@ using CommonLibrary;
 using Newtonsoft.Json;
 using Xunit;
 
+// The settings tests rebuild the settings singletons from files beside the test assembly; the
+// previous singletons come back afterwards.
+[Collection("Settings files")]
 public class CommonLibraryTests : IDisposable
 {
     private static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
     private static readonly string[] Files = [Dir + "/settings.json", Dir + "/OperatorSettings.json", Dir + "/../BasicSettings.txt"];
+    private readonly object _lane = Singleton<SettingManager>().GetValue(null), _operator = Singleton<OperatorSettingsManager>().GetValue(null);
 
     public CommonLibraryTests() => Dispose();
 
     public void Dispose()
     {
         foreach (var f in Files) File.Delete(f);
+        Singleton<SettingManager>().SetValue(null, _lane);
+        Singleton<OperatorSettingsManager>().SetValue(null, _operator);
+    }
+
+    private static FieldInfo Singleton<T>() => typeof(T).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+
+    private static T Fresh<T>()
+    {
+        Singleton<T>().SetValue(null, null);
+        return (T)typeof(T).GetProperty("Instance").GetValue(null);
     }
 
     private static List<IPoint> Frames(Func<PointType, IPoint> make) =>
@@ -28,12 +42,6 @@ public class CommonLibraryTests : IDisposable
             p.SetPins(Math.Max(r, 0), new string('0', Math.Max(r, 0)) + new string('1', 10 - Math.Max(r, 0)), false);
         }
         return p.ViewP1 + p.ViewP2 + p.ViewP3;
-    }
-
-    private static T Fresh<T>()
-    {
-        typeof(T).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        return (T)typeof(T).GetProperty("Instance").GetValue(null);
     }
 
     [Fact]
@@ -91,7 +99,7 @@ public class CommonLibraryTests : IDisposable
         Assert.All(tenpin.Points, p => Assert.IsType<BowlingPoint>(p));
         Assert.Empty(new PreviousGameModel(GameType.Normal) { CompresedPoints = "" }.Points);
         // Older games stored the standing pins as a bool array.
-        Assert.Equal("0110000000", Util.DeserializePoints("[{\"P1\":8,\"B1Pins\":[false,true,true]}]")[0].B1Pins.PadRight(10, '0'));
+        Assert.Equal("011", Util.DeserializePoints("[{\"P1\":8,\"B1Pins\":[false,true,true]}]")[0].B1Pins);
     }
 
     [Fact]

@@ -281,7 +281,7 @@ public class RelayBoard
             data = new byte[256];
             // A single read is returned, so a reply split across TCP segments comes back partial.
             // The synchronous read keeps ReadTimeout, so a silent board throws instead of hanging.
-            int receviedLength = await stream.ReadAsync(data, 0, data.Length);
+            int receviedLength = stream.Read(data, 0, data.Length);
             stream.Close();
             byte[] respond = new byte[receviedLength];
 
@@ -353,7 +353,7 @@ public class RelayBoard
                         continue;
                     }
                 }
-                catch (PortNotOpenException) when (Logger.IsRelease)
+                catch (Exception)
                 {
                     try
                     {
