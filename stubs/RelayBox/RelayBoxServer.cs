@@ -33,8 +33,6 @@ public class RelayBoxServer : IDisposable
         }
     }
 
-    public int Clients { get { lock (_clients) return _clients.Count; } }
-
     public void Send(byte cmd, params byte[] data)
     {
         lock (_clients)

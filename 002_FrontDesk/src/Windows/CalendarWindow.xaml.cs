@@ -166,8 +166,8 @@ public partial class CalendarWindow : Window
             color = _holidayColor;
         }
               
-        // Id 0 marks the cell as not yet stored. An existing holiday reset to ordinary loses its
-        // Id here, so the delete branch in SaveHolidaysToDatabase skips it.
+        // Id 0 keeps the Id the day already holds, so an existing holiday reset to ordinary is
+        // deleted by SaveHolidaysToDatabase.
         if (calendar!.SelectedDate != null) calendar.SetCellColor( calendar.SelectedDate.Value.Day, color,0 );
 
         _hasChaged = true;

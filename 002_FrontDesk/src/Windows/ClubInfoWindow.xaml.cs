@@ -13,8 +13,8 @@ namespace FrontDesk.Windows
         {
             this.InitializeComponent();
             // The fields start from the receipt settings saved last, so Save with no edits writes
-            // the same values back.
-            ReceiptPrint r = OperatorSettingsManager.Instance.Settings.ReceiptPrint;
+            // the same values back; a settings file with none yet starts them empty.
+            ReceiptPrint r = OperatorSettingsManager.Instance.Settings.ReceiptPrint ?? new ReceiptPrint();
             txtCenterName.Text = r.CenterName;
             txtCenterAddressLine1.Text = r.CenterAddressLane1;
             txtCenterAddressLine2.Text = r.CenterAddressLane2;

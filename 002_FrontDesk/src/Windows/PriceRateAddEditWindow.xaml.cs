@@ -40,6 +40,7 @@ namespace FrontDesk.Windows
                     txtName.Text = priceRole.Name;
                     txtDescription.Text = priceRole.Description;
                     txtPrice.Text = priceRole.Price.ToString();
+                    chkCashierCanAdjustThePrice.IsChecked = priceRole.CanCashierAdjustThePrice;
                     chkIsExclusiveHolidays.IsChecked = priceRole.IsExcludeIfPublicHolidays;
                     chkIsDefault.IsChecked = priceRole.IsDefault;
                     chkIsActive.IsChecked = priceRole.IsActive;
@@ -217,6 +218,7 @@ namespace FrontDesk.Windows
                         Name = txtName.Text,
                         Description = txtDescription.Text,
                         Price = price,
+                        CanCashierAdjustThePrice = chkCashierCanAdjustThePrice.IsChecked.GetValueOrDefault(),
                         IsExcludeIfPublicHolidays = chkIsExclusiveHolidays.IsChecked.GetValueOrDefault(),
                         IsDefault = chkIsDefault.IsChecked.GetValueOrDefault(),
                         IsActive = chkIsActive.IsChecked.GetValueOrDefault(),
@@ -246,6 +248,7 @@ namespace FrontDesk.Windows
                     priceRole.Name = txtName.Text;
                     priceRole.Description = txtDescription.Text;
                     priceRole.Price = price;
+                    priceRole.CanCashierAdjustThePrice = chkCashierCanAdjustThePrice.IsChecked.GetValueOrDefault();
                     priceRole.IsExcludeIfPublicHolidays = chkIsExclusiveHolidays.IsChecked.GetValueOrDefault();
                     priceRole.IsDefault = chkIsDefault.IsChecked.GetValueOrDefault();
                     priceRole.IsActive = chkIsActive.IsChecked.GetValueOrDefault();

@@ -9,7 +9,10 @@ public partial class MainReportsPanel
     /// </summary>
     public MainReportsPanel()
     {
-		// Builds the Financial, Lanes and Orders tabs, whose frames start with no content.
+		// Builds the Financial, Lanes and Orders tabs and puts each report page in its frame.
 		InitializeComponent();
+		frmFinancialReport.Navigate(new FinancialReportPanel());
+		frmLanesReport.Navigate(new LaneActivityReportPanel());
+		frmOrdersReport.Navigate(new OrderReportPanel());
     }
 }
