@@ -11,6 +11,7 @@ using PinSetters.Brunswick;
 using RelayBox;
 using Xunit;
 
+[Collection("Settings files")]
 public class PinSettersTests
 {
     static readonly RelayBoxServer Box = new(50001, 50003);

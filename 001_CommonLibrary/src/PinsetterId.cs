@@ -14,4 +14,5 @@ public enum PinsetterId
 
     AMF_8270_MP = 20,
     AMF_8290_XL = 25,
+    R5 = 30,
 }

@@ -148,7 +148,7 @@ namespace FrontDesk
 					}
 				}
 			}
-			catch (Exception) when (App.IsRelease)
+			catch (Exception) when (Logger.IsRelease)
 			{
 				//ignored
 			}
@@ -206,7 +206,7 @@ namespace FrontDesk
 					}
 				}
 			}
-			catch (Exception) when (App.IsRelease)
+			catch (Exception) when (Logger.IsRelease)
 			{
 			}
 		}

@@ -202,22 +202,22 @@ namespace FrontDesk.Panels
 
             switch (OperatorSettingsManager.Instance.Settings.PinsetterId)
             {
-                case LegacyPinsetterId.BallerBowlPK2:
+                case PinsetterId.BALL_BOWLER_PK2:
                     this.txtPinsetterName.Text = "Ball Bowler PK2";
                     break;
-                case LegacyPinsetterId.BrunswickGS98:
+                case PinsetterId.BRUNSWICK_GS98:
                     this.txtPinsetterName.Text = "Brunswick GS98";
                     break;
-                case LegacyPinsetterId.BrunswickA2:
+                case PinsetterId.BRUNSWICK_A2:
                     this.txtPinsetterName.Text = "Brunswick A2";
                     break;
-                case LegacyPinsetterId.BrunswickGSX:
+                case PinsetterId.BRUNSWICK_GSX:
                     this.txtPinsetterName.Text = "Brunswick GSX";
                     break;
-                case LegacyPinsetterId.AMF8270MP:
+                case PinsetterId.AMF_8270_MP:
                     this.txtPinsetterName.Text = "AMF 8270 MP";
                     break;
-                case LegacyPinsetterId.AMF8290XL:
+                case PinsetterId.AMF_8290_XL:
                     this.txtPinsetterName.Text = "AMF 8290 XL";
                     break;
             }
@@ -383,12 +383,12 @@ namespace FrontDesk.Panels
 
             // Any label not listed below falls back to BallerBowlPK2. For example, an unknown
             // label is saved as that model.
-            LegacyPinsetterId pinsetterId = LegacyPinsetterId.BallerBowlPK2;
-            if (content == "Brunswick A2") pinsetterId = LegacyPinsetterId.BrunswickA2;
-            else if (content == "Brunswick GS98") pinsetterId = LegacyPinsetterId.BrunswickGS98;
-            else if (content == "Brunswick GSX") pinsetterId = LegacyPinsetterId.BrunswickGSX;
-            else if (content == "AMF 82-70MP") pinsetterId = LegacyPinsetterId.AMF8270MP;
-            else if (content == "AMF 82-90XL") pinsetterId = LegacyPinsetterId.AMF8290XL;
+            PinsetterId pinsetterId = PinsetterId.BALL_BOWLER_PK2;
+            if (content == "Brunswick A2") pinsetterId = PinsetterId.BRUNSWICK_A2;
+            else if (content == "Brunswick GS98") pinsetterId = PinsetterId.BRUNSWICK_GS98;
+            else if (content == "Brunswick GSX") pinsetterId = PinsetterId.BRUNSWICK_GSX;
+            else if (content == "AMF 82-70MP") pinsetterId = PinsetterId.AMF_8270_MP;
+            else if (content == "AMF 82-90XL") pinsetterId = PinsetterId.AMF_8290_XL;
             OperatorSettingsManager.Instance.Settings.PinsetterId = pinsetterId;
             OperatorSettingsManager.Instance.SaveSettings();
         }

@@ -109,7 +109,7 @@ public partial class LanesSettingsPanel : Page
         btnRestartApplication.IsEnabled = true;
         btnGetLastLogs.IsEnabled = true;
 
-        if (OperatorSettingsManager.Instance.Settings.PinsetterId != LegacyPinsetterId.R5)
+        if (OperatorSettingsManager.Instance.Settings.PinsetterId != PinsetterId.R5)
         {
             btnCheckCamera.IsEnabled = true;
             btnCameraCalibration.IsEnabled = true;
@@ -279,7 +279,7 @@ public partial class LanesSettingsPanel : Page
                 }
 
                 await SendFile(i, fileName, fileSize);
-                UnzipUpdateFileAndRestart(i, fileName);
+                await UnzipUpdateFileAndRestart(i, fileName);
             }
         }
         catch (Exception exception) when (Logger.IsRelease)
