@@ -6,6 +6,7 @@ using MELBEREN.FrontDesk.SSH;
 using Xunit;
 
 // Runs against the lane PC stand-in (stubs/LanePcSsh): OpenSSH on 127.0.0.2:22, set up again before each test.
+[Collection("Lane PC")]
 public class LaneSshTests
 {
     const string Lane = "127.0.0.2", Dead = "127.0.0.3", Home = "/home/pi/";

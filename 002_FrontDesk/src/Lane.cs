@@ -37,6 +37,12 @@ namespace FrontDesk
 		public List<VersionInstance> Versions { get; private set; }
 		public string RawGameInfo { get; private set; }
 		public LaneReserveData LaneReserveDataModel { get; set; }
+		/// <summary>
+		/// While set, polled game info is dropped, so scores being edited are not replaced.
+		/// </summary>
+		public bool IgnoreNewGameInfo { get; set; }
+		public bool IsAutoExtendEnable { get; set; }
+		public event EventHandler OnReceiveNewGameInfo;
 
 		public Version ApiVersion { get; set; }
 		public long LastGameInfoTick { get; set; } = DateTime.Now.Ticks;
@@ -158,6 +164,8 @@ namespace FrontDesk
 		{
 			try
 			{
+				if (IgnoreNewGameInfo)
+					return;
 				// An unchanged payload is reparsed only every sixth call (counter 0 to 5), about
 				// every six seconds, so Status is refreshed even when the lane sends identical
 				// data.
@@ -169,6 +177,7 @@ namespace FrontDesk
 					{
 						GameInfo = JsonConvert.DeserializeObject<NetworkGameInfo>(raw);
 						Status.Update(GameInfo);
+						OnReceiveNewGameInfo?.Invoke(this, EventArgs.Empty);
 						if (GameInfo.Errors != null)
 						{
 							CheckAndShowErrors(GameInfo.Errors);
@@ -188,7 +197,7 @@ namespace FrontDesk
 						await TournamentEventsManager.Instance.HandleLaneData(GameInfo, Index);
 					}
 
-					// History and tournament scores are fed only when the raw text actually
+					// History and league scores are fed only when the raw text actually
 					// changed, not on the periodic reparse.
 					if (RawGameInfo != raw)
 					{
@@ -199,7 +208,7 @@ namespace FrontDesk
 							History.Update(GameInfo, RawGameInfo);
 						}
 
-						if (GameInfo.NetworkOpenGame?.GameMode == GameMode.Tournament)
+						if (GameInfo.NetworkOpenGame?.GameMode == GameMode.League)
 						{
 							BlsConnect.Instance.UpdateScores(GameInfo, Index);
 						}
@@ -396,7 +405,7 @@ namespace FrontDesk
 				return false;
 			}
 
-			return await Task.Run(() => LaneSshCommands.RunUpdateSh(Settings.IP, fileName));
+			return await Task.Run(() => LaneSshCommands.RunUpdateSh(Settings.IP, Path.GetFileName(fileName)));
 		}
 
 		/// <summary>

@@ -72,6 +72,8 @@ namespace FrontDesk
 
 		public int NumberOfLanes { get { return _lanes.Count; } }
 
+		public void SetAutoExtendEnableToAllLanes(bool isEnable) => _lanes.ForEach(lane => lane.IsAutoExtendEnable = isEnable);
+
 		/// <summary>
 		/// Zero based number
 		/// </summary>

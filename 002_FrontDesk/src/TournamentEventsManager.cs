@@ -150,6 +150,7 @@ namespace FrontDesk
             var jsonString = JsonSerializer.Serialize(eventModel, new JsonSerializerOptions {
                 WriteIndented = true
             });
+            Directory.CreateDirectory(_tournamentDir);
             File.WriteAllText(file_name, jsonString);
         }
 

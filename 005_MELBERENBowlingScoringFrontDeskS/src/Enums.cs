@@ -49,6 +49,11 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
 		Bye = (byte)'B',
 
 		Forfeit = (byte)'F',
+
+		/// <summary>
+		/// Set by the league panel on the team of each league game it opens.
+		/// </summary>
+		EndOfGame = (byte)'E',
 	}
 
 	public enum NetworkBowlerStatus
@@ -142,7 +147,6 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
 		[Display(Name = "Triple Turkey")]
 		TripleTurkey,
 
-		[Display(Name = "3 XX Per Frame")]
 		ThreeXX_PerFrame,
 	}
 

@@ -1,3 +1,4 @@
+using System;
 using System.Data.Entity;
 using System.Linq;
 
@@ -22,7 +23,19 @@ namespace MyDatabase
 
         private class Initializer : CreateDatabaseIfNotExists<Db>
         {
-            protected override void Seed(Db context) => new Migrations.Configuration().SeedOnce(context);
+            protected override void Seed(Db context)
+            {
+                new Migrations.Configuration().SeedOnce(context);
+                // The price rules and the revenue report take products 1 to 4 in this order.
+                var category = new DbCategory { Name = "Bowling", CreateTime = DateTime.Now };
+                foreach (var (name, type, unit) in new[] {
+                    ("Game Bowling", ProductTypeEnum.GameBowling, ProductUnitEnum.PerGame), ("Time Bowling", ProductTypeEnum.TimeBowling, ProductUnitEnum.PerHour),
+                    ("Shoes", ProductTypeEnum.Shoes, ProductUnitEnum.Pcs), ("Socks", ProductTypeEnum.Socks, ProductUnitEnum.Pcs) })
+                {
+                    context.Products.Add(new DbProduct { Name = name, ProductType = type, Unit = unit, IsAvailable = true, Category = category, CreateTime = DateTime.Now });
+                    context.SaveChanges();
+                }
+            }
         }
     }
 }

@@ -15,59 +15,33 @@ namespace FrontDesk.Helpers
         /// <returns>the current pricing; throws if no pricing rule matches the current time</returns>
         public static List<PricingModel> GetCurrentPrices()
 		{
-			var models = new List<PricingModel>();
-			// Midnight today, so the equality test only matches calendar rows stored with no time
-			// part.
-			DateTime date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-
-			string startTime = "";
-			string endTime = "";
 			using (Db dbContext = new Db())
 			{
-                var pricingRow = -1;
-                var priceHours = dbContext.PriceHours.ToList();
-                for (var i = 0; i < priceHours.Count; i++)
-				{
-                    // Parsing a time alone gives today's date at that time, so it compares
-                    // directly with DateTime.Now. A value not in the "09:30 PM" form throws
-                    // FormatException.
-                    var start = DateTime.ParseExact(priceHours[i].StartTime, "hh:mm tt",
-                       System.Globalization.CultureInfo.InvariantCulture);
-                    var end = DateTime.ParseExact(priceHours[i].EndTime, "hh:mm tt",
-                        System.Globalization.CultureInfo.InvariantCulture);
+				var today = DateTime.Today;
+				return GetPrices(DateTime.Now, dbContext.PriceHours.ToList(), dbContext.LanePrices.ToList(),
+					dbContext.CalendarDays.Where(cd => cd.Date == today).ToList(), PublicHolidayHelper.IsTodayPublicHoliday());
+			}
+		}
 
-                    // A band whose start hour is after 12 and end hour before 12 crosses midnight,
-                    // so its end moves to tomorrow; 10:00 PM to 02:00 AM ends tomorrow at 02:00.
-                    if (start.Hour > 12 && end.Hour < 12)
-                    {
-                        end = end.AddDays(1);
-                    }
+		/// <summary>
+		/// The prices of the band that holds the moment: one model per calendar rule of that day, or
+		/// else one for the day type (holiday from the calendar's holidays, weekend, weekday).
+		/// </summary>
+		public static List<PricingModel> GetPrices(DateTime moment, List<DbPriceHour> priceHours, List<DbLanePrice> lanePrices,
+			List<DbLanePriceCalendarDay> calendarRules, bool isHoliday)
+		{
+			var models = new List<PricingModel>();
+			var band = GetBand(priceHours, moment);
+			var pricingRow = band.Row;
+			string startTime = band.StartTime;
+			string endTime = band.EndTime;
 
-                    // Both bounds are exclusive. The last band also matches whenever now is before
-                    // its end, whatever its start. The first match wins, so the order of
-                    // PriceHours rows decides ties.
-                    if ((DateTime.Now > start && DateTime.Now < end)
-						|| (i == priceHours.Count - 1 && DateTime.Now < end))
-					{
-						pricingRow = priceHours[i].Row;
-						startTime = priceHours[i].StartTime;
-						endTime = priceHours[i].EndTime;
-						break;
-					}
-				}
-
-				if (pricingRow == -1)
-				{
-					throw new Exception("No pricing rule for this time");
-				}
-
-                var calendarRules = dbContext.CalendarDays.Where(cd => cd.Date == date).ToList();
-
-                // With no calendar rule for today, one SunToSun model with priority 1 is returned,
-                // and rows are taken regardless of IsEnable.
+                // With no calendar rule for the day, one model of the day's type with priority 1 is
+                // returned, and rows are taken regardless of IsEnable.
                 if (calendarRules.Count == 0)
                 {
-                    var prices = dbContext.LanePrices.Where(lp => lp.DayType == PriceDayType.Weekday && lp.Row == pricingRow).ToList();
+                    var dayType = GetDayType(moment, isHoliday);
+                    var prices = lanePrices.Where(lp => lp.DayType == dayType && lp.Row == pricingRow).ToList();
                     // A price type with no row becomes 0 rather than an error.
                     var priceGame = prices.FirstOrDefault(p => p.Per == PricePer.Game);
                     var priceTime = prices.FirstOrDefault(p => p.Per == PricePer.Time);
@@ -83,17 +57,17 @@ namespace FrontDesk.Helpers
                         FullSession = priceFullSession?.Price ?? 0,
                         StartTime = startTime,
                         EndTime = endTime,
-                        DayType = PriceDayType.Weekday
+                        DayType = dayType
                     });
 
                     return models;
                 }
 
-				// One model per calendar rule for today, carrying that rule's priority. A rule
+				// One model per calendar rule for the day, carrying that rule's priority. A rule
 				// with no enabled prices still adds an all-zero model.
 				foreach (var rule in calendarRules)
 				{
-                    var prices = dbContext.LanePrices.Where(lp => lp.Row == pricingRow && lp.IsEnable == true
+                    var prices = lanePrices.Where(lp => lp.Row == pricingRow && lp.IsEnable == true
 							&& lp.DayType == rule.DayType).ToList();
 
                     var priceGame = prices.FirstOrDefault(p => p.Per == PricePer.Game);
@@ -113,9 +87,47 @@ namespace FrontDesk.Helpers
 						DayType = rule.DayType
 					});
 				}
-			}
 
 			return models;
+		}
+
+		/// <summary>
+		/// Bands hold whole minutes, both ends included; a band that ends before it starts runs past
+		/// midnight. A moment in no band takes the last band when it is before that band's end.
+		/// </summary>
+		public static DbPriceHour GetBand(List<DbPriceHour> priceHours, DateTime moment)
+		{
+			var now = new TimeSpan(moment.Hour, moment.Minute, 0);
+			var band = priceHours.FirstOrDefault(h => ToTime(h.StartTime) <= ToTime(h.EndTime)
+				? now >= ToTime(h.StartTime) && now <= ToTime(h.EndTime)
+				: now >= ToTime(h.StartTime) || now <= ToTime(h.EndTime));
+			var last = priceHours.LastOrDefault();
+			if (band == null && last != null && (ToTime(last.EndTime) < ToTime(last.StartTime) || now < ToTime(last.EndTime)))
+				band = last;
+			return band ?? throw new Exception("No pricing rule for this time");
+		}
+
+		/// <summary>
+		/// A value not in the "09:30 PM" form throws FormatException.
+		/// </summary>
+		private static TimeSpan ToTime(string time)
+		{
+			return DateTime.ParseExact(time, "hh:mm tt", System.Globalization.CultureInfo.InvariantCulture).TimeOfDay;
+		}
+
+		public static PriceDayType GetDayType(DateTime moment, bool isHoliday)
+		{
+			if (isHoliday)
+				return PriceDayType.Holiday;
+			return moment.DayOfWeek == DayOfWeek.Saturday || moment.DayOfWeek == DayOfWeek.Sunday ? PriceDayType.Weekend : PriceDayType.Weekday;
+		}
+
+		/// <summary>
+		/// By game every bowler pays each game; by time the lane's minutes are paid.
+		/// </summary>
+		public static decimal GetPrice(PricingModel price, bool isByGame, int value, int players)
+		{
+			return isByGame ? price.GamePrice * value * players : price.TimePrice * value;
 		}
 	}
 }

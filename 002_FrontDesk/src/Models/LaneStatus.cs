@@ -22,8 +22,12 @@ namespace FrontDesk.Models
 	{
 	}
 
+	/// <summary>
+	/// The game reserved for a lane that is still playing; opening the lane starts from it.
+	/// </summary>
 	public class LaneReserveData
 	{
+		public NetworkOpenGame OpenGame { get; set; }
 	}
 
 	/// <summary>

@@ -73,8 +73,7 @@ namespace FrontDesk.Panels
                Lane? lane = lf.GetLane(i);
                 if (lane != null)
                 {                    
-                    // The pindication option is sent to lanes through the footer picture switch.
-                    await lane.AdEnableFooterPic(isEnable);
+                    await lane.AdEnablePindicationPic(isEnable);
                 }
             }
 

@@ -223,21 +223,23 @@ namespace FrontDesk.Panels
                 if (msgResult == MessageBoxResult.No) return;
                 if (_isThereAnyF103)
                 {
-                    var downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + serverFileModelF103.FileName, serverFileModelF103.FileName, true, this.Dispatcher);
+                    var downloader = new Helpers.Downloader(UpdateServer.GetDownloadUrl(serverFileModelF103.FileName), serverFileModelF103.FileName, true, this.Dispatcher);
                     downloader.OnComplete += DownloaderF103_OnDownloadComplete;
                     downloader.OnError +=
                         (s, ev) => MessageBox.Show("Download F103 failed - " + ev.ErrorMsg);
-                    await downloader.Start("Downloading F103 Update file");
+                    // Set before the download starts, because the F103 completion handler that
+                    // fetches the F105 file runs inside Start.
                     if (_isThereAnyF105)
                     {
                         _f105FileName = serverFileModelF105.FileName;
                     }
+                    await downloader.Start("Downloading F103 Update file");
 
                 }
 
                 if (!_isThereAnyF103 && _isThereAnyF105)
                 {
-                    Helpers.Downloader downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + serverFileModelF105.FileName, serverFileModelF105.FileName, true, this.Dispatcher);
+                    Helpers.Downloader downloader = new Helpers.Downloader(UpdateServer.GetDownloadUrl(serverFileModelF105.FileName), serverFileModelF105.FileName, true, this.Dispatcher);
                     downloader.OnComplete += DownloaderF105_OnDownloadComplete;
                     downloader.OnError +=
                         (s, ev) => MessageBox.Show("Download F105 failed - " + ev.ErrorMsg);
@@ -256,7 +258,7 @@ namespace FrontDesk.Panels
             if (_isThereAnyF105)
             {
                 _f103FileName = e.FileName;
-                Helpers.Downloader downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + _f105FileName, _f105FileName, true, this.Dispatcher);
+                Helpers.Downloader downloader = new Helpers.Downloader(UpdateServer.GetDownloadUrl(_f105FileName), _f105FileName, true, this.Dispatcher);
                 downloader.OnComplete += DownloaderF105_OnDownloadComplete;
                 downloader.OnError +=
                     (s, ev) => MessageBox.Show("Download F105 failed - " + ev.ErrorMsg);

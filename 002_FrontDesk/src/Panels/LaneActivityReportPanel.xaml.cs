@@ -233,7 +233,7 @@ namespace FrontDesk.Panels
             // text is empty and this parse throws.
             var laneFrom = int.Parse(cboLaneFrom.Text);
             var laneTo = int.Parse(cboLaneTo.Text);
-            // Unknown stands for "All"; any action text not listed below also falls through to no
+            // NONE stands for "All"; any action text not listed below also falls through to no
             // event filter.
             var laneEvent = LaneEvent.NONE;
             switch (cboLaneAction.Text)

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using CommonLibrary;
 using DevExpress.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
@@ -34,6 +35,44 @@ namespace FrontDesk.Reports
         public A4LandscapeReportBase()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Puts the report name and period in the header and the centre's receipt details, when
+        /// saved, in the header and footer.
+        /// </summary>
+        protected void SetHeader(string reportName, string reportDate)
+        {
+            this.lblReportName.Text = reportName;
+            this.lblReportDate.Text = reportDate;
+            ReceiptPrint printData = OperatorSettingsManager.Instance.Settings.ReceiptPrint;
+            if (printData != null)
+            {
+                this.lblCenterName.Text = printData.CenterName;
+                this.lblAddress.Text = printData.CenterAddressLane1;
+                this.lblPhoneNumber.Text = printData.CenterPhone;
+            }
+        }
+
+        /// <summary>
+        /// Adds a page header with one caption per column and fills the detail band with one cell
+        /// per column, bound to the row field of the same column, laid side by side from the left.
+        /// </summary>
+        protected void AddColumns(params (string Caption, string Field, float Width)[] columns)
+        {
+            PageHeaderBand header = new PageHeaderBand() { HeightF = 25F, Name = "PageHeader" };
+            float x = 0F;
+            foreach (var (caption, field, width) in columns)
+            {
+                header.Controls.Add(MyTools.GetLabelWithBorders(caption, (int)x, 0, (int)width, 25));
+                XRLabel cell = MyTools.GetLabelWithBorders("", (int)x, 0, (int)width, 20);
+                cell.Font = new DXFont("Arial", 9F);
+                cell.ExpressionBindings.Add(new ExpressionBinding("BeforePrint", "Text", "[" + field + "]"));
+                this.Detail.Controls.Add(cell);
+                x += width;
+            }
+            this.Detail.HeightF = 20F;
+            this.Bands.Add(header);
         }
 
         protected override void Dispose(bool disposing)

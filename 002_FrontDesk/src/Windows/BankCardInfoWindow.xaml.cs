@@ -24,13 +24,13 @@ public partial class BankCardInfoWindow : ThemedWindow
 	{
 		if (txtCardNumber.Text.Length < 4)
 		{
-			StoryBoards.ShowErrorStoryBoard( "Card number should be at least 4 digits", lblMsg, txtCardNumber, show: true );
+			StoryBoards.ShowErrorStoryBoard( "Card number should be at least 4 digits", lblMsg, txtCardNumber, true );
 			return;
 		}
 
 		if (txtTransaction.Text.Length < 6)
 		{
-			StoryBoards.ShowErrorStoryBoard( "Transaction receipt number should be at least 6 digits", lblMsg, txtTransaction, show: true );
+			StoryBoards.ShowErrorStoryBoard( "Transaction receipt number should be at least 6 digits", lblMsg, txtTransaction, true );
 			return;
 		}
 		DialogResult = true;

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using FrontDesk.Models;
 
 namespace FrontDesk.Windows
 {
@@ -16,8 +17,8 @@ namespace FrontDesk.Windows
         {
             InitializeComponent();
             _lane = lane;
-            Title = $"Edit the current game on lane {lane.Number + 1}";
-            playersList.ShowPlayers(_lane.GameInfo.Players);
+            Title = $"Edit the current game on lane {lane.Number}";
+            playersList.ShowPlayers(_lane.GameInfo.CurrentGamePlayers.ToPlayerModels());
             // Lane updates are ignored while the window is open so that incoming game info does
             // not replace the scores being edited.
             _lane.IgnoreNewGameInfo = true;
@@ -49,7 +50,7 @@ namespace FrontDesk.Windows
             try
             {
                 var instances = playersList.GetPlayerInstances();
-                _lane.GameInfo.Players = instances;
+                _lane.GameInfo.CurrentGamePlayers.SetScores(instances);
                 _lane.RestoreGame(_lane.GameInfo);
             }
             catch (Exception) when (App.IsRelease)
@@ -130,7 +131,7 @@ namespace FrontDesk.Windows
             // The lane event may be raised off the UI thread, so the list is refreshed through the
             // dispatcher.
             this.Dispatcher.Invoke(() => {
-                playersList.ShowPlayers(_lane.GameInfo.Players);
+                playersList.ShowPlayers(_lane.GameInfo.CurrentGamePlayers.ToPlayerModels());
             });
         }
     }

@@ -77,7 +77,7 @@ namespace FrontDesk.Windows
                 h => h.DateOfGame).ToList();
             _currentGameHistory = list[_index];
             UpdateFooter(_currentGameHistory);
-            playersList.ShowPlayers(_currentGameHistory.GameInfo.CurrentGamePlayers);
+            playersList.ShowPlayers(_currentGameHistory.GameInfo.CurrentGamePlayers.ToPlayerModels());
         }
 
         private void btnRestore_Click(object sender, RoutedEventArgs e)

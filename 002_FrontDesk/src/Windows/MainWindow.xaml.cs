@@ -59,10 +59,13 @@ namespace FrontDesk.Windows
 
             frmSettings.Navigate(new Panels.Settings.MainSettingsPanel());
             frmReports.Navigate(new Panels.Reports.MainReportsPanel());
+            frmLeague.Navigate(new Panels.BlsLeaguePanel());
             _lanesPanelManager = LanesPanelManager.Instance;
             _lanesPanelManager.SetViewPanel(pnlLanes);
             // After the panels exist, so an invalid licence disables them all.
             await _viewModel.CheckLicense();
+            // The league panel opens lanes too, so the licence holds it as it holds the lane panels.
+            frmLeague.IsEnabled = !_lanesPanelManager.IsLicenseExpired;
         }
 
         /// <summary>

@@ -24,9 +24,9 @@ namespace FrontDesk.Windows
             // laneNumber is zero-based, and only the displayed text adds 1. For example, 0 is
             // shown as "Lane 1".
             lblLaneNumber.Text = $"Lane {laneNumber + 1} Pinsetter Control";
-            // The PinSweep pinsetter type gets a single reset command. The second-reset button is
+            // The PinSweep (PS3) pinsetter type gets a single reset command. The second-reset button is
             // hidden, the first one is relabelled "Reset", and the height is fixed at 115.
-            if (OperatorSettingsManager.Instance.Settings.PinsetterId == MELBEREN.Bowling.ScoringFrontDesk.Share.LegacyPinsetterId.PinSweep)
+            if (OperatorSettingsManager.Instance.Settings.PinsetterId == PinsetterId.PS3)
             {
                 // Setting Height explicitly switches off the XAML SizeToContent="Height", so the
                 // window no longer grows or shrinks with its content.
@@ -55,7 +55,7 @@ namespace FrontDesk.Windows
                 }
                 // A successful send still goes through ShowErrorStoryBoard and writes into
                 // lblErrMsg, so success and failure messages share the same label.
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Reset has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Reset has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception ex) when (Logger.IsRelease)
             {
@@ -73,7 +73,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.Reset2nd(_laneNumber, OperatorSettingsManager.Instance.Settings.PinsetterId)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -91,7 +91,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.TurnOn(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -105,7 +105,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.TurnOff(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -119,7 +119,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.BumperDown(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -133,7 +133,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.BumperUp(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -147,7 +147,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.MonitorOn(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -161,7 +161,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.MonitorOff(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -175,7 +175,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.LightOn(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -189,7 +189,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.LightOff(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {

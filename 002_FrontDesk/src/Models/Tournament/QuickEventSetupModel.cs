@@ -11,7 +11,10 @@ namespace FrontDesk.Models.Tournament;
 public class QuickEventSetupModel
 {
     public string Id { get; set; }
-    public string IdView { get; set; }
+    /// <summary>
+    /// The id as the event file name shows it, like the results list: "abcd1234" gives "ABCD".
+    /// </summary>
+    public string IdView => Id?.Substring(0, 4).ToUpper();
     public string Name { get; set; }
     public string Number { get; set; }
     public bool IsCrossLane { get; set; }

@@ -7,6 +7,7 @@ using FrontDesk.ViewModels.Tournament;
 using FrontDesk.Windows.Tournament;
 using Microsoft.Win32;
 using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using System.IO;
 using System.Windows;
 using System.Windows.Data;
 

@@ -14,6 +14,7 @@ namespace FrontDesk.Windows.Tournament
         public TournamentManagementWindow()
         {
             InitializeComponent();
+            DataContext = new TournamentManagementWindowViewModel();
         }
 
         private void btnSetupAddNewTournament_Click(object sender, RoutedEventArgs e)

@@ -1,0 +1,94 @@
+// Tests of the lane operations started from the lane tiles, below their windows: what Lane sends to
+// the lane PC stand-in on 127.0.0.1:50010, the game history a restore reads, and the game edit's hold
+// on polled game info.
+using System.IO;
+using System.Threading;
+using FrontDesk;
+using FrontDesk.Models;
+using LanePc;
+using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using Newtonsoft.Json;
+using Xunit;
+
+// With the start tests, as both start the stand-in on the one port Lane calls.
+[Collection("Settings files")]
+public class LaneOperationsTests : IDisposable
+{
+    private readonly LanePcServer _pc = new();
+    private readonly Lane _lane = new(new CommonLibrary.LaneSettings { IP = "127.0.0.1" }) { Status = new LaneStatus(), History = new LaneHistory(98) };
+
+    public LaneOperationsTests() => _lane.StopPolling();
+
+    public void Dispose() => _pc.Dispose();
+
+    private T Sent<T>(string route) => JsonConvert.DeserializeObject<T>(_pc.Posts.Last(p => p.Route == "frontdesk/" + route).Body);
+
+    [Fact]
+    public async Task Open_and_extend_send_the_game_with_its_limit()
+    {
+        var game = new NetworkOpenGame { GameMode = GameMode.Open, NumberOfFrames = 10, NumberOfGames = 3, LimitValue = 60, Teams = [new() { Players = [new() { FirstName = "1" }, new() { FirstName = "2" }] }] };
+        Assert.True(await _lane.Open(game));
+        var sent = Sent<NetworkOpenGame>("openLane");
+        Assert.Equal((60, 3, "2"), (sent.LimitValue, sent.NumberOfGames, sent.Teams[0].Players[1].FirstName));
+
+        game.IsExtend = true;
+        game.IsLimitedByFrame = false;
+        game.LimitValue = 45;
+        Assert.True(await _lane.Extend(game));
+        sent = Sent<NetworkOpenGame>("extendGame");
+        Assert.Equal((true, false, 45), (sent.IsExtend, sent.IsLimitedByFrame, sent.LimitValue));
+    }
+
+    [Fact]
+    public async Task Closing_sends_what_the_lane_shows_after_it()
+    {
+        FrontDesk.Properties.Settings.Default.AfterClosingLaneShow = (int)NetworkAfterClosingGameShow.ScoreSheet;
+        Assert.True(await _lane.Close());
+        FrontDesk.Properties.Settings.Default.AfterClosingLaneShow = 0;
+        Assert.Equal(NetworkAfterClosingGameShow.ScoreSheet, Sent<NetworkCloseGame>("closeLane").AfterClosingGameShow);
+    }
+
+    [Fact]
+    public async Task A_game_kept_in_the_history_is_restored_to_the_lane()
+    {
+        if (Directory.Exists("./History/99"))
+            Directory.Delete("./History/99", true);
+        var played = new NetworkGameInfo { TotalPlayedFrames = 4, NetworkOpenGame = new() { GameId = 7 }, CurrentGamePlayers = [new() { Name = "A", SerializedPoints = "x" }] };
+        new LaneHistory(98).Update(played, JsonConvert.SerializeObject(played));
+
+        var kept = new LaneHistory(98).LastGame;
+        Assert.True(await _lane.RestoreGame(kept.GameInfo));
+        var sent = Sent<NetworkGameInfo>("loadGame");
+        Assert.Equal((7, "A", "x"), (sent.NetworkOpenGame.GameId, sent.CurrentGamePlayers[0].Name, sent.CurrentGamePlayers[0].SerializedPoints));
+    }
+
+    [Fact]
+    public async Task Game_options_restart_the_game_and_add_a_bowler()
+    {
+        Assert.True(await _lane.RestartTheGame(new NetworkRestartTheGameParams()));
+        Assert.Contains(_pc.Posts, p => p.Route == "frontdesk/restartTheGame");
+        Assert.True(await _lane.AddNewBowler(new NetworkAddNewBowlerParams { FirstName = "3", TeamNumber = 2 }));
+        var bowler = Sent<NetworkAddNewBowlerParams>("addNewBowler");
+        Assert.Equal(("3", 2), (bowler.FirstName, bowler.TeamNumber));
+    }
+
+    [Fact]
+    public void While_scores_are_edited_polled_game_info_is_held()
+    {
+        var lane = new Lane(new CommonLibrary.LaneSettings { IP = "127.0.0.1" }) { Status = new LaneStatus(), History = new LaneHistory(98) };
+        _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
+        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo { PlayedSeconds = 1 });
+        Assert.True(SpinWait.SpinUntil(() => lane.GameInfo != null, 8000));
+        lane.IgnoreNewGameInfo = true;
+        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo { PlayedSeconds = 2 });
+        Thread.Sleep(2500);
+        Assert.Equal(1, lane.GameInfo.PlayedSeconds);
+
+        var received = false;
+        lane.OnReceiveNewGameInfo += (s, e) => received = true;
+        lane.IgnoreNewGameInfo = false;
+        Assert.True(SpinWait.SpinUntil(() => received, 8000));
+        Assert.Equal(2, lane.GameInfo.PlayedSeconds);
+        lane.StopPolling();
+    }
+}

@@ -1,0 +1,203 @@
+// League and tournament jobs below their panels: league-secretary files through BlsConnect and the
+// league-file stand-in, and TournamentEventsManager's rules on events the tests build, with the lanes
+// on the lane-PC stand-in at 127.0.0.1.
+using CommonLibrary;
+using FrontDesk;
+using FrontDesk.Models.Tournament;
+using FrontDesk.Services;
+using LanePc;
+using MELBEREN.Bowling.ScoringFrontDesk.Share;
+using MELBEREN.Inter.CDE.Models;
+using Newtonsoft.Json;
+using GameMode = MELBEREN.Bowling.ScoringFrontDesk.Share.GameMode;
+using Xunit;
+using System.Threading;
+
+[Collection("Settings files")]
+public class LeagueTests : IDisposable
+{
+    private readonly LanePcServer _pc = new();
+    private static readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "league-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+
+    [Fact]
+    public void League_scores_from_the_lanes_go_to_the_score_file_of_the_league_in_the_data_folder()
+    {
+        var main = new MainAndScoreFileModel
+        {
+            EventInfo = new EventInfo { File_Name = "TUESDAY.main", League_name = "Tuesday", Num_Games = 2 },
+            EventRules = new Event_Rules(), EXEInfo = new EXE_Info(), ExportRevision = new ExportRevision(), ApplicationInfo = new Application_info(),
+            LaneAndBowlers = { new LaneAndBowlersInfo { LaneInfo = new Lane_Info { Team_number = 4, Lane = [1] }, Bowlers = { new Bowler_Info { Prog_ID = 5, First_name = "Ann" } } } }
+        };
+        File.WriteAllText(Path.Combine(Folder, "TUESDAY.main"), JsonConvert.SerializeObject(main));
+        Assert.True(BlsConnect.Instance.LoadMainFiles(Folder));
+        Assert.Equal(new[] { "Tuesday" }, BlsConnect.Instance.LeagueNames);
+
+        // Ann is on the league's roster; Bob was added at the lane and has no league-secretary id.
+        var game = new NetworkGameInfo
+        {
+            NetworkOpenGame = new NetworkOpenGame
+            {
+                GameMode = GameMode.League, LeagueOptions = new MatchOptionsShareModel { Name = "Tuesday" },
+                Teams = { new NetworkOpenTeam { Players = [new() { LeagueSecrataryId = 5 }, new() { FirstName = "Bob", TempScoringAppId = 9, Flags = NetworkInitialPlayerFlags.Added }] } }
+            },
+            CurrentGamePlayers =
+            [
+                new() { Name = "Ann", TeamNumber = 4, GameNumber = 1, ScratchTotal = 20, NextFrame = 2, NextBall = 1, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" },
+                new() { Name = "Bob", TeamNumber = 4, GameNumber = 1, ScratchTotal = 7, IndexInTeamRoster = 1, Status = 2, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" }
+            ]
+        };
+        // The lane reports the league game; lane polling hands it to BlsConnect.
+        OperatorSettingsManager.Instance.Settings.Lanes.ForEach(l => l.IP = "127.0.0.1");
+        _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
+        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(game);
+        _ = LanesFactory.Instance;
+        MainAndScoreFileModel score = null;
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            try { return (score = JsonConvert.DeserializeObject<MainAndScoreFileModel>(File.ReadAllText(Path.Combine(Folder, "TUESDAY.score")))) != null; }
+            catch (Exception) { return false; }
+        }, 10000));
+        Assert.Equal(new[] { 1, 2 }, score.LaneAndBowlers.Select(l => l.LaneInfo.Game));
+        var ann = score.LaneAndBowlers[0].Bowlers[0];
+        Assert.Equal(("Ann", 20, 2, 1, 20), (ann.First_name, ann.scratch_ttl, ann.Next_Frame, (int)ann.Next_Ball, ann.Packed_frame[0].Score));
+        var bob = score.LaneAndBowlers[0].Bowlers[1];
+        Assert.Equal(("Bob", 9, 7, 99), (bob.First_name, bob.TmpScoringAppId, bob.scratch_ttl, bob.Next_Frame));
+        Assert.Equal(0, score.LaneAndBowlers[1].Bowlers[0].scratch_ttl);
+    }
+
+    public void Dispose() => _pc.Dispose();
+
+    private static TournamentEventsManager Manager()
+    {
+        OperatorSettingsManager.Instance.Settings.Lanes.ForEach(l => l.IP = "127.0.0.1");
+        typeof(TournamentEventsManager).GetField("_tournamentDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(TournamentEventsManager.Instance, Folder);
+        return TournamentEventsManager.Instance;
+    }
+
+    // An event on lanes 1 and 2 (indexes 0 and 1), as SetupQuickMatchesAsync leaves it running.
+    private static CurrentEventModel Running(LaneMovementTypesShareEnum move, bool isCrossLane = false)
+    {
+        var id = Guid.NewGuid().ToString("N");
+        var ev = new CurrentEventModel
+        {
+            SetupModel = new QuickEventSetupModel { Id = id, StartLane = 1, EndLane = 2, LaneMovementType = move, LaneMovementValue = 1 },
+            FileName = id + ".FDT",
+            Sessions = [.. new[] { 0, 1 }.Select(i => new TournamentSessionModel { CurrentLaneIndex = i, NetworkOpenGame = new() { LeagueOptions = new() { MatchId = id, IsCrossLane = isCrossLane } } })]
+        };
+        Manager().CurrentEvents.Add(ev);
+        return ev;
+    }
+
+    // What a lane reports for the session's game; the lane PC sends back the game it was opened with.
+    private static Task Report(CurrentEventModel ev, int lane, bool isGameFinished, bool isSessionFinished = false, int nextLaneIndex = 0)
+    {
+        var game = JsonConvert.DeserializeObject<NetworkOpenGame>(JsonConvert.SerializeObject(ev.Sessions[lane].NetworkOpenGame));
+        game.LeagueOptions.NextLaneIndex = nextLaneIndex;
+        return Manager().HandleLaneData(new NetworkGameInfo
+        {
+            NetworkOpenGame = game, IsSessionFinished = isSessionFinished,
+            CurrentMatchGameStatus = new() { IsCurrentGameFinished = isGameFinished, IsPlayersReadyToStartNextGame = isGameFinished }
+        }, lane);
+    }
+
+    [Theory]
+    [InlineData(LaneMovementTypesShareEnum.OneByOneRight, 1, 0)]
+    [InlineData(LaneMovementTypesShareEnum.OneByOneLeft, 0, 1)]
+    [InlineData(LaneMovementTypesShareEnum.SwitchLaneWithPair, 0, 1)]
+    [InlineData(LaneMovementTypesShareEnum.PairsMoveCounterClockWise, 0, 1)]
+    public async Task A_finished_game_closes_the_lane_and_queues_the_move_to_the_next_lane(LaneMovementTypesShareEnum move, int next, int nextAfterThat)
+    {
+        var ev = Running(move);
+        var closes = _pc.Posts.Count(p => p.Route == "frontdesk/closeLane");
+
+        await Report(ev, 0, false, nextLaneIndex: next);
+        Assert.False(ev.Sessions[0].IsWaitingForNextLaneToBeFree);
+
+        await Report(ev, 0, true, nextLaneIndex: next);
+        Assert.Equal((true, next, nextAfterThat), (ev.Sessions[0].IsWaitingForNextLaneToBeFree, ev.Sessions[0].NextLaneIndex, ev.Sessions[0].NetworkOpenGame.LeagueOptions.NextLaneIndex));
+        Assert.Equal(closes + 1, _pc.Posts.Count(p => p.Route == "frontdesk/closeLane"));
+        Assert.True(File.Exists(Path.Combine(Folder, ev.FileName)));
+    }
+
+    [Fact]
+    public async Task A_queued_session_opens_its_next_lane_once_that_lane_is_closed()
+    {
+        var ev = Running(LaneMovementTypesShareEnum.OneByOneRight);
+        await Report(ev, 0, true, nextLaneIndex: 1);
+        _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
+        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo());
+        try
+        {
+            // As at the program's start: the saved events are loaded and the timer starts.
+            Manager().LoadAllCurrentTournamentsFile();
+            Assert.True(SpinWait.SpinUntil(() => !ev.Sessions[0].IsWaitingForNextLaneToBeFree, 10000));
+            Assert.Equal((1, -1), (ev.Sessions[0].CurrentLaneIndex, ev.Sessions[0].NextLaneIndex));
+            Assert.Contains(_pc.Posts, p => p.Route == "frontdesk/openLane" && p.Body.Contains(ev.SetupModel.Id));
+        }
+        finally
+        {
+            Manager().CurrentEvents.Clear();
+        }
+    }
+
+    [Fact]
+    public async Task Cross_lane_sessions_move_only_when_both_lanes_of_the_pair_are_ready()
+    {
+        var ev = Running(LaneMovementTypesShareEnum.OneByOneRight, true);
+
+        await Report(ev, 1, false);
+        await Report(ev, 0, true, nextLaneIndex: 1);
+        Assert.False(ev.Sessions[0].IsWaitingForNextLaneToBeFree);
+
+        await Report(ev, 1, true);
+        Assert.True(ev.Sessions[1].IsWaitingForNextLaneToBeFree);
+    }
+
+    [Fact]
+    public async Task The_event_ends_when_every_session_has_finished()
+    {
+        var ev = Running(LaneMovementTypesShareEnum.NoMovement);
+
+        await Report(ev, 1, false);
+        await Report(ev, 0, true, true);
+        Assert.False(ev.IsFinished);
+
+        await Report(ev, 1, true, true);
+        Assert.Equal((true, MyDatabase.TournamentStatus.Completed), (ev.IsFinished, ev.Status));
+        Assert.Equal(ev.SetupModel.Id, Manager().GetEventByMatchId(ev.SetupModel.Id).SetupModel.Id);
+        Manager().DeleteEvent(ev.SetupModel.Id);
+        Assert.False(File.Exists(Path.Combine(Folder, ev.FileName)));
+    }
+
+    private static CompletedGameModel Played(int laneIndex, int scratch, int handicap) => new()
+    {
+        LaneIndex = laneIndex,
+        BowlersScore = [new() { BUID = "ann", ScratchTotal = scratch, Handicap = handicap, HandicapTotal = scratch + handicap, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" }]
+    };
+
+    [Fact]
+    public void Results_total_each_bowlers_games_of_the_selected_event()
+    {
+        var ev = Running(LaneMovementTypesShareEnum.NoMovement);
+        ev.Sessions[0].NetworkOpenGame.Teams = [new() { Name = "Pins", Players = [new() { BUID = "ann", FirstName = "Ann" }] }];
+        ev.Sessions[0].LatestGameInfo = new NetworkGameInfo { PrevGames = new() { Games = [Played(0, 150, 10), Played(1, 170, 12)] } };
+
+        var results = new FrontDesk.ViewModels.Tournament.TournamentResultViewModel();
+        results.UpdateRecentMatches();
+        results.SelectedEvent = results.RecentEvents.Single(e => e.MatchId == ev.SetupModel.Id);
+
+        var ann = Assert.Single(results.Bowlers);
+        Assert.Equal(("Ann", "Pins", 320, 342, 22, 2), (ann.Name, ann.TeamName, ann.ScratchTotal, ann.HandicapTotal, ann.SumOfHandicapOfAllGames, ann.Games[1].LaneNumber));
+        Manager().CurrentEvents.Remove(ev);
+    }
+
+    [Fact]
+    public async Task Quick_setups_the_lanes_cannot_play_are_refused_before_any_lane_opens()
+    {
+        var oddPairs = new QuickEventSetupModel { StartLane = 1, EndLane = 3, NumberOfGames = 3, LaneMovementType = LaneMovementTypesShareEnum.PairsMoveLeft };
+        Assert.Contains("must be even", (await Assert.ThrowsAsync<Exception>(() => Manager().SetupQuickMatchesAsync(oddPairs))).Message);
+
+        var oneGame = new QuickEventSetupModel { StartLane = 1, EndLane = 2, NumberOfGames = 1, LaneMovementType = LaneMovementTypesShareEnum.OneByOneRight };
+        Assert.Contains("greater than 1", (await Assert.ThrowsAsync<Exception>(() => Manager().SetupQuickMatchesAsync(oneGame))).Message);
+    }
+}
