@@ -46,7 +46,7 @@ namespace FrontDesk.Panels
                 ListOfControlBox.Add(new ControlBoxViewSettings()
                 {
                     Number = (i * 2) + 1,
-                    IP = $"192.168.0.{101 + i}",
+                    IP = GpioBoard.RelayBoard.PairAddress(i),
                     Status = "Normal",
                     AppVersion = "-",
                     Message = " ",

@@ -451,7 +451,7 @@ public partial class LanesSettingsPanel : Page
             laneNumber--;
         }
 
-        string ip = $"192.168.0.{100 + laneNumber}";
+        string ip = GpioBoard.RelayBoard.PairAddress(laneNumber - 1);
 
         if (Util.PingHost(ip))
         {

@@ -549,7 +549,7 @@ public class RelayBoard
             return false;
         }
     }
-    private static string PairAddress(int pair)
+    public static string PairAddress(int pair)
     {
         byte[] address = System.Net.IPAddress.Parse(BoxAddress).GetAddressBytes();
         address[3] += (byte)pair;
