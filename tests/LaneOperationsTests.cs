@@ -40,6 +40,14 @@ public class LaneOperationsTests : IDisposable
     }
 
     [Fact]
+    public async Task A_cross_lane_league_game_is_sent_as_a_league()
+    {
+        Assert.True(await _lane.StartLeague(new NetworkOpenGame { GameMode = GameMode.CrossLane, GameId = 4, LeagueOptions = new() { IsCrossLane = true } }));
+        var sent = Sent<NetworkOpenGame>("openLeague");
+        Assert.Equal((GameMode.CrossLane, 4, true), (sent.GameMode, sent.GameId, sent.LeagueOptions.IsCrossLane));
+    }
+
+    [Fact]
     public async Task Closing_sends_what_the_lane_shows_after_it()
     {
         FrontDesk.Properties.Settings.Default.AfterClosingLaneShow = (int)NetworkAfterClosingGameShow.ScoreSheet;
@@ -63,6 +71,24 @@ public class LaneOperationsTests : IDisposable
     }
 
     [Fact]
+    public void The_players_list_reads_the_lane_frames_and_edits_go_back_as_lane_text()
+    {
+        var lanePoints = FrameSerializer.SerializeFrames(new() { Frames = [new() { P1 = 7, P2 = 2, ViewB1 = "7", ViewB2 = "2", ViewSum = "9", IsCompleted = true }] });
+        var players = new List<CurrentGamePlayerScoreModel> { new() { Name = "A", SerializedPoints = lanePoints } };
+        var shown = players.ToPlayerModels();
+        var point = CommonLibrary.Util.DeserializePoints(shown[0].SerializedPoints).Single();
+        Assert.Equal((7, 2, 9, true), (point.P1, point.P2, point.Sum, point.IsCompleted));
+
+        point.P2 = 1;
+        point.Sum = 8;
+        shown[0].SerializedPoints = CommonLibrary.Util.SerializePoints(CommonLibrary.GameType.Normal, [point]);
+        shown[0].Handicap = 5;
+        players.SetScores(shown);
+        var sent = FrameSerializer.DeserializeFrames(players[0].SerializedPoints);
+        Assert.Equal((1, "8", 5), (sent.Frames.Single().P2, sent.Frames[0].ViewSum, sent.Handicap));
+    }
+
+    [Fact]
     public async Task Game_options_restart_the_game_and_add_a_bowler()
     {
         Assert.True(await _lane.RestartTheGame(new NetworkRestartTheGameParams()));
@@ -70,6 +96,19 @@ public class LaneOperationsTests : IDisposable
         Assert.True(await _lane.AddNewBowler(new NetworkAddNewBowlerParams { FirstName = "3", TeamNumber = 2 }));
         var bowler = Sent<NetworkAddNewBowlerParams>("addNewBowler");
         Assert.Equal(("3", 2), (bowler.FirstName, bowler.TeamNumber));
+    }
+
+    [Fact]
+    public void Print_scores_lists_each_bowler_with_the_frames_of_the_lane()
+    {
+        var lane = new Lane(new CommonLibrary.LaneSettings { IP = "127.0.0.1" }) { Status = new LaneStatus(), History = new LaneHistory(98) };
+        var points = FrameSerializer.SerializeFrames(new() { Frames = [new() { P1 = 7, P2 = 2, ViewB1 = "7", ViewB2 = "2", ViewSum = "9", IsCompleted = true }] });
+        _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
+        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo { CurrentGamePlayers = [new() { Name = "A", ScratchTotal = 9, SerializedPoints = points }] });
+        Assert.True(SpinWait.SpinUntil(() => lane.GameInfo != null, 8000));
+        lane.StopPolling();
+        var row = new FrontDesk.Helpers.ScoresPrint(lane).AllGamersPoints.Single();
+        Assert.Equal(("A", "9", "7", "2", "9"), (row.PlayerName, row.TotalScore, row.Frame1.ViewP1, row.Frame1.ViewP2, row.Frame1.ViewSum));
     }
 
     [Fact]

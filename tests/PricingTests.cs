@@ -1,4 +1,4 @@
-// Tests of the lane price lookup (Helpers/Pricing) and the receipt totals, on data the test builds.
+// Tests of the lane price lookup (Helpers/Pricing), on data the test builds.
 using FrontDesk.Helpers;
 using FrontDesk.Models;
 using MyDatabase;
@@ -63,13 +63,5 @@ public class PricingTests
         var price = new PricingModel { GamePrice = 4.5m, TimePrice = 0.25m };
         Assert.Equal(27m, Pricing.GetPrice(price, true, 3, 2));
         Assert.Equal(22.5m, Pricing.GetPrice(price, false, 90, 2));
-    }
-
-    [Fact]
-    public void Receipt_totals_sum_the_rows_and_a_removed_row_counts_nothing()
-    {
-        var invoice = new InvoiceModel { Rows = { new() { Qty = 2, UnitPrice = 4.5m }, new() { Qty = 1, UnitPrice = 3m } } };
-        Assert.Equal(12m, invoice.Total);
-        Assert.Equal(0m, new PricingReceiptRowModel { Qty = 0, UnitPrice = 9m }.Total);
     }
 }

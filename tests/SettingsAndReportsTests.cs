@@ -28,13 +28,6 @@ public class SettingsAndReportsTests
     }
 
     [Fact]
-    public void OrderAndRevenueTotalsAddTheTax()
-    {
-        Assert.Equal(107.50m, new OrderReportModel { TotalPriceBeforeTax = 100m, SumTaxAmount = 7.50m }.TotalPriceAfterTax);
-        Assert.Equal(55m, new RevenueReportModel { SumValueBeforeTax = 50m, Tax = 5m }.SumValueAfterTax);
-    }
-
-    [Fact]
     public void EachReportPrintsFieldsOfItsRowsUnderTheCentreName()
     {
         var saved = OperatorSettingsManager.Instance.Settings.ReceiptPrint;

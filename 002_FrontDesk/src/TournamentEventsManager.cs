@@ -62,7 +62,7 @@ namespace FrontDesk
             var dir = new DirectoryInfo(_tournamentDir);
             if (!dir.Exists)
             {
-                return 0;
+                dir.Create();
             }
             // Only the 10 newest files by creation time are loaded. Older events stay on disk but
             // are not listed.

@@ -135,25 +135,19 @@ namespace GameInstance
         }
 
         /// <summary>
-        /// Rows are rebuilt from JSON without the edit subscription that ShowPlayers adds, and the
-        /// panel is not cleared first, so any shown rows stay.
+        /// Rows are rebuilt through ShowPlayers from the players that ExportPlayers wrote.
         /// </summary>
         public void LoadPlayers(string json)
         {
-            Players = JsonConvert.DeserializeObject<List<PlayerUC>>(json);
-            for (var i = 0; i < Players.Count; i++)
-            {
-                main_grid.Children.Add(Players[i]);
-                Players[i].SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Stretch);
-            }
+            ShowPlayers(JsonConvert.DeserializeObject<List<PlayerModel>>(json));
         }
 
         /// <summary>
-        /// Serializes the row controls themselves; LoadPlayers reads this same shape back.
+        /// Serializes the rows' players (not the controls); LoadPlayers reads this same shape back.
         /// </summary>
         public string ExportPlayers()
         {
-            return JsonConvert.SerializeObject(Players, Formatting.Indented);
+            return JsonConvert.SerializeObject(GetPlayerInstances(), Formatting.Indented);
         }
     }
 }

@@ -64,6 +64,7 @@ public partial class LanesSettingsPanel : Page
 
         btnCameraCalibration.IsEnabled = false;
         btnShutdownLane.IsEnabled = false;
+        chkSeperateCamera.IsChecked = Properties.Settings.Default.IsSeperateCameraPerLane;
     }
 
 

@@ -54,7 +54,7 @@ namespace FrontDesk.ViewModels.StatusBar
             
             try
             {
-                var model = (await UpdateServer.GetLastVersions("FrontDeskScoringUi")).FirstOrDefault();
+                var model = (await UpdateServer.GetLastVersions("FrontDeskScoringUi"))?.FirstOrDefault();
                 if (model == null)
                 {
                     UpdateDownloadExternalResourceLabel("No server version file",true);
