@@ -61,13 +61,19 @@ public class LaneOperationsTests : IDisposable
     {
         if (Directory.Exists("./History/99"))
             Directory.Delete("./History/99", true);
-        var played = new NetworkGameInfo { TotalPlayedFrames = 4, NetworkOpenGame = new() { GameId = 7 }, CurrentGamePlayers = [new() { Name = "A", SerializedPoints = "x" }] };
-        new LaneHistory(98).Update(played, JsonConvert.SerializeObject(played));
+        var history = new LaneHistory(98);
+        for (var id = 5; id <= 16; id++)
+        {
+            var played = new NetworkGameInfo { TotalPlayedFrames = id, NetworkOpenGame = new() { GameId = id }, CurrentGamePlayers = [new() { Name = "A", SerializedPoints = "x" }] };
+            history.Update(played, JsonConvert.SerializeObject(played));
+        }
 
-        var kept = new LaneHistory(98).LastGame;
-        Assert.True(await _lane.RestoreGame(kept.GameInfo));
+        // After a restart the two oldest games go and the last game is the latest id.
+        var kept = new LaneHistory(98);
+        Assert.Equal(Enumerable.Range(7, 10), kept.History.Select(h => h.GameInfo.NetworkOpenGame.GameId));
+        Assert.True(await _lane.RestoreGame(kept.LastGame.GameInfo));
         var sent = Sent<NetworkGameInfo>("loadGame");
-        Assert.Equal((7, "A", "x"), (sent.NetworkOpenGame.GameId, sent.CurrentGamePlayers[0].Name, sent.CurrentGamePlayers[0].SerializedPoints));
+        Assert.Equal((16, "A", "x"), (sent.NetworkOpenGame.GameId, sent.CurrentGamePlayers[0].Name, sent.CurrentGamePlayers[0].SerializedPoints));
     }
 
     [Fact]

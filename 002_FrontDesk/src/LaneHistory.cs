@@ -37,9 +37,9 @@ namespace FrontDesk
 			List<string> files = new List<string>();
 
 			files.AddRange(Directory.GetFiles(path, "*.game"));
-			// Sorting is by file name, i.e. by game id text, so "oldest" means lowest name; with
-			// 13 files the first 3 are deleted.
-			files.Sort();
+			// Sorting is by game id as a number, so "oldest" means lowest id; with 13 files the
+			// first 3 are deleted.
+			files.Sort(ByGameId);
 			if (files.Count > 10)
 			{
 				int countToLeave = files.Count - 10;
@@ -48,6 +48,14 @@ namespace FrontDesk
 					File.Delete(files[i]);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Orders game files (named &lt;game id&gt;.game) by game id as a number, so game 9 comes before game 16.
+		/// </summary>
+		private static int ByGameId(string a, string b)
+		{
+			return int.Parse(Path.GetFileNameWithoutExtension(a)).CompareTo(int.Parse(Path.GetFileNameWithoutExtension(b)));
 		}
 
 		public void LaneClosed()
@@ -94,7 +102,7 @@ namespace FrontDesk
 			List<string> files = new List<string>();
 
 			files.AddRange(Directory.GetFiles(path, "*.game"));
-			files.Sort();
+			files.Sort(ByGameId);
 
 			foreach (string file in files)
 			{
@@ -111,7 +119,7 @@ namespace FrontDesk
 		}
 
 		/// <summary>
-		/// Prefers the game tracked in this session, otherwise the last loaded file in name order;
+		/// Prefers the game tracked in this session, otherwise the last loaded file in game id order;
 		/// null when there is none.
 		/// </summary>
 		public GameHistory LastGame 

@@ -90,11 +90,13 @@ namespace FrontDesk
 				var laneStatus = LanesFactory.Instance.GetLane(i).Status;
 				laneStatus.OnStatusChanged += LaneStatus_OnStatusChanged;
 				laneStatus.OnNewError += LaneStatus_OnNewError;
+				panel.SetStatus(laneStatus);
 				var laneStatus1 = LanesFactory.Instance.GetLane(i+1);
 				if (laneStatus1 != null)
 				{
 					laneStatus1.Status.OnStatusChanged += LaneStatus_OnStatusChanged;
 					laneStatus1.Status.OnNewError += LaneStatus_OnNewError;
+					panel.SetStatus(laneStatus1.Status);
 				}
 				_lstViewPanels.Add( panel );
 			}

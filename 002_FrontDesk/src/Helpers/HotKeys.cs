@@ -33,6 +33,9 @@ namespace FrontDesk.Helpers
         /// </summary>
         public void CommandSelecetor(string command, int laneNumber)
         {
+            // The licence holds the hot keys as it holds the lane tiles.
+            if (LanesPanelManager.Instance.IsLicenseExpired)
+                return;
             switch (command)
             {
                 case "Open":

@@ -71,6 +71,12 @@ namespace FrontDesk.Panels
             _statusLables = new[] { lblStatusLeft, lblStatusRight };
             _quickReserveButtons = new[] { btnQuickLaneReserveLeft, btnQuickLaneReserveRight };
             _images = new[] { imgLaneStatusLeft, imgLaneStatusRight };
+            // With an odd lane count the last tile has no right lane.
+            if (LanesFactory.Instance.GetLane(_rightLaneNumber) == null)
+            {
+                DisableAll(false);
+                btnGameOptionRight.IsEnabled = false;
+            }
         }
 
         public void SetStatus(LaneStatus laneStatus)

@@ -140,6 +140,13 @@ namespace FrontDesk.Windows
                             txtHotKeysLaneNumber.Text.Replace("-" + hotkeyIndex, String.Empty),
                             out int startLane) && int.TryParse(hotkeyIndex, out int lastLane))
                     {
+                        // The range takes the single lane's bounds and message.
+                        if (startLane <= 0 || lastLane > LanesFactory.Instance.NumberOfLanes)
+                        {
+                            StoryBoards.ShowErrorStoryBoard("Invalid lane number", lblHotKeyErrorMsg, txtHotKeysLaneNumber, true);
+                            lblHotKeysEnter.Visibility = Visibility.Hidden;
+                            return;
+                        }
                         List<int> lanes = new List<int>();
                         for (int i = startLane; i <= lastLane; i++)
                         {

@@ -108,6 +108,8 @@ namespace FrontDesk.ViewModels.StatusBar
                     WorkingDirectory = ScoringUi.ScoringUiDir,
                     FileName = ScoringUi.ScoringUiExe,
                     Arguments = "--version",
+                    UseShellExecute = false,
+                    CreateNoWindow = true,
                     RedirectStandardOutput = true
                 };
 
