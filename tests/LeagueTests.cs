@@ -51,18 +51,37 @@ public class LeagueTests : IDisposable
         _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
         _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(game);
         _ = LanesFactory.Instance;
-        MainAndScoreFileModel score = null;
-        Assert.True(SpinWait.SpinUntil(() =>
-        {
-            try { return (score = JsonConvert.DeserializeObject<MainAndScoreFileModel>(File.ReadAllText(Path.Combine(Folder, "TUESDAY.score")))) != null; }
-            catch (Exception) { return false; }
-        }, 10000));
+        var score = ScoreFile("TUESDAY.score", s => true);
         Assert.Equal(new[] { 1, 2 }, score.LaneAndBowlers.Select(l => l.LaneInfo.Game));
         var ann = score.LaneAndBowlers[0].Bowlers[0];
         Assert.Equal(("Ann", 20, 2, 1, 20), (ann.First_name, ann.scratch_ttl, ann.Next_Frame, (int)ann.Next_Ball, ann.Packed_frame[0].Score));
         var bob = score.LaneAndBowlers[0].Bowlers[1];
         Assert.Equal(("Bob", 9, 7, 99), (bob.First_name, bob.TmpScoringAppId, bob.scratch_ttl, bob.Next_Frame));
         Assert.Equal(0, score.LaneAndBowlers[1].Bowlers[0].scratch_ttl);
+
+        // The lane moves on to game 2: game 1 keeps the scores written for it.
+        game.CurrentGamePlayers.ForEach(p => (p.GameNumber, p.ScratchTotal) = (2, 30));
+        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(game);
+        score = ScoreFile("TUESDAY.score", s => s.LaneAndBowlers[1].Bowlers[0].scratch_ttl == 30);
+        Assert.Equal((20, 20), (score.LaneAndBowlers[0].Bowlers[0].scratch_ttl, score.LaneAndBowlers[0].Bowlers[0].Packed_frame[0].Score));
+
+        // Another league is selected: its scores go to its own score file.
+        main.EventInfo = new EventInfo { File_Name = "WEDNESDAY.main", League_name = "Wednesday", Num_Games = 2 };
+        File.WriteAllText(Path.Combine(Folder, "WEDNESDAY.main"), JsonConvert.SerializeObject(main));
+        BlsConnect.Instance.LoadMainFiles(Folder);
+        BlsConnect.Instance.SelectLeague = "Wednesday";
+        Assert.Equal(30, ScoreFile("WEDNESDAY.score", s => true).LaneAndBowlers[1].Bowlers[0].scratch_ttl);
+    }
+
+    private static MainAndScoreFileModel ScoreFile(string name, Func<MainAndScoreFileModel, bool> until)
+    {
+        MainAndScoreFileModel score = null;
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            try { return until(score = JsonConvert.DeserializeObject<MainAndScoreFileModel>(File.ReadAllText(Path.Combine(Folder, name)))); }
+            catch (Exception) { return false; }
+        }, 10000));
+        return score;
     }
 
     public void Dispose() => _pc.Dispose();

@@ -103,6 +103,8 @@ namespace FrontDesk.Panels
 			Teams = null;
 			lstLeagueInfo.ItemsSource = null;
 			SetDataGridSource();
+			// The last validation was of another league: the league that loads turns Validate on again.
+			btnValidate.IsEnabled = btnStartLeague.IsEnabled = btnStartPractice.IsEnabled = false;
 			if (e.AddedItems.Count == 0)
 				return;
 			var n = e.AddedItems[0] as string;
@@ -282,12 +284,19 @@ namespace FrontDesk.Panels
 
 		private void btnStartPractice_Click(object sender, RoutedEventArgs e)
 		{
-			NetworkGameInfo info = new NetworkGameInfo();
-
-			BlsConnect.UpdateScores(info, 1);
+			StartLeague(BlsConnect.CurrentLeague.EventInfo.Practice);
 		}
 
 		private void btnStartLeague_Click(object sender, RoutedEventArgs e)
+		{
+			StartLeague(0);
+		}
+
+		/// <summary>
+		/// Opens the league's game on each team's lane, starting with a practice period when
+		/// practiceTime is above zero.
+		/// </summary>
+		private void StartLeague(int practiceTime)
 		{
 			for (int t = 0; t < BlsConnect.CurrentLeague.LaneAndBowlers.Count; t++)
 			{
@@ -310,8 +319,10 @@ namespace FrontDesk.Panels
 					OpenDateTime = DateTime.Now,
 					StrikeMode = StrikeMode.ThreeXX_PerFrame,
 					LimitValue = 10 * team.Bowlers.Count * games,
+					IsPractice = practiceTime > 0,
 					LeagueOptions = new MatchOptionsShareModel()
 					{
+						PracticeTime = practiceTime,
 						CanAddNewBowler = false,
 						CanChangeScore = true,
 						CanEditScores = true,
@@ -355,6 +366,7 @@ namespace FrontDesk.Panels
 				// Disabling the button stops the same league from being opened twice. It needs
 				// another validation to be re-enabled.
 				btnStartLeague.IsEnabled = false;
+				btnStartPractice.IsEnabled = false;
 			}
 		}
 

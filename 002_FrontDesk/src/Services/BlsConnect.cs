@@ -101,7 +101,8 @@ namespace FrontDesk.Services
 
                     SelectLeague = ngi.NetworkOpenGame.LeagueOptions.Name;
                 }
-                if (_scoreFile is null)
+                // The score file belongs to the league selected.
+                if (_scoreFile is null || _scoreFile.EventInfo.File_Name != _selectedLeague.EventInfo.File_Name)
                     _scoreFile = CreateBasicScoreFile(_selectedLeague);
 
                 if (ngi.NetworkOpenGame.Teams is null || ngi.NetworkOpenGame.Teams.Count == 0) 
@@ -189,7 +190,8 @@ namespace FrontDesk.Services
                                     if (!int.TryParse(shf.ViewSum, out frameScore)) frameScore = 0;
                                     b.Packed_frame[f].Score = frameScore;
                                 }
-
+                                // A game whose scores were written keeps them when a later game is reported.
+                                _scoreFile.LaneAndBowlers[i].IsScoreSet = true;
                             }
                             else
                             {
@@ -208,10 +210,6 @@ namespace FrontDesk.Services
                                         int frameScore = 0;
                                         b.Packed_frame[f].Score = frameScore;
                                         b.Packed_frame[f].SetScore(bModels);
-                                    }
-                                    if (li.Game == cgps.GameNumber)
-                                    {
-                                        _scoreFile.LaneAndBowlers[i].IsScoreSet = true;
                                     }
                                 }
                             }

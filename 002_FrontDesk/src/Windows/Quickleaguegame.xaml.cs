@@ -326,7 +326,7 @@ namespace FrontDesk.Windows
                 db.LaneActivities.Add(new DbLaneActivity()
                 {
                     Time = DateTime.Now,
-                    Event = LaneEvent.Open,
+                    Event = LaneEvent.OpenLeague,
                     Lane = _lanes[LEFT].Number,
                     IsLeague = false,
                     OpenGame = pinCounts[LEFT] + pinCounts[RIGHT],
