@@ -13,6 +13,7 @@ using System.Linq;
 using PinSetters;
 using DrameNix.Server.Update;
 using DrameNix.Server.Update.Model;
+using Microsoft.Win32;
 using Application = System.Windows.Application;
 
 namespace FrontDesk.Panels
@@ -428,6 +429,20 @@ namespace FrontDesk.Panels
 
         private void btnLoadFile_Click(object sender, RoutedEventArgs e)
         {
+            if (_selectedLane?.CurrentAppVersion == null)
+                return;
+
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Multiselect = false;
+            if (openFileDialog.ShowDialog() == false)
+            {
+                return;
+            }
+
+            // The picked firmware goes to the selected control box alone.
+            foreach (var controlBox in ListOfControlBox)
+                controlBox.IsNeedUpdate = controlBox == _selectedLane;
+            StartUpdating(openFileDialog.FileName, _selectedLane.CurrentAppVersion.Major);
         }
     }
 }

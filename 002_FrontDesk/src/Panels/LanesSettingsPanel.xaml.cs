@@ -538,6 +538,7 @@ public partial class LanesSettingsPanel : Page
                     IsSelected = true,
                     Status = "Normal",
                     CoreVersion = "-",
+                    UiVersion = "-",
                     CoreMessage = " ",
                     UiMessage = " "
                 });
@@ -574,6 +575,7 @@ public partial class LanesSettingsPanel : Page
                     IsSelected = true,
                     Status = "Normal",
                     CoreVersion = "-",
+                    UiVersion = "-",
                     CoreMessage = " ",
                     UiMessage = " "
                 });
