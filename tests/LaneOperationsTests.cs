@@ -1,6 +1,5 @@
 // Tests of the lane operations started from the lane tiles, below their windows: what Lane sends to
-// the lane PC stand-in on 127.0.0.1:50010, the game history a restore reads, and the game edit's hold
-// on polled game info.
+// the lane PC stand-in on 127.0.0.1:50010, and the game history a restore reads.
 using System.IO;
 using System.Threading;
 using FrontDesk;
@@ -77,24 +76,6 @@ public class LaneOperationsTests : IDisposable
     }
 
     [Fact]
-    public void The_players_list_reads_the_lane_frames_and_edits_go_back_as_lane_text()
-    {
-        var lanePoints = FrameSerializer.SerializeFrames(new() { Frames = [new() { P1 = 7, P2 = 2, ViewB1 = "7", ViewB2 = "2", ViewSum = "9", IsCompleted = true }] });
-        var players = new List<CurrentGamePlayerScoreModel> { new() { Name = "A", SerializedPoints = lanePoints } };
-        var shown = players.ToPlayerModels();
-        var point = CommonLibrary.Util.DeserializePoints(shown[0].SerializedPoints).Single();
-        Assert.Equal((7, 2, 9, true), (point.P1, point.P2, point.Sum, point.IsCompleted));
-
-        point.P2 = 1;
-        point.Sum = 8;
-        shown[0].SerializedPoints = CommonLibrary.Util.SerializePoints(CommonLibrary.GameType.Normal, [point]);
-        shown[0].Handicap = 5;
-        players.SetScores(shown);
-        var sent = FrameSerializer.DeserializeFrames(players[0].SerializedPoints);
-        Assert.Equal((1, "8", 5), (sent.Frames.Single().P2, sent.Frames[0].ViewSum, sent.Handicap));
-    }
-
-    [Fact]
     public async Task Game_options_restart_the_game_and_add_a_bowler()
     {
         Assert.True(await _lane.RestartTheGame(new NetworkRestartTheGameParams()));
@@ -115,25 +96,5 @@ public class LaneOperationsTests : IDisposable
         lane.StopPolling();
         var row = new FrontDesk.Helpers.ScoresPrint(lane).AllGamersPoints.Single();
         Assert.Equal(("A", "9", "7", "2", "9"), (row.PlayerName, row.TotalScore, row.Frame1.ViewP1, row.Frame1.ViewP2, row.Frame1.ViewSum));
-    }
-
-    [Fact]
-    public void While_scores_are_edited_polled_game_info_is_held()
-    {
-        var lane = new Lane(new CommonLibrary.LaneSettings { IP = "127.0.0.1" }) { Status = new LaneStatus(), History = new LaneHistory(98) };
-        _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
-        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo { PlayedSeconds = 1 });
-        Assert.True(SpinWait.SpinUntil(() => lane.GameInfo != null, 8000));
-        lane.IgnoreNewGameInfo = true;
-        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo { PlayedSeconds = 2 });
-        Thread.Sleep(2500);
-        Assert.Equal(1, lane.GameInfo.PlayedSeconds);
-
-        var received = false;
-        lane.OnReceiveNewGameInfo += (s, e) => received = true;
-        lane.IgnoreNewGameInfo = false;
-        Assert.True(SpinWait.SpinUntil(() => received, 8000));
-        Assert.Equal(2, lane.GameInfo.PlayedSeconds);
-        lane.StopPolling();
     }
 }

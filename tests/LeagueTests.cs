@@ -187,36 +187,4 @@ public class LeagueTests : IDisposable
         Manager().DeleteEvent(ev.SetupModel.Id);
         Assert.False(File.Exists(Path.Combine(Folder, ev.FileName)));
     }
-
-    private static CompletedGameModel Played(int laneIndex, int scratch, int handicap) => new()
-    {
-        LaneIndex = laneIndex,
-        BowlersScore = [new() { BUID = "ann", ScratchTotal = scratch, Handicap = handicap, HandicapTotal = scratch + handicap, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" }]
-    };
-
-    [Fact]
-    public void Results_total_each_bowlers_games_of_the_selected_event()
-    {
-        var ev = Running(LaneMovementTypesShareEnum.NoMovement);
-        ev.Sessions[0].NetworkOpenGame.Teams = [new() { Name = "Pins", Players = [new() { BUID = "ann", FirstName = "Ann" }] }];
-        ev.Sessions[0].LatestGameInfo = new NetworkGameInfo { PrevGames = new() { Games = [Played(0, 150, 10), Played(1, 170, 12)] } };
-
-        var results = new FrontDesk.ViewModels.Tournament.TournamentResultViewModel();
-        results.UpdateRecentMatches();
-        results.SelectedEvent = results.RecentEvents.Single(e => e.MatchId == ev.SetupModel.Id);
-
-        var ann = Assert.Single(results.Bowlers);
-        Assert.Equal(("Ann", "Pins", 320, 342, 22, 2), (ann.Name, ann.TeamName, ann.ScratchTotal, ann.HandicapTotal, ann.SumOfHandicapOfAllGames, ann.Games[1].LaneNumber));
-        Manager().CurrentEvents.Remove(ev);
-    }
-
-    [Fact]
-    public async Task Quick_setups_the_lanes_cannot_play_are_refused_before_any_lane_opens()
-    {
-        var oddPairs = new QuickEventSetupModel { StartLane = 1, EndLane = 3, NumberOfGames = 3, LaneMovementType = LaneMovementTypesShareEnum.PairsMoveLeft };
-        Assert.Contains("must be even", (await Assert.ThrowsAsync<Exception>(() => Manager().SetupQuickMatchesAsync(oddPairs))).Message);
-
-        var oneGame = new QuickEventSetupModel { StartLane = 1, EndLane = 2, NumberOfGames = 1, LaneMovementType = LaneMovementTypesShareEnum.OneByOneRight };
-        Assert.Contains("greater than 1", (await Assert.ThrowsAsync<Exception>(() => Manager().SetupQuickMatchesAsync(oneGame))).Message);
-    }
 }

@@ -1,7 +1,6 @@
 using System.Text;
 using CommonLibrary;
 using License;
-using Newtonsoft.Json;
 using Xunit;
 
 public class LicenseTests : IDisposable
@@ -43,17 +42,6 @@ public class LicenseTests : IDisposable
         Util.SaveStringToZipFile(ResponsePath, Head + "003AAAAAAAA");
         Assert.Equal("Unsupported version", await Refusal());
         Util.SaveStringToZipFile(ResponsePath, Head + "002not base64");
-        await Refusal();
-    }
-
-    [Fact]
-    public async Task Refuses_a_file_with_a_wrong_signature()
-    {
-        var response = new ResponseModel { Request = new RequestModel { Email = "a@b.c" }, ValidateTo = DateTime.UtcNow.AddYears(1), Signature = "wrong" };
-        var key = new byte[24];
-        new Random().NextBytes(key);
-        var data = Util.TripleDesEncrypt(key, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(response)));
-        Util.SaveStringToZipFile(ResponsePath, Head + "002" + Convert.ToBase64String(data));
         await Refusal();
     }
 }

@@ -44,8 +44,6 @@ public class PinSettersTests
             (PinsetterId.BRUNSWICK_GS98, true, 1, new byte[] { 0x51, 1, 1 }),
             (PinsetterId.BRUNSWICK_GS98, false, 0, new byte[] { 0x51, 0, 2 }),
             (PinsetterId.AMF_8270_MP, true, 0, new byte[] { 0x10, 0x02, 0, 10, 0 }),
-            (PinsetterId.BRUNSWICK_GSX, false, 1, new byte[] { 0x51, 1, 2 }),
-            (PinsetterId.AMF_8290_XL, false, 0, new byte[] { 0x51, 0, 1 }),
         };
         foreach (var (id, first, lane, frame) in cases)
         {

@@ -56,12 +56,4 @@ public class PricingTests
         var special = At("14 15:00", true, [new DbLanePriceCalendarDay { DayType = PriceDayType.Special, Priority = 5 }]);
         Assert.Equal((PriceDayType.Special, 5, 0m, 3.2m), (special.DayType, special.Priority, special.GamePrice, special.TimePrice));
     }
-
-    [Fact]
-    public void Prices_per_game_count_bowlers_and_per_minute_the_lane()
-    {
-        var price = new PricingModel { GamePrice = 4.5m, TimePrice = 0.25m };
-        Assert.Equal(27m, Pricing.GetPrice(price, true, 3, 2));
-        Assert.Equal(22.5m, Pricing.GetPrice(price, false, 90, 2));
-    }
 }

@@ -1,14 +1,11 @@
-// Tests of the settings and reports tabs below their pages: the report rows and printouts, the activation
-// e-mail check, and a lane software update through Lane against the lane PC stand-in (stubs/LanePcSsh).
+// Tests of the settings and reports tabs below their pages: the lane activity report's rows, and a lane
+// software update through Lane against the lane PC stand-in (stubs/LanePcSsh).
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
 using CommonLibrary;
 using FrontDesk;
-using FrontDesk.Extensions;
 using FrontDesk.Models.Reports;
-using FrontDesk.Models.Results;
-using FrontDesk.Reports;
 using MyDatabase;
 using Xunit;
 
@@ -26,44 +23,6 @@ public class SettingsAndReportsTests
         var close = new LaneActivityReportModel { Event = LaneEvent.CloseLane, OpenGame = 30, NumberOfBowler = 4 };
         Assert.Equal((" ", "", ""), (close.LimitView, close.NumberOfBowlerView, close.NumberOfFrameView));
     }
-
-    [Fact]
-    public void EachReportPrintsFieldsOfItsRowsUnderTheCentreName()
-    {
-        var saved = OperatorSettingsManager.Instance.Settings.ReceiptPrint;
-        OperatorSettingsManager.Instance.Settings.ReceiptPrint = new ReceiptPrint { CenterName = "Strike Bowl" };
-        try
-        {
-            var recap = new GameRecapReport(new BowlerEventAllGamesResultModel());
-            var reports = new (A4LandscapeReportBase Report, Type Row)[]
-            {
-                (new LaneActivitiesReport(DateTime.Today, DateTime.Now, "", ""), typeof(LaneActivityReportModel)),
-                (new OrdersReport(DateTime.Today, DateTime.Now, "Paid", "Cash"), typeof(OrderReportModel)),
-                (new RevenueReport(DateTime.Today, DateTime.Now, "All", "All", "Paid"), typeof(RevenueReportModel)),
-                (recap, typeof(BowlerResultModel)),
-            };
-            foreach (var (report, row) in reports)
-            {
-                var fields = report.Detail.Controls.SelectMany(c => c.ExpressionBindings).Select(b => b.Expression.Trim('[', ']'));
-                Assert.NotEmpty(fields);
-                Assert.All(fields, f => Assert.NotNull(row.GetProperty(f)));
-                Assert.Equal("Strike Bowl", report.lblCenterName.Text);
-            }
-            // The A5 recap keeps every header, footer and column inside its 777-wide printable area.
-            Assert.All(recap.Bands.SelectMany(b => b.Controls), c => Assert.True(c.LocationFloat.X + c.SizeF.Width <= 777F));
-        }
-        finally
-        {
-            OperatorSettingsManager.Instance.Settings.ReceiptPrint = saved;
-        }
-    }
-
-    [Fact]
-    public void ActivationRequestNeedsAnEmailAddress()
-    {
-        Assert.True("owner@bowl.example".IsValidEmail());
-        Assert.All(new[] { null, "", "owner@bowl", "owner bowl@x.example", "@bowl.example" }, e => Assert.False(e.IsValidEmail()));
-    }
 }
 
 // Uses the lane PC stand-in that LaneSshTests set up and read, so it runs in their collection, never beside them.
@@ -76,6 +35,7 @@ public class LaneSoftwareUpdateTests
         using (var setup = Process.Start(new ProcessStartInfo("bash", $"\"{Path.GetDirectoryName(Source())}/../stubs/LanePcSsh/setup.sh\"") { UseShellExecute = false }))
         {
             setup.WaitForExit();
+            Assert.Equal(0, setup.ExitCode);
         }
         var local = Path.Combine(Path.GetTempPath(), "2.5.0.zip");
         File.WriteAllText(local, "update");

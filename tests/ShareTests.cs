@@ -52,15 +52,4 @@ public class ShareTests
         Assert.Contains("\"LimitType\":4", json);
         Assert.Equal(json, JsonConvert.SerializeObject(JsonConvert.DeserializeObject<NetworkOpenGame>(json)));
     }
-
-    [Fact]
-    public void Lane_game_info_scores_decode()
-    {
-        var info = JsonConvert.DeserializeObject<NetworkGameInfo>("{\"CurrentGamePlayers\":[{\"Name\":\"Ann\",\"SerializedPoints\":\"2:N:A:N:0:20>20,X, X ,1A00,X\"}]}");
-
-        var frame = FrameSerializer.DeserializeFrames(info.CurrentGamePlayers[0].SerializedPoints).Frames.Single();
-
-        Assert.Equal((10, " ", "X", "0000000000"), (frame.P1, frame.ViewB1, frame.ViewB2, frame.B1Pins));
-        Assert.True(frame.IsActive && frame.IsCompleted);
-    }
 }

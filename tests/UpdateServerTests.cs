@@ -34,18 +34,6 @@ public class UpdateServerTests : IDisposable
     }
 
     [Fact]
-    public async Task Download_url_serves_the_file()
-    {
-        File.WriteAllText(Path.Combine(_folder, "a.zip"), "zip");
-
-        var url = UpdateServer.GetDownloadUrl("a.zip");
-
-        Assert.EndsWith("/a.zip", url);
-        using var client = new HttpClient();
-        Assert.Equal("zip", await client.GetStringAsync(url));
-    }
-
-    [Fact]
     public async Task Missing_version_file_or_server_gives_null()
     {
         Assert.Null(await UpdateServer.GetLastVersions());

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using CommonLibrary.Models;
 using Newtonsoft.Json;
 
 namespace CommonLibrary;
@@ -20,25 +19,19 @@ public class Logger
     public static bool IsRelease => true;
 #endif
 
-    public int LogLevel { get; set; } = eLogLevel.INFO;
-
     private readonly string _logFile = AppDomain.CurrentDomain.BaseDirectory + "/log.txt";
     private readonly object _lock = new object();
 
     private Logger() { }
 
-    public void AddError(string cls, object data, string method = "", int line = 0) => Add(eLogLevel.ERROR, "ERROR", cls, data, method, line);
+    public void AddError(string cls, object data, string method = "", int line = 0) => Add("ERROR", cls, data, method, line);
 
-    public void AddInfo(string cls, object data, string method = "", int line = 0) => Add(eLogLevel.INFO, "INFO", cls, data, method, line);
+    public void AddInfo(string cls, object data, string method = "", int line = 0) => Add("INFO", cls, data, method, line);
 
-    public void AddDebug(string cls, object data, string method = "", int line = 0) => Add(eLogLevel.DEBUG, "DEBUG", cls, data, method, line);
+    public void AddDebug(string cls, object data, string method = "", int line = 0) => Add("DEBUG", cls, data, method, line);
 
-    private void Add(int level, string levelName, string cls, object data, string method, int line)
+    private void Add(string levelName, string cls, object data, string method, int line)
     {
-        if (level > LogLevel)
-        {
-            return;
-        }
         var text = data is string || data is Exception ? data.ToString() : JsonConvert.SerializeObject(data);
         var entry = $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} {levelName} {cls}.{method}:{line} {text}";
         Trace.WriteLine(entry);

@@ -1,8 +1,7 @@
 namespace CommonLibrary.Models;
 
 /// <summary>
-/// Logger levels as stored in BowlerInterfaceSettings.LogLevel; a message is written when its
-/// level is at or below the logger's level.
+/// Logger levels as stored in BowlerInterfaceSettings.LogLevel.
 /// </summary>
 public static class eLogLevel
 {

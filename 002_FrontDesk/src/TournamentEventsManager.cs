@@ -478,8 +478,8 @@ namespace FrontDesk
             switch (laneMovementType)
             {
                 case LaneMovementTypesShareEnum.NoMovement:
-                    // NoMove returns index 0 rather than the current lane. HandleLaneData never
-                    // moves sessions when the type is NoMove.
+                    // NoMovement returns index 0 rather than the current lane. HandleLaneData never
+                    // moves sessions when the type is NoMovement.
                     return 0;
                 case LaneMovementTypesShareEnum.OneByOneRight:
                     {

@@ -64,10 +64,12 @@ namespace MyDatabase
                     }
                     else
                     {
+                        // SingleOrDefault runs the query; if no bowler matches it yields null and
+                        // the following Where throws.
                         return db.Bowlers
                         .Where(b => b.Id == bowlerId && b.IsDeleted == false)
                         .Include(b => b.Teams)
-                        .SelectMany(b => b.Teams)
+                        .Select(b => b.Teams).SingleOrDefault()
                         .Where(t => t.IsDeleted == false).ToList();
                     }
                 }
@@ -84,7 +86,7 @@ namespace MyDatabase
                         return db.Bowlers
                         .Where(b => b.Id == bowlerId)
                         .Include(b => b.Teams)
-                        .SelectMany(b => b.Teams)
+                        .Select(b => b.Teams).SingleOrDefault()
                         .Where(t => t.IsDeleted == false).ToList();
                     }
                 }
@@ -109,10 +111,12 @@ namespace MyDatabase
                     }
                     else
                     {
+                        // A missing team makes SingleOrDefault return null, so the Where after it
+                        // throws.
                         return db.Teams
                             .Where(t => t.Id == teamId)
                             .Include(t => t.Bowlers)
-                            .SelectMany(t => t.Bowlers)
+                            .Select(t => t.Bowlers).SingleOrDefault()
                             .Where(b => b.IsDeleted == false).ToList();
                     }
                 }
@@ -129,6 +133,7 @@ namespace MyDatabase
                             .Where(t => t.Id == teamId)
                             .Include(t => t.Bowlers)
                             .Select(t => t.Bowlers).SingleOrDefault();
+                        // Only this branch turns a missing team into an empty list.
                         return bowlers ?? new List<DbBowler>();
                     }
                 }

@@ -283,8 +283,7 @@ namespace GameInstance
                 return;
             }
 
-            // A spare needs a first ball, so "/" on ball one is ignored.
-            if (EditBall == -1 || (k == "/" && EditBall == 0))
+            if (EditBall == -1)
                 return;
 
             // "X" and "/" count as 10 pins, "-" as 0, and any other key must parse as a number.

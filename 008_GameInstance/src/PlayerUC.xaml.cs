@@ -187,9 +187,8 @@ namespace GameInstance
             _editFrame.SetEditMode(-1);
             if (_editScore > 0)
                 _editScore--;
-            // As in the other moves, the tenth frame's three balls take their slot modulo 3.
-            _editFrame = Frames[Math.Min(_editScore / 2, 9)];
-            _editFrame.SetEditMode(_editFrame.Point?.Type == PointType.Last ? _editScore % 3 : _editScore % 2);
+            _editFrame = Frames[_editScore / 2];
+            _editFrame.SetEditMode(_editScore % 2);
         }
 
         public void SelectNextScoreToEdit()

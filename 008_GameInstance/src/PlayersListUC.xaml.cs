@@ -130,24 +130,30 @@ namespace GameInstance
                 _editPlayer?.SelectPreviousScoreToEdit();
                 return;
             }
-            // "10" maps to "X" and "Spare" to "/"; the frame scores both as 10 pins, and ignores "/" on ball one.
-            _editPlayer?.SetEditKey(key == "10" ? "X" : key == "Spare" ? "/" : key);
+            // "10" and "Spare" both map to "X", which the frame scores as 10 pins.
+            _editPlayer?.SetEditKey(key is "10" or "Spare" ? "X" : key);
         }
 
         /// <summary>
-        /// Rows are rebuilt through ShowPlayers from the players that ExportPlayers wrote.
+        /// Rows are rebuilt from JSON without the edit subscription that ShowPlayers adds, and the
+        /// panel is not cleared first, so any shown rows stay.
         /// </summary>
         public void LoadPlayers(string json)
         {
-            ShowPlayers(JsonConvert.DeserializeObject<List<PlayerModel>>(json));
+            Players = JsonConvert.DeserializeObject<List<PlayerUC>>(json);
+            for (var i = 0; i < Players.Count; i++)
+            {
+                main_grid.Children.Add(Players[i]);
+                Players[i].SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Stretch);
+            }
         }
 
         /// <summary>
-        /// Serializes the rows' players (not the controls); LoadPlayers reads this same shape back.
+        /// Serializes the row controls themselves; LoadPlayers reads this same shape back.
         /// </summary>
         public string ExportPlayers()
         {
-            return JsonConvert.SerializeObject(GetPlayerInstances(), Formatting.Indented);
+            return JsonConvert.SerializeObject(Players, Formatting.Indented);
         }
     }
 }

@@ -11,9 +11,9 @@ namespace MELBEREN.Inter.CDE
     public enum EventRulesRecordId { EventRules = 2 }
     public enum LaneInfoRecordId { LaneInfo = 3 }
     public enum BowlerInfoRecordId { Bowler = 4 }
-    public enum ScoreType { ByPinfall, ByFrame }
-    public enum Sex { Unknown, Male, Female }
-    public enum BlrStatus { Unknown, Regular, Substitute, Absent, Vacant }
+    public enum ScoreType { ByPinfall }
+    public enum Sex { Unknown }
+    public enum BlrStatus { Unknown }
 
     public static class MainFile
     {

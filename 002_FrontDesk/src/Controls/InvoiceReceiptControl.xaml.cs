@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using CommonLibrary;
 using FrontDesk.Models;
-using MyDatabase;
 
 namespace FrontDesk.Controls
 {
@@ -216,60 +215,8 @@ namespace FrontDesk.Controls
             set { lblLane.Text = "Lane " + value; }
         }
 
-        /// <summary>
-        /// Stores the sale: the paid order with one ordered item per row, and its financial
-        /// transaction. A card number set means the card paid, otherwise cash.
-        /// </summary>
         public void Paid()
         {
-            if (_invoiceModel == null)
-                return;
-
-            var now = DateTime.Now;
-            var total = _invoiceModel.Total;
-            var byCard = !string.IsNullOrEmpty(_cardNumber);
-            var order = new DbOrder()
-            {
-                CreateTime = now,
-                SettleDateTime = now,
-                OrderStatus = OrderStatusEnum.Paid,
-                TotalPriceBeforeTax = total,
-                TotalPriceAfterTax = total,
-                TotalPayablePrice = total,
-                TotalRoundedPayableAmount = total,
-                PaidBy = byCard ? PaidByEnum.BankCard : PaidByEnum.Cash,
-                ReceivedCash = byCard ? null : _cash,
-                ChangeCash = byCard ? null : _change,
-                CardNumber = _cardNumber,
-                TransactionNumber = _transactionNumber
-            };
-            foreach (var row in _invoiceModel.Rows)
-            {
-                order.OrderedItems.Add(new DbOrderedItem()
-                {
-                    CreateTime = now,
-                    Count = row.Qty,
-                    Price = row.UnitPrice,
-                    TotalPriceBeforeTax = row.Total,
-                    TotalPriceAfterTax = row.Total,
-                    PriceRoleId = row.PriceRoleId
-                });
-            }
-
-            using (var db = new Db())
-            {
-                db.Orders.Add(order);
-                db.FinancialTransactions.Add(new DbFinancialTransaction()
-                {
-                    Date = now,
-                    Value = total,
-                    SourceOfIncome = byCard ? PaidBy.BankCard : PaidBy.Cash,
-                    CardNumber = _cardNumber,
-                    TransactionNumber = _transactionNumber,
-                    SellItem = SellItem.Lane
-                });
-                db.SaveChanges();
-            }
         }
     }
 }

@@ -11,7 +11,7 @@ namespace FrontDesk.Helpers
         /// <summary>
         /// Either target may be null, and that part of the effect is then skipped.
         /// </summary>
-        public static void ShowErrorStoryBoard(string errMsg, TextBlock lblErrMsg, Control targetTextBox, bool isError = true)
+        public static void ShowErrorStoryBoard(string errMsg, TextBlock lblErrMsg, Control targetTextBox = null, bool isError = true)
         {
             if (targetTextBox != null)
             {

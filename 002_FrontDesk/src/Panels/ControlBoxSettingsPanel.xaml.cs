@@ -224,7 +224,7 @@ namespace FrontDesk.Panels
                 if (msgResult == MessageBoxResult.No) return;
                 if (_isThereAnyF103)
                 {
-                    var downloader = new Helpers.Downloader(UpdateServer.GetDownloadUrl(serverFileModelF103.FileName), serverFileModelF103.FileName, true, this.Dispatcher);
+                    var downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + serverFileModelF103.FileName, serverFileModelF103.FileName, true, this.Dispatcher);
                     downloader.OnComplete += DownloaderF103_OnDownloadComplete;
                     downloader.OnError +=
                         (s, ev) => MessageBox.Show("Download F103 failed - " + ev.ErrorMsg);
@@ -240,7 +240,7 @@ namespace FrontDesk.Panels
 
                 if (!_isThereAnyF103 && _isThereAnyF105)
                 {
-                    Helpers.Downloader downloader = new Helpers.Downloader(UpdateServer.GetDownloadUrl(serverFileModelF105.FileName), serverFileModelF105.FileName, true, this.Dispatcher);
+                    Helpers.Downloader downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + serverFileModelF105.FileName, serverFileModelF105.FileName, true, this.Dispatcher);
                     downloader.OnComplete += DownloaderF105_OnDownloadComplete;
                     downloader.OnError +=
                         (s, ev) => MessageBox.Show("Download F105 failed - " + ev.ErrorMsg);
@@ -259,7 +259,7 @@ namespace FrontDesk.Panels
             if (_isThereAnyF105)
             {
                 _f103FileName = e.FileName;
-                Helpers.Downloader downloader = new Helpers.Downloader(UpdateServer.GetDownloadUrl(_f105FileName), _f105FileName, true, this.Dispatcher);
+                Helpers.Downloader downloader = new Helpers.Downloader("https://updates.example/bss/v2/" + _f105FileName, _f105FileName, true, this.Dispatcher);
                 downloader.OnComplete += DownloaderF105_OnDownloadComplete;
                 downloader.OnError +=
                     (s, ev) => MessageBox.Show("Download F105 failed - " + ev.ErrorMsg);

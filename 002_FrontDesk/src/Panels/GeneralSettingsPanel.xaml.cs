@@ -381,8 +381,8 @@ namespace FrontDesk.Panels
                 Logger.Instance.AddInfo("GeneralSettingsPanel", "Pinsetter " + content + " selected", "cboPinsetterModels_SelectionChanged", 321);
 
 
-            // Any label not listed below falls back to BallerBowlPK2. For example, an unknown
-            // label is saved as that model.
+            // Any label not listed below falls back to PinsetterId.BALL_BOWLER_PK2. For example, an
+            // unknown label is saved as that model.
             PinsetterId pinsetterId = PinsetterId.BALL_BOWLER_PK2;
             if (content == "Brunswick A2") pinsetterId = PinsetterId.BRUNSWICK_A2;
             else if (content == "Brunswick GS98") pinsetterId = PinsetterId.BRUNSWICK_GS98;

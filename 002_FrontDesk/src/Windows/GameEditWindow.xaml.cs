@@ -17,7 +17,7 @@ namespace FrontDesk.Windows
         {
             InitializeComponent();
             _lane = lane;
-            Title = $"Edit the current game on lane {lane.Number}";
+            Title = $"Edit the current game on lane {lane.Number + 1}";
             playersList.ShowPlayers(_lane.GameInfo.CurrentGamePlayers.ToPlayerModels());
             // Lane updates are ignored while the window is open so that incoming game info does
             // not replace the scores being edited.

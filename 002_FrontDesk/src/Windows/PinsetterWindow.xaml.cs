@@ -55,7 +55,7 @@ namespace FrontDesk.Windows
                 }
                 // A successful send still goes through ShowErrorStoryBoard and writes into
                 // lblErrMsg, so success and failure messages share the same label.
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Reset has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Reset has been sent successfully", lblErrMsg);
             }
             catch (Exception ex) when (Logger.IsRelease)
             {
@@ -73,7 +73,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.Reset2nd(_laneNumber, OperatorSettingsManager.Instance.Settings.PinsetterId)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -91,7 +91,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.TurnOn(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -105,7 +105,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.TurnOff(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -119,7 +119,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.BumperDown(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -133,7 +133,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.BumperUp(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -147,7 +147,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.MonitorOn(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -161,7 +161,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.MonitorOff(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -175,7 +175,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.LightOn(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {
@@ -189,7 +189,7 @@ namespace FrontDesk.Windows
             {
                 if (!(await PinSetters.PinsetterBase.LightOff(_laneNumber)))
                     throw new Exception("Relay Box rejected the command");
-                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg, null, false);
+                FrontDesk.Helpers.StoryBoards.ShowErrorStoryBoard("Command has been sent successfully", lblErrMsg);
             }
             catch (Exception exception) when (Logger.IsRelease)
             {

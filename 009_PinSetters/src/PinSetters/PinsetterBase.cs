@@ -227,8 +227,7 @@ public abstract class PinsetterBase
 
 
   /// <summary>
-  /// PS3 shares the PK2 reset; GSX and 8290 XL use the board's own reset command like GS98, the
-  /// 8290 XL always with ball 1; unlisted models return false without sending anything.
+  /// PS3 shares the PK2 reset; unlisted models return false without sending anything.
   /// </summary>
   static public async Task<bool> Reset1st(int laneNumber, PinsetterId pinsetter)
   {
@@ -237,8 +236,6 @@ public abstract class PinsetterBase
       case PinsetterId.PS3:
       case PinsetterId.BALL_BOWLER_PK2:
         return await PinSetters.BallBowler.PK2.Reset1st(laneNumber);
-      case PinsetterId.BRUNSWICK_GSX:
-      case PinsetterId.AMF_8290_XL:
       case PinsetterId.BRUNSWICK_GS98:
         return await PinSetters.Brunswick.Gs98.Reset1st(laneNumber);
       case PinsetterId.BRUNSWICK_A2:
@@ -256,9 +253,6 @@ public abstract class PinsetterBase
     {
       case PinsetterId.BALL_BOWLER_PK2:
         return await PinSetters.BallBowler.PK2.Reset2nd(laneNumber);
-      case PinsetterId.AMF_8290_XL:
-        return await PinSetters.Brunswick.Gs98.Reset1st(laneNumber);
-      case PinsetterId.BRUNSWICK_GSX:
       case PinsetterId.BRUNSWICK_GS98:
         return await PinSetters.Brunswick.Gs98.Reset2nd(laneNumber);
       case PinsetterId.BRUNSWICK_A2:
