@@ -81,6 +81,8 @@ public class CommonLibraryTests : IDisposable
 
         Assert.True(f[2].SetEditPin(8, 2, "0000000000"));
         Assert.Equal(5, f[2].P3);
+        Assert.False(f[0].SetEditPin(7, 0, "0000000111"));
+        Assert.Equal("72-", Roll(f[0], 9, 9));
     }
 
     [Fact]
@@ -197,6 +199,42 @@ public class CommonLibraryTests : IDisposable
             Roll(p, rolls);
             Assert.False(p.IsLastFrameCurrentBallSpare);
         }
+
+        p = new BowlingPoint(StrikeMode.Normal, PointType.Last);
+        Assert.Equal("X-/", Roll(p, 10, 0, 10));
+        Assert.False(p.IsLastFrameCurrentBallStrike);
+        p = new BowlingPoint(StrikeMode.Normal, PointType.Last);
+        Roll(p, 0, 10);
+        Assert.False(p.IsLastFrameCurrentBallStrike);
+    }
+
+    [Fact]
+    public void Duckpin_tenth_frame_balls_share_or_reset_the_rack()
+    {
+        var p = new DuckpinPoint(StrikeMode.Normal, PointType.Last);
+        Assert.Equal("323", Roll(p, 3, 5, 8));
+
+        p = new DuckpinPoint(StrikeMode.Normal, PointType.Last);
+        Roll(p, 10, 0);
+        Assert.False(p.IsF10CurrentBallSpare);
+        Assert.Equal("X-/", Roll(p, 10));
+        Assert.True(p.IsF10CurrentBallSpare && !p.IsF10CurrentBallStrike && !p.IsLastFrameCurrentBallStrike);
+
+        p = new DuckpinPoint(StrikeMode.Normal, PointType.Last);
+        Roll(p, 0, 10);
+        Assert.False(p.IsF10CurrentBallStrike);
+        Roll(p, 0);
+        Assert.False(p.IsF10CurrentBallSpare);
+
+        // Editing ball two to a spare, or to nothing after a strike, still leaves the bonus ball.
+        p = new DuckpinPoint(StrikeMode.Normal, PointType.Last);
+        Roll(p, 10);
+        Assert.False(p.SetEditPin(0, 1, "1111111111"));
+        Assert.Equal("X-/", Roll(p, 10));
+        p = new DuckpinPoint(StrikeMode.Normal, PointType.Last);
+        Roll(p, 4);
+        Assert.False(p.SetEditPin(6, 1, "0000000000"));
+        Assert.Equal("4/X", Roll(p, 10));
     }
 
     [Fact]

@@ -177,11 +177,11 @@ namespace CommonLibrary
                 {
                     return true;
                 }
-                if (BallNum == 2 && P2 == 10)
+                if (BallNum == 2 && P1 == 10 && P2 == 10)
                 {
                     return true;
                 }
-                if (BallNum == 0 && P3 == 10)
+                if (BallNum == 0 && P3 == 10 && (P1 != 10 || P2 == 10))
                 {
                     return true;
                 }

@@ -88,7 +88,7 @@ namespace CommonLibrary
             {
                 // If P1 and P2 are -1, then P1 + P2 equals -2, so the spare test cannot fire on
                 // its own for an unrolled frame.
-                if ((P1 == 10 || P1+P2 == 10) && P3 == 10)
+                if ((P2 == 10 || P1 != 10 && P1 + P2 == 10) && P3 == 10)
                 {
                     return true;
                 }
@@ -223,7 +223,7 @@ namespace CommonLibrary
                 {
                     // Ball three is a strike only on a fresh rack, that is after a ball-two strike
                     // or a spare. After an open ball two, ten is shown as a number or a spare.
-                    if (P2 == 10 || P1 + P2 == 10)
+                    if (P2 == 10 || P1 != 10 && P1 + P2 == 10)
                     {
                         return "X";
                     }

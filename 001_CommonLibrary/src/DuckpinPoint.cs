@@ -59,12 +59,12 @@ public class DuckpinPoint : BasePoint, IPoint
                 return true;
             }
 
-            if (BallNum == 2 && P2 == 10)
+            if (BallNum == 2 && P1 == 10 && P2 == 10)
             {
                 return true;
             }
 
-            if (BallNum == 0 && P3 == 10)
+            if (BallNum == 0 && P3 == 10 && (P1 != 10 || P2 == 10))
             {
                 return true;
             }
@@ -87,12 +87,12 @@ public class DuckpinPoint : BasePoint, IPoint
                 return false;
             }
 
-            if (BallNum == 2 && P1 + P2 == 10)
+            if (BallNum == 2 && P1 != 10 && P1 + P2 == 10)
             {
                 return true;
             }
 
-            if (BallNum == 0 && P2 + P3 == 10)
+            if (BallNum == 0 && P1 == 10 && P2 != 10 && P2 + P3 == 10)
             {
                 return true;
             }
@@ -230,12 +230,12 @@ public class DuckpinPoint : BasePoint, IPoint
 
             if (Type == PointType.Last)
             {
-                if (P3 == 10)
+                if (P3 == 10 && (P1 != 10 || P2 == 10))
                 {
                     return "X";
                 }
 
-                if (P1 + P2 == 10)
+                if (P1 != 10 && P1 + P2 == 10)
                 {
                     if (P3 == 10)
                     {
@@ -335,6 +335,10 @@ public class DuckpinPoint : BasePoint, IPoint
                     IsCompleted = true;
                     BallNum = 0;
                 }
+                else if (P2 == -1)
+                {
+                    IsCompleted = false;
+                }
             }
         }
         else if (bn == 1)
@@ -367,9 +371,9 @@ public class DuckpinPoint : BasePoint, IPoint
                 P2 = p;
             }
 
-            // A spare, or an already recorded third ball, closes the frame. Otherwise ball three
-            // is next.
-            if (P1 + P2 == 10 || P3 != -1)
+            // A spare outside the tenth frame, or an already recorded third ball, closes the
+            // frame. Otherwise ball three is next.
+            if ((Type != PointType.Last && P1 + P2 == 10) || P3 != -1)
             {
                 BallNum = 0;
                 IsCompleted = true;
@@ -690,7 +694,7 @@ public class DuckpinPoint : BasePoint, IPoint
                 }
                 else
                 {
-                    if (p == 10 || P1 + P2 + p >= 10)
+                    if (p >= 10)
                     {
                         if (P1 != 10 && P1 + P2 != 10)
                         {
