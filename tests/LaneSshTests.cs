@@ -31,6 +31,14 @@ public class LaneSshTests
     }
 
     [Fact]
+    public void Reboot_and_shutdown_succeed_when_the_lane_answers_before_going_down()
+    {
+        File.WriteAllText(Home + "returns-first", "");
+        Assert.True(LaneSshCommands.Reboot(Lane));
+        Assert.True(LaneSshCommands.Shutdown(Lane));
+    }
+
+    [Fact]
     public void AnyDesk_id_is_read() => Assert.Equal("123456789\n", LaneSshCommands.GetAnydeskId(Lane));
 
     [Fact]

@@ -65,12 +65,12 @@ namespace MyDatabase
                     else
                     {
                         // SingleOrDefault runs the query; if no bowler matches it yields null and
-                        // the following Where throws.
+                        // the list is empty.
                         return db.Bowlers
                         .Where(b => b.Id == bowlerId && b.IsDeleted == false)
                         .Include(b => b.Teams)
-                        .Select(b => b.Teams).SingleOrDefault()
-                        .Where(t => t.IsDeleted == false).ToList();
+                        .Select(b => b.Teams).SingleOrDefault()?
+                        .Where(t => t.IsDeleted == false).ToList() ?? new List<DbTeam>();
                     }
                 }
                 else
@@ -86,8 +86,8 @@ namespace MyDatabase
                         return db.Bowlers
                         .Where(b => b.Id == bowlerId)
                         .Include(b => b.Teams)
-                        .Select(b => b.Teams).SingleOrDefault()
-                        .Where(t => t.IsDeleted == false).ToList();
+                        .Select(b => b.Teams).SingleOrDefault()?
+                        .Where(t => t.IsDeleted == false).ToList() ?? new List<DbTeam>();
                     }
                 }
             }
@@ -111,13 +111,12 @@ namespace MyDatabase
                     }
                     else
                     {
-                        // A missing team makes SingleOrDefault return null, so the Where after it
-                        // throws.
+                        // A missing team makes SingleOrDefault return null, so the list is empty.
                         return db.Teams
                             .Where(t => t.Id == teamId)
                             .Include(t => t.Bowlers)
-                            .Select(t => t.Bowlers).SingleOrDefault()
-                            .Where(b => b.IsDeleted == false).ToList();
+                            .Select(t => t.Bowlers).SingleOrDefault()?
+                            .Where(b => b.IsDeleted == false).ToList() ?? new List<DbBowler>();
                     }
                 }
                 else
@@ -133,7 +132,7 @@ namespace MyDatabase
                             .Where(t => t.Id == teamId)
                             .Include(t => t.Bowlers)
                             .Select(t => t.Bowlers).SingleOrDefault();
-                        // Only this branch turns a missing team into an empty list.
+                        // A missing team gives an empty list here too.
                         return bowlers ?? new List<DbBowler>();
                     }
                 }

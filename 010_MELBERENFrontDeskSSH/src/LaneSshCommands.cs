@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Sockets;
 using Renci.SshNet;
+using Renci.SshNet.Common;
 
 namespace MELBEREN.FrontDesk.SSH;
 
@@ -104,22 +106,20 @@ public static class LaneSshCommands
             {
                 return false;
             }
-            client.RunCommand(cmd);
+            return client.RunCommand(cmd).ExitStatus == 0;
         }
         catch (Exception e)
         {
-            // Reboot and shutdown drop the session before RunCommand returns, so an
-            // aborted-connection error counts as success. This test matches the exception message
-            // text, so a different wording or locale falls through to false.
-            if (e.Message.ToLower().Contains("established connection was aborted"))
+            // Reboot and shutdown may drop the session before RunCommand returns, so a lost
+            // connection counts as success, whatever the wording of its message.
+            if (e is SshConnectionException || e is SocketException)
             {
                 return true;
             }
         }
 
 
-        // Reached both when the command returns normally and when any other exception occurs, so a
-        // reboot whose session closes cleanly also reports false.
+        // Reached when any other exception occurs.
         return false;
     }
     private static string _runCommand(string host, string cmd)

@@ -5,7 +5,7 @@ cmd=$SSH_ORIGINAL_COMMAND
 echo "$cmd" >> ~/commands.log
 case "$cmd" in
   /usr/lib/openssh/sftp-server) exec /usr/lib/openssh/sftp-server ;;
-  'sudo reboot' | 'sudo shutdown -h -P now') kill "$PPID" ;; # the PC goes down and drops the session
+  'sudo reboot' | 'sudo shutdown -h -P now') [ -e ~/returns-first ] || kill "$PPID" ;; # the PC goes down and drops the session, or answers first
   'anydesk --get-id') cat ~/anydesk-id ;;
   'sudo systemctl restart ui' | 'sudo systemctl restart scoring') ;;
   'source ~/.profile; $SCORING_APP --version') . ~/.profile; cat "$SCORING_APP" ;;

@@ -9,7 +9,7 @@ echo 'export SCORING_APP=$HOME/scoring UI_APP=$HOME/ui' > $h/.profile
 printf '#!/bin/sh\nprintf "update.sh [%%s]\\n" "$@" >> ~/commands.log\n' > $h/update.sh
 echo 2.4.0 > $h/scoring; echo 1.7.3 > $h/ui; echo 123456789 > $h/anydesk-id
 mkdir -p $h/downloads; echo old > $h/downloads/1.0.zip
-: > $h/commands.log
+: > $h/commands.log; rm -f $h/returns-first
 chmod +x $h/update.sh; chown -R pi:pi $h
 install -D -m 755 "$(dirname "$0")/lane-pc.sh" /run/lanepc/lane-pc.sh
 mkdir -p /run/sshd; ssh-keygen -A >/dev/null

@@ -23,7 +23,7 @@ namespace MyDatabase.Migrations {
               new DbSystemUser() {
                   Id = 1,
                   Username = "admin",
-                  PasswordHash = "47335DF63AD339C79BD5C5F7AB68CF288B40090CC972AF9F89D3FE8623760A77",
+                  PasswordHash = "<ADMIN_PASSWORD_HASH>",
                   Permission = new DbUserPermission() {
                       Id = 1,
                       IsAdmin = true,
