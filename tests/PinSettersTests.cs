@@ -149,6 +149,20 @@ public class PinSettersTests
     }
 
     [Fact]
+    public void Amf8270MpRightSideReadsItsOwnInput()
+    {
+        Assert.True(LaneUp.Value);
+        AMF8270MP.GetInstance(true);
+        var right = AMF8270MP.GetInstance(false);
+        bool inputSeen = false;
+        right.OnInputChange += (s, e) => inputSeen = true;
+        Box.Send(0x21, 0x00, 0x20); // error input on the right side only
+        Assert.True(SpinWait.SpinUntil(() => inputSeen, 3000));
+        right.Reset(false, false);
+        Assert.True(Received(0x10, 0, 0x02, 0, 20));
+    }
+
+    [Fact]
     public void OnFramePulsesFromTheScoredPoint()
     {
         Assert.True(LaneUp.Value);

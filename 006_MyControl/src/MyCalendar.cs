@@ -18,7 +18,8 @@ namespace MyControl
 
         /// <summary>
         /// Setting the month resets DisplayDate, DisplayDateStart and DisplayDateEnd, so only that
-        /// month can be shown, e.g. month 2 in 2020 gives 1 Feb to 29 Feb.
+        /// month can be shown, e.g. month 2 in 2020 gives 1 Feb to 29 Feb. A new month drops the
+        /// colours set for the days of the one shown before.
         /// </summary>
         public int MonthToShow
         {
@@ -29,6 +30,7 @@ namespace MyControl
                 {
                     throw new ArgumentOutOfRangeException("MonthToShow");
                 }
+                if (value != _monthToShow) CalendarCellColors.Clear();
                 _monthToShow = value;
                 DisplayDate = new DateTime(_yearToShow, _monthToShow, 1);
                 DisplayDateStart = new DateTime(_yearToShow, _monthToShow, 1);
@@ -38,7 +40,8 @@ namespace MyControl
         }
 
         /// <summary>
-        /// Setting the year rebuilds the same one-month range with the current month.
+        /// Setting the year rebuilds the same one-month range with the current month; a new year
+        /// drops the colours set for the days of the one shown before.
         /// </summary>
         public int YearToShow
         {
@@ -49,6 +52,7 @@ namespace MyControl
                 {
                     throw new ArgumentOutOfRangeException("YearToShow");
                 }
+                if (value != _yearToShow) CalendarCellColors.Clear();
                 _yearToShow = value;
                 DisplayDate = new DateTime(_yearToShow, _monthToShow, 1);
                 DisplayDateStart = new DateTime(_yearToShow, _monthToShow, 1);

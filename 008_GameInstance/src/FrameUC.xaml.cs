@@ -264,6 +264,8 @@ namespace GameInstance
                     if (txtHandicap.Text.Length > 0)
                     {
                         txtHandicap.Text = txtHandicap.Text.Substring(0, txtHandicap.Text.Length - 1);
+                        // The handicap follows the shortened text; an emptied box counts as 0.
+                        Handicap = int.TryParse(txtHandicap.Text, out var shortened) ? shortened : 0;
                     }
                     return;
                 }

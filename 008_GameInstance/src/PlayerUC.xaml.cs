@@ -170,6 +170,10 @@ namespace GameInstance
                 _editScore++;
             if (editFrame.Point.P3 != -1)
                 _editScore++;
+            // With every frame completed, frame 0's two balls would count into frame 1's slots, so
+            // the count is kept to the slot selected in frame 0.
+            if (foundFirstFrame == false)
+                _editScore %= 2;
             // The tenth frame has three balls, so its slot is taken modulo 3 instead of modulo 2.
             if (editFrame.Point.Type == PointType.Last)
             {
@@ -336,12 +340,14 @@ namespace GameInstance
         /// Walks frames 1 to 10 (the last item of Frames is the total frame) and fills in running
         /// sums. Returns TotalPoint plus Handicap as soon as a frame or a bonus ball it needs is
         /// still missing, so TotalPoint keeps the last finished sum. With isFromFirstFrame every
-        /// frame is recalculated; otherwise only frames that are incomplete or waiting for the next
-        /// frame.
+        /// frame is recalculated and TotalPoint starts again from 0; otherwise only frames that are
+        /// incomplete or waiting for the next frame.
         /// </summary>
         public int UpdatePlayerScore(bool isFromFirstFrame = false)
         {
             int prevScore = 0;
+            if (isFromFirstFrame)
+                TotalPoint = 0;
             for (int i = 0; i < Frames.Count - 1; i++)
             {
                 FrameUC f = Frames[i];

@@ -135,14 +135,16 @@ namespace GameInstance
         }
 
         /// <summary>
-        /// Rows are rebuilt from JSON without the edit subscription that ShowPlayers adds, and the
-        /// panel is not cleared first, so any shown rows stay.
+        /// Rows are rebuilt from JSON with the edit subscription that ShowPlayers adds, and the
+        /// panel is cleared first, so it shows only the loaded rows.
         /// </summary>
         public void LoadPlayers(string json)
         {
             Players = JsonConvert.DeserializeObject<List<PlayerUC>>(json);
+            main_grid.Children.Clear();
             for (var i = 0; i < Players.Count; i++)
             {
+                Players[i].OnRequestToEdit += PlayerView_OnRequestToEdit;
                 main_grid.Children.Add(Players[i]);
                 Players[i].SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Stretch);
             }

@@ -20,6 +20,7 @@ public class PortNotOpenException : Exception
     }
 
     protected PortNotOpenException(SerializationInfo serializationInfo, StreamingContext streamingContext)
+    : base(serializationInfo, streamingContext)
     {
     }
 }

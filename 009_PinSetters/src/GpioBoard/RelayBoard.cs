@@ -280,8 +280,14 @@ public class RelayBoard
             stream.ReadTimeout = 1000;
             data = new byte[256];
             // A single read is returned, so a reply split across TCP segments comes back partial.
-            // The synchronous read keeps ReadTimeout, so a silent board throws instead of hanging.
-            int receviedLength = stream.Read(data, 0, data.Length);
+            // ReadTimeout does not apply to an asynchronous read, so the wait for it is timed here
+            // and a silent board throws instead of hanging.
+            var read = stream.ReadAsync(data, 0, data.Length);
+            if (await Task.WhenAny(read, Task.Delay(stream.ReadTimeout)) != read)
+            {
+                throw new IOException("Relay Box did not answer");
+            }
+            int receviedLength = await read;
             stream.Close();
             byte[] respond = new byte[receviedLength];
 
@@ -582,7 +588,7 @@ public class RelayBoard
         catch (Exception e)
         {
             _logger.AddInfo(nameof(RelayBoard), e, nameof(PortWrite));
-            _tcpClient.Close();
+            _tcpClient?.Close();
             _tcpClient = null;
         }
     }

@@ -9,6 +9,7 @@ namespace PinSetters.AMF
     {
         private PinsetterSettings _settings;
         private static AMF8270MP? _instance;
+        private static AMF8270MP? _rightInstance;
 
         /// <summary>
         /// Milliseconds the CYCLE relay stays energised for each pulse.
@@ -18,15 +19,20 @@ namespace PinSetters.AMF
         private bool _isLeft;
         public override string Model { get { return "Pinsetters.AMF.8270MP"; } }
 
-        // constructor privado para el singleton
+        // constructor privado para el singleton de cada lado
         private AMF8270MP(bool isLeft)
         {
             _isLeft = isLeft;
             _settings = SettingManager.Instance.Settings.PinsetterSettings;
         }
 
+        // One object per side, as each reads its own side's input byte.
         public static AMF8270MP GetInstance(bool isLeft)
         {
+            if (!isLeft)
+            {
+                return _rightInstance ??= new AMF8270MP(false);
+            }
             if (_instance == null)
             {
                 _instance = new AMF8270MP(isLeft);
