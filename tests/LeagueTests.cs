@@ -32,18 +32,24 @@ public class LeagueTests : IDisposable
         Assert.True(BlsConnect.Instance.LoadMainFiles(Folder));
         Assert.Equal(new[] { "Tuesday" }, BlsConnect.Instance.LeagueNames);
 
-        // Ann is on the league's roster; Bob was added at the lane and has no league-secretary id.
+        // Ann is on the league's roster; Bob was added at the lane and has no league-secretary id; Cy has one
+        // but is not in the file. The game's first team is the other team of the pair.
         var game = new NetworkGameInfo
         {
             NetworkOpenGame = new NetworkOpenGame
             {
                 GameMode = GameMode.League, LeagueOptions = new MatchOptionsShareModel { Name = "Tuesday" },
-                Teams = { new NetworkOpenTeam { Players = [new() { LeagueSecrataryId = 5 }, new() { FirstName = "Bob", TempScoringAppId = 9, Flags = NetworkInitialPlayerFlags.Added }] } }
+                Teams =
+                {
+                    new NetworkOpenTeam { TeamNumber = 7, Players = [new() { LeagueSecrataryId = 8, FirstName = "Dee" }] },
+                    new NetworkOpenTeam { TeamNumber = 4, Players = [new() { LeagueSecrataryId = 5 }, new() { FirstName = "Bob", TempScoringAppId = 9, Flags = NetworkInitialPlayerFlags.Added }, new() { LeagueSecrataryId = 6, FirstName = "Cy" }] }
+                }
             },
             CurrentGamePlayers =
             [
                 new() { Name = "Ann", TeamNumber = 4, GameNumber = 1, ScratchTotal = 20, NextFrame = 2, NextBall = 1, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" },
-                new() { Name = "Bob", TeamNumber = 4, GameNumber = 1, ScratchTotal = 7, IndexInTeamRoster = 1, Status = 2, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" }
+                new() { Name = "Bob", TeamNumber = 4, GameNumber = 1, ScratchTotal = 7, IndexInTeamRoster = 1, Status = 2, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" },
+                new() { Name = "Cy", TeamNumber = 4, GameNumber = 1, ScratchTotal = 5, IndexInTeamRoster = 2, SerializedPoints = "2:N:A:N:0:20>20,X, X ,1A00,X" }
             ]
         };
         // The lane reports the league game; lane polling hands it to BlsConnect.
@@ -54,7 +60,7 @@ public class LeagueTests : IDisposable
         var score = ScoreFile("TUESDAY.score", s => true);
         Assert.Equal(new[] { 1, 2 }, score.LaneAndBowlers.Select(l => l.LaneInfo.Game));
         var ann = score.LaneAndBowlers[0].Bowlers[0];
-        Assert.Equal(("Ann", 20, 2, 1, 20), (ann.First_name, ann.scratch_ttl, ann.Next_Frame, (int)ann.Next_Ball, ann.Packed_frame[0].Score));
+        Assert.Equal(("Ann", 20, 2, 1, 20, true), (ann.First_name, ann.scratch_ttl, ann.Next_Frame, (int)ann.Next_Ball, ann.Packed_frame[0].Score, ann.Packed_frame[0].BallModels[0].IsThrown));
         var bob = score.LaneAndBowlers[0].Bowlers[1];
         Assert.Equal(("Bob", 9, 7, 99), (bob.First_name, bob.TmpScoringAppId, bob.scratch_ttl, bob.Next_Frame));
         Assert.Equal(0, score.LaneAndBowlers[1].Bowlers[0].scratch_ttl);
@@ -64,6 +70,7 @@ public class LeagueTests : IDisposable
         _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(game);
         score = ScoreFile("TUESDAY.score", s => s.LaneAndBowlers[1].Bowlers[0].scratch_ttl == 30);
         Assert.Equal((20, 20), (score.LaneAndBowlers[0].Bowlers[0].scratch_ttl, score.LaneAndBowlers[0].Bowlers[0].Packed_frame[0].Score));
+        Assert.Equal(new[] { "Ann", "Bob", "Cy" }, score.LaneAndBowlers[1].Bowlers.Select(b => b.First_name));
 
         // Another league is selected: its scores go to its own score file.
         main.EventInfo = new EventInfo { File_Name = "WEDNESDAY.main", League_name = "Wednesday", Num_Games = 2 };
@@ -78,7 +85,7 @@ public class LeagueTests : IDisposable
         MainAndScoreFileModel score = null;
         Assert.True(SpinWait.SpinUntil(() =>
         {
-            try { return until(score = JsonConvert.DeserializeObject<MainAndScoreFileModel>(File.ReadAllText(Path.Combine(Folder, name)))); }
+            try { return (score = JsonConvert.DeserializeObject<MainAndScoreFileModel>(File.ReadAllText(Path.Combine(Folder, name)))) != null && until(score); }
             catch (Exception) { return false; }
         }, 10000));
         return score;
@@ -177,6 +184,10 @@ public class LeagueTests : IDisposable
     {
         var ev = Running(LaneMovementTypesShareEnum.NoMovement);
 
+        // Lane 2 has not reported yet: its session is still to finish.
+        await Report(ev, 0, true, true);
+        Assert.False(ev.IsFinished);
+
         await Report(ev, 1, false);
         await Report(ev, 0, true, true);
         Assert.False(ev.IsFinished);
@@ -186,5 +197,51 @@ public class LeagueTests : IDisposable
         Assert.Equal(ev.SetupModel.Id, Manager().GetEventByMatchId(ev.SetupModel.Id).SetupModel.Id);
         Manager().DeleteEvent(ev.SetupModel.Id);
         Assert.False(File.Exists(Path.Combine(Folder, ev.FileName)));
+    }
+
+    [Fact]
+    public async Task Lane_data_goes_to_the_session_opened_on_the_lane_not_to_one_waiting_to_leave_it()
+    {
+        var ev = Running(LaneMovementTypesShareEnum.OneByOneRight);
+        // Session 0 has finished on lane 2 and waits for lane 1; session 1 has been opened on lane 2.
+        (ev.Sessions[0].CurrentLaneIndex, ev.Sessions[0].IsWaitingForNextLaneToBeFree, ev.Sessions[0].NextLaneIndex) = (1, true, 0);
+
+        await Report(ev, 1, false);
+        Assert.Equal((false, true), (ev.Sessions[0].LatestGameInfo != null, ev.Sessions[1].LatestGameInfo != null));
+    }
+
+    [Fact]
+    public async Task Events_are_added_and_deleted_only_between_passes_over_the_events()
+    {
+        var ev = Running(LaneMovementTypesShareEnum.NoMovement);
+        _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
+        _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo());
+        Assert.True(SpinWait.SpinUntil(() => LanesFactory.Instance.GetLane(1).Status.Status == FrontDesk.Models.LaneStatusEnum.Close, 10000));
+        var setup = new QuickEventSetupModel { Name = "Cup", StartLane = 2, EndLane = 2, NumberOfGames = 1, IsAddBowlersOnLanesTerminal = true };
+
+        // A pass over the events holds the semaphore.
+        var semaphore = (SemaphoreSlim)typeof(TournamentEventsManager).GetField("_semaphore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Manager());
+        await semaphore.WaitAsync();
+        var delete = Task.Run(() => Manager().DeleteEvent(ev.SetupModel.Id));
+        var add = Manager().SetupQuickMatchesAsync(setup);
+        await Task.Delay(500);
+        Assert.Equal((true, false), (Manager().CurrentEvents.Contains(ev), Manager().CurrentEvents.Any(e => e.SetupModel == setup)));
+
+        semaphore.Release();
+        await Task.WhenAll(delete, add);
+        Assert.Equal((false, true), (Manager().CurrentEvents.Contains(ev), Manager().CurrentEvents.Any(e => e.SetupModel == setup)));
+        Manager().DeleteEvent(setup.Id);
+    }
+
+    [Fact]
+    public void An_event_name_entered_after_a_failed_validation_makes_the_event_savable_again()
+    {
+        var vm = new FrontDesk.ViewModels.Tournament.AddEditEventViewModel { EventName = "" };
+        vm.ValidateAllTabs();
+        Assert.False(vm.IsWindowValidToSave);
+
+        vm.EventName = "Singles";
+        vm.ValidateAllTabs();
+        Assert.True(vm.IsWindowValidToSave);
     }
 }

@@ -93,9 +93,16 @@ namespace FrontDesk
             {
                 // The timer fires every 500 ms, after a 1 s delay. The async lambda is
                 // fire-and-forget, so ticks can overlap; the semaphore in OnTimer makes them run
-                // one after another.
+                // one after another. A failed pass is logged, and the next tick tries again.
                 _timer = new Timer(async state => {
-                    await OnTimer();
+                    try
+                    {
+                        await OnTimer();
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Instance.AddError("MatchesManager", e);
+                    }
                 }, null, dueTime: 1000, period: 500);
             }
             return _currentEvents.Count;
@@ -242,17 +249,19 @@ namespace FrontDesk
             {
                 throw new ArgumentNullException(nameof(gameInfo.CurrentMatchGameStatus));
             }
-            // The event is looked up outside the semaphore, while the timer may be iterating
-            // _currentEvents.
-            var currentEvent = _currentEvents.FirstOrDefault(x => x.SetupModel.Id == mid);
-            if (currentEvent == null)
-            {
-                return;
-            }
             await _semaphore.WaitAsync();
             try
             {
-                var gameMatch= currentEvent.Sessions.FirstOrDefault(x => x.CurrentLaneIndex == laneIndex)
+                // The event is looked up under the semaphore, which every change to _currentEvents
+                // takes.
+                var currentEvent = _currentEvents.FirstOrDefault(x => x.SetupModel.Id == mid);
+                if (currentEvent == null)
+                {
+                    return;
+                }
+                // A session waiting for its next lane has left this lane, so the session opened on
+                // the lane comes first.
+                var gameMatch= currentEvent.Sessions.Where(x => x.CurrentLaneIndex == laneIndex).OrderBy(x => x.IsWaitingForNextLaneToBeFree).FirstOrDefault()
                     ?? throw new Exception($"Game match is null for lane {laneIndex + 1}");
                 gameMatch.LatestGameInfo = gameInfo;
                 if (!gameInfo.CurrentMatchGameStatus.IsCurrentGameFinished
@@ -283,9 +292,9 @@ namespace FrontDesk
                 await LanesFactory.Instance.GetLane(laneIndex).Close();
                 if (gameInfo.IsSessionFinished)
                 {
-                    // A session that has not reported yet has a null LatestGameInfo, so this check
-                    // throws if any session is still silent.
-                    bool hasRemaining = currentEvent.Sessions.Any(x => !x.LatestGameInfo.IsSessionFinished);
+                    // A session that has not reported yet has a null LatestGameInfo and is still to
+                    // finish.
+                    bool hasRemaining = currentEvent.Sessions.Any(x => x.LatestGameInfo?.IsSessionFinished != true);
                     if (!hasRemaining)
                     {
                         currentEvent.IsFinished= true;
@@ -464,8 +473,16 @@ namespace FrontDesk
             newEvent.Date= DateTime.Now;
             newEvent.Status = TournamentStatus.InProgress;
             newEvent.FileName = $"{setupModel.Name}_{setupModel.Number}_L{setupModel.StartLane}-{setupModel.EndLane}_{setupModel.IdView}.FDT";
-            _currentEvents.Add(newEvent);
-            await SaveTournamentFile(newEvent);
+            await _semaphore.WaitAsync();
+            try
+            {
+                _currentEvents.Add(newEvent);
+                await SaveTournamentFile(newEvent);
+            }
+            finally
+            {
+                _semaphore.Release();
+            }
         }
 
         private int CalculateNextLane(LaneMovementTypesShareEnum laneMovementType, int currentLaneIndex, int howManyLanesToMove,
@@ -611,14 +628,23 @@ namespace FrontDesk
         }
         /// <summary>
         /// Removes the event from memory before deleting its file. If File.Delete throws, the event
-        /// is already gone from the list.
+        /// is already gone from the list. A current event is removed once the timer or lane-data
+        /// pass that holds the semaphore is done.
         /// </summary>
         public void DeleteEvent(string matchId)
         {
             var curEvent = _currentEvents.FirstOrDefault(x => x.SetupModel.Id == matchId);
             if (curEvent != null)
             {
-                _currentEvents.Remove(curEvent);
+                _semaphore.Wait();
+                try
+                {
+                    _currentEvents.Remove(curEvent);
+                }
+                finally
+                {
+                    _semaphore.Release();
+                }
                 File.Delete(Path.Combine(_tournamentDir, curEvent.FileName));
                 return;
             }

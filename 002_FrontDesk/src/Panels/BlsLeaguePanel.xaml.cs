@@ -57,8 +57,8 @@ namespace FrontDesk.Panels
 
 		private void grdTeams_RowDetailsVisibilityChanged(object sender, DataGridRowDetailsEventArgs e)
 		{
-			// The team comes from the grid's current item, not from e.Row.
-			var Teams = (sender as DataGrid).CurrentItem as BlsTeamModel;
+			// The team is the one of the row whose details are shown.
+			var Teams = e.Row.Item as BlsTeamModel;
 			if (Teams == null)
 				return;
 
@@ -181,7 +181,8 @@ namespace FrontDesk.Panels
 					LaneNumber = t.LaneInfo.Lane[0],
 					NumberOfBowlers = t.LaneInfo.Num_bowlers,
 					Total = t.LaneInfo.Team_Total,
-					IsLaneAvailableToStartTheGame = false
+					IsLaneAvailableToStartTheGame = false,
+					Bowlers = new List<BlsBowlerModel>()
 				};
 
 				foreach (var b in t.Bowlers)
@@ -270,6 +271,8 @@ namespace FrontDesk.Panels
 			}
 			else
 			{
+				// An earlier validation that passed no longer holds.
+				btnStartLeague.IsEnabled = btnStartPractice.IsEnabled = false;
 				// The error row has zero height until validation fails. ClearValidateError
 				// collapses it again.
 				grdOptionAndCommands.RowDefinitions[1].Height = GridLength.Auto;
@@ -318,7 +321,7 @@ namespace FrontDesk.Panels
 					NumberOfGames = games,
 					OpenDateTime = DateTime.Now,
 					StrikeMode = StrikeMode.ThreeXX_PerFrame,
-					LimitValue = 10 * team.Bowlers.Count * games,
+					LimitValue = 10 * Teams[t].Bowlers.Count * games,
 					IsPractice = practiceTime > 0,
 					LeagueOptions = new MatchOptionsShareModel()
 					{
@@ -342,23 +345,26 @@ namespace FrontDesk.Panels
 				});
 
 
-				foreach (var p in team.Bowlers)
+				// The bowlers are those of the grid, with the bowlers added or deleted there.
+				foreach (var p in Teams[t].Bowlers)
 				{
+					// A bowler of the league file keeps its team number and initials.
+					var f = p.IsAdded ? null : team.Bowlers.Find(b => b.Prog_ID == p.Id);
 					// Teams[0] is the single team added just above, and each lane gets its own
 					// game with one team.
 					practiceInfo.Teams[0].Players.Add(new NetworkInitialPlayer()
 					{
 						BUID = GeneralHelpers.GetShortGuid(),
-						ActualTeamNumber = p.ActualTeamNum,
-						FirstName = p.First_name,
-						LastName = p.Last_name,
+						ActualTeamNumber = f?.ActualTeamNum ?? 0,
+						FirstName = p.FirstName,
+						LastName = p.LastName,
 						Average = p.Average,
 						UseBumper = false,
 						Handicap = p.Handicap,
-						Initials = p.Initials,
-						MasterId = p.Master_ID,
+						Initials = f?.Initials,
+						MasterId = p.MasterId,
 						Status = NetworkBowlerStatus.Normal,
-						LeagueSecrataryId = p.Prog_ID
+						LeagueSecrataryId = p.Id
 					});
 				}
 

@@ -112,8 +112,8 @@ namespace FrontDesk.Services
                 foreach (var cgps in ngi.CurrentGamePlayers)
                 {
                     NetworkInitialPlayer initialPlayer = null;
-                    // Check if in first team
-                    var team = ngi.NetworkOpenGame.Teams[0];
+                    // Look up the player's own team
+                    var team = ngi.NetworkOpenGame.Teams.FirstOrDefault(t => t.TeamNumber == cgps.TeamNumber);
                     if (team is null || team.Players.Count == 0 || cgps.IndexInTeamRoster >= team.Players.Count) continue;
 
                     initialPlayer = team.Players[cgps.IndexInTeamRoster];
@@ -141,7 +141,7 @@ namespace FrontDesk.Services
                                 {
                                     Record_ID = BowlerInfoRecordId.Bowler,
                                     ActualTeamNum = 0,
-                                    Prog_ID = 0,
+                                    Prog_ID = initialPlayer.LeagueSecrataryId,
                                     Initial = ' ',
                                     Initials = "   ",
                                     Score_Type = ScoreType.ByPinfall,
@@ -182,10 +182,7 @@ namespace FrontDesk.Services
                                 {
                                     ShareFrameModel shf = sf.Frames[f];
                                     b.Packed_frame[f] = new Pack_Frame();
-                                    b.Packed_frame[f].BallModels = new BallModel[] { 
-                                        new BallModel(0x80,0x80), 
-                                        new BallModel(0x80,0x80), 
-                                        new BallModel(0x80,0x80) };
+                                    b.Packed_frame[f].BallModels = PointToCdeBallModel(shf);
                                     int frameScore;
                                     if (!int.TryParse(shf.ViewSum, out frameScore)) frameScore = 0;
                                     b.Packed_frame[f].Score = frameScore;

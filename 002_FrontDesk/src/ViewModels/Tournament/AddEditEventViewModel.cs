@@ -164,8 +164,8 @@ namespace FrontDesk.ViewModels.Tournament
         }
 
         /// <summary>
-        /// An empty or null event name fails the tab and also clears IsWindowValidToSave. No path
-        /// in this class sets it back to true, so after one failure it stays false.
+        /// An empty or null event name fails the tab and also clears IsWindowValidToSave; a name
+        /// sets it back to true.
         /// </summary>
         private void ValidateGeneralTab()
         {
@@ -176,6 +176,7 @@ namespace FrontDesk.ViewModels.Tournament
                 return;
             }
 
+            IsWindowValidToSave = true;
             IsGeneralTabValidated = true;
         }
 

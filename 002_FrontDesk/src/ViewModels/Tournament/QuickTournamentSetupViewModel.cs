@@ -239,10 +239,11 @@ namespace FrontDesk.ViewModels.Tournament
         }
         private bool CanRunSendToLanes()
         {
-            // Sending needs at least one bowler on some lane, a non-empty name and a chosen lane
-            // movement type. Changes to bowler lists inside an assignment aren't observed here, so
-            // AnyBowlerAddedOrDeleted has to be called to re-evaluate this.
-            if (LaneAssignments.Sum(x => x.Bowlers.Count) == 0) return false;
+            // Sending needs at least one bowler on some lane (none when bowlers are added at the
+            // lane terminals), a non-empty name and a chosen lane movement type. Changes to bowler
+            // lists inside an assignment aren't observed here, so AnyBowlerAddedOrDeleted has to be
+            // called to re-evaluate this.
+            if (!IsAddBowlersOnLane && LaneAssignments.Sum(x => x.Bowlers.Count) == 0) return false;
             if (Name.Length == 0) return false;
             if (LaneMovementTypeSelectedIndex < 0) return false;
             return true;

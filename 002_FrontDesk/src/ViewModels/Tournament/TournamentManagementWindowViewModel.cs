@@ -64,8 +64,9 @@ public partial class TournamentManagementWindowViewModel : ObservableObject
 
         // Folder name is the predicted next Id, the tournament code and the name, e.g. Id 7 max,
         // code "T2", name "Spring" gives "8_T2_Spring". Only the folder name is stored, so later
-        // lookups combine it with TournamentDir.
-        var optionsFileName = $"{maxId + 1}_{newTournamentDbModel.TounamentId}_{newTournamentDbModel.Name}";
+        // lookups combine it with TournamentDir. Characters not allowed in a file name, path
+        // separators among them, become '_', so the folder stays inside TournamentDir.
+        var optionsFileName = string.Join("_", $"{maxId + 1}_{newTournamentDbModel.TounamentId}_{newTournamentDbModel.Name}".Split(Path.GetInvalidFileNameChars()));
         newTournamentDbModel.OptionsFilePath = optionsFileName;
         var path = Path.Combine(TournamentFiles.TournamentDir, optionsFileName);
         if (!Directory.Exists(path))
@@ -117,9 +118,10 @@ public partial class TournamentManagementWindowViewModel : ObservableObject
         }
 
         // Both file names share one pattern and differ only in the "event-" and "games-" prefix;
-        // an empty name becomes "N", e.g. "event-N-…-L1-L8-5.json".
-        newEvent.OptionsFilePath = $"event-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json";
-        newEvent.ScoresFilePath = $"games-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json";
+        // an empty name becomes "N", e.g. "event-N-…-L1-L8-5.json". Characters not allowed in a
+        // file name, path separators among them, become '_'.
+        newEvent.OptionsFilePath = string.Join("_", $"event-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json".Split(Path.GetInvalidFileNameChars()));
+        newEvent.ScoresFilePath = string.Join("_", $"games-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json".Split(Path.GetInvalidFileNameChars()));
 
         // Event files go inside the selected tournament's folder, so that folder must already
         // exist.

@@ -20,11 +20,14 @@ namespace FrontDesk.Windows.Tournament
 
         /// <summary>
         /// Scratch games disable both spins, manual entry enables only handicap, and otherwise the
-        /// average is editable and seeded from baseAverage.
+        /// average is editable and seeded from baseAverage. In edit mode, bowler is the bowler to
+        /// edit.
         /// </summary>
-        public AddNewBowlerToQuickTournamentSetupWindow(int laneNumber, bool isScratchGames, bool isManualHandicapEntry, bool allowNegativeHandicap, int baseAverage, int handicapPercentage, string defaultName, bool isEdit)
+        public AddNewBowlerToQuickTournamentSetupWindow(int laneNumber, bool isScratchGames, bool isManualHandicapEntry, bool allowNegativeHandicap, int baseAverage, int handicapPercentage, string defaultName, bool isEdit, TournamentBowlerModel bowler = null)
         {
             InitializeComponent();
+
+            Bowler = bowler ?? Bowler;
 
             _laneNumber = laneNumber;
             _baseAverage = baseAverage;
@@ -54,8 +57,7 @@ namespace FrontDesk.Windows.Tournament
                 spinHandicap.IsEnabled = false;
             }
 
-            // The edit branch reads from Bowler, which at this point is still the fresh default
-            // instance.
+            // The edit branch reads from Bowler, the bowler given to edit.
             if (isEdit)
             {
                 spinAverage.Value = Bowler.Average;
