@@ -66,6 +66,8 @@ public class LaneOperationsTests : IDisposable
             var played = new NetworkGameInfo { TotalPlayedFrames = id, NetworkOpenGame = new() { GameId = id }, CurrentGamePlayers = [new() { Name = "A", SerializedPoints = "x" }] };
             history.Update(played, JsonConvert.SerializeObject(played));
         }
+        // Each game of the session keeps its own entry.
+        Assert.Equal(Enumerable.Range(5, 12), history.History.Select(h => h.GameInfo.NetworkOpenGame.GameId));
 
         // After a restart the two oldest games go and the last game is the latest id.
         var kept = new LaneHistory(98);
@@ -89,12 +91,14 @@ public class LaneOperationsTests : IDisposable
     public void Print_scores_lists_each_bowler_with_the_frames_of_the_lane()
     {
         var lane = new Lane(new CommonLibrary.LaneSettings { IP = "127.0.0.1" }) { Status = new LaneStatus(), History = new LaneHistory(98) };
-        var points = FrameSerializer.SerializeFrames(new() { Frames = [new() { P1 = 7, P2 = 2, ViewB1 = "7", ViewB2 = "2", ViewSum = "9", IsCompleted = true }] });
+        var points = FrameSerializer.SerializeFrames(new() { Frames = [.. Enumerable.Range(0, 10).Select(_ => new MELBEREN.Bowling.ScoringFrontDesk.Share.Models.ShareFrameModel { P1 = 7, P2 = 2, ViewB1 = "7", ViewB2 = "2", ViewSum = "9", IsCompleted = true })] });
         _pc.Answers["frontdesk/apiVersion"] = "\"1.2\"";
         _pc.Answers["frontdesk/gameInfoV1"] = JsonConvert.SerializeObject(new NetworkGameInfo { CurrentGamePlayers = [new() { Name = "A", ScratchTotal = 9, SerializedPoints = points }] });
         Assert.True(SpinWait.SpinUntil(() => lane.GameInfo != null, 8000));
         lane.StopPolling();
         var row = new FrontDesk.Helpers.ScoresPrint(lane).AllGamersPoints.Single();
         Assert.Equal(("A", "9", "7", "2", "9"), (row.PlayerName, row.TotalScore, row.Frame1.ViewP1, row.Frame1.ViewP2, row.Frame1.ViewSum));
+        // The tenth frame's cell keeps room for its third ball.
+        Assert.Equal(("7", true), (row.Frame10.ViewP1, row.Frame10.HasB3));
     }
 }

@@ -1,11 +1,17 @@
-// Tests of the settings and reports tabs below their pages: the lane activity report's rows, and a lane
-// software update through Lane against the lane PC stand-in (stubs/LanePcSsh).
+// Tests of the settings and reports tabs below their pages: the lane activity report's rows, the bowler
+// games printout, enum display names, and a lane software update through Lane against the lane PC
+// stand-in (stubs/LanePcSsh).
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using CommonLibrary;
 using FrontDesk;
+using FrontDesk.Helpers;
 using FrontDesk.Models.Reports;
+using FrontDesk.Models.Results;
+using FrontDesk.Reports;
 using MyDatabase;
 using Xunit;
 
@@ -22,6 +28,22 @@ public class SettingsAndReportsTests
         Assert.Equal("UKN", new LaneActivityReportModel { Event = LaneEvent.Open }.LimitView);
         var close = new LaneActivityReportModel { Event = LaneEvent.CloseLane, OpenGame = 30, NumberOfBowler = 4 };
         Assert.Equal((" ", "", ""), (close.LimitView, close.NumberOfBowlerView, close.NumberOfFrameView));
+    }
+
+    [Fact]
+    public void BowlerGamesReportWithoutAnEventPutsTheTotalsUnderTheGameTotals()
+    {
+        var game = new GameResultModel { GameNumber = 1, Handicap = "0", Frames = [.. Enumerable.Range(0, 10).Select(_ => new FrameResultModel())] };
+        var report = new BowlerAllGamesReport(new BowlerEventAllGamesResultModel { Bowlers = [new() { Name = "A", ScratchTotal = 90, Games = [game] }] });
+        typeof(BowlerAllGamesReport).GetMethod("BowlerAllGamesReport_BeforePrint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(report, [report, new CancelEventArgs()]);
+        var labels = report.Detail.Controls;
+        Assert.Equal(labels.Single(l => l.Text == "Scratch Total").LocationF.X, labels.Single(l => l.Text == "90").LocationF.X);
+    }
+
+    [Fact]
+    public void AnEnumValueWithNoMemberShowsItsNumber()
+    {
+        Assert.Equal(("All Events", "Team", "-1"), (TournamentFormatEnum.AllEvents.GetDisplayName(), TournamentFormatEnum.Team.GetDisplayName(), ((TournamentFormatEnum)(-1)).GetDisplayName()));
     }
 }
 

@@ -74,7 +74,7 @@ namespace FrontDesk
 
 			_lastPlayedFrames = ngi.TotalPlayedFrames;
 
-			if (CurrentGame==null)
+			if (CurrentGame==null || CurrentGame.GameInfo.NetworkOpenGame.GameId != ngi.NetworkOpenGame.GameId)
 			{
 				CurrentGame = new GameHistory();
 			}
@@ -82,8 +82,7 @@ namespace FrontDesk
 			CurrentGame.DateOfGame = DateTime.Now;
 			CurrentGame.RawGameInfo = rawNetworkGameInfo;
 
-			// The same GameHistory object is reused across games, so a new game id adds it again
-			// while earlier entries point to the same instance.
+			// A new game id starts a new GameHistory object, so earlier entries keep their games.
 			if (History.Any(h => h.GameInfo.NetworkOpenGame.GameId == CurrentGame.GameInfo.NetworkOpenGame.GameId) == false)
 			{
 				History.Add(CurrentGame);

@@ -95,6 +95,7 @@ namespace FrontDesk.Controls
                 item.ClearView();
             }
 
+            lblTotal.Text = "$0";
             if (invoiceModel == null)
                 return;
 

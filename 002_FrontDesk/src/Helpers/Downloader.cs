@@ -123,10 +123,10 @@ namespace FrontDesk.Helpers
                         ErrorMsg = e.Error.Message,
                     });
                 }
-                else  if (!e.Cancelled)
+                if (!e.Cancelled)
                 {
-                    // The window is closed here only on success. A cancel has already closed it in
-                    // the cancel handler, and on error it is not closed here.
+                    // The window is closed here on success and on error. A cancel has already
+                    // closed it in the cancel handler.
                     if (!this._isShowModal)
                         return;
                     await (this._uiDispacher?.InvokeAsync(() => {

@@ -13,10 +13,10 @@ public static class EnumExtensions
         where TEnum : Enum
     {
         // Looks up the field whose name matches the value's text. A value that matches no declared
-        // member, such as a combination of flags, finds no field.
+        // member, such as a combination of flags, finds no field and falls back to its text.
         var member = typeof(TEnum)
             .GetField(value.ToString());
-        var display = member
+        var display = member?
             .GetCustomAttributes(typeof(DisplayAttribute), false)
             .FirstOrDefault() as DisplayAttribute;
         // A Display attribute without a Name falls back to the member's own text, as does a member

@@ -90,6 +90,7 @@ namespace FrontDesk.Helpers
                     if (fDeserialize.Frames.Count > 9)
                     {
                         frameRowPrint.Frame10 = IPointToFrameView(fDeserialize.Frames[9]);
+                        frameRowPrint.Frame10.HasB3 = true;
                     }
 
                     AllGamersPoints.Add(frameRowPrint);
@@ -101,8 +102,8 @@ namespace FrontDesk.Helpers
         // Zamiana ramki z kodu do wyświetlenia
         private ScorePrintFrameView IPointToFrameView(MELBEREN.Bowling.ScoringFrontDesk.Share.Models.ShareFrameModel frame)
         {
-            // A new cell keeps HasB3 false and PlayerName unset, including for the tenth frame,
-            // whose default cell had HasB3 true.
+            // A new cell keeps HasB3 false and PlayerName unset; LaneScores sets HasB3 again for
+            // the tenth frame.
             return new ScorePrintFrameView { ViewP1 = frame.ViewB1, ViewP2 = frame.ViewB2, ViewP3 = frame.ViewB3, ViewSum = frame.ViewSum };
         }
         // klasa wyniku widoku

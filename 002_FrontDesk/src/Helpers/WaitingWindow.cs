@@ -13,7 +13,7 @@ namespace FrontDesk.Helpers
         public static void ShowWaitingWindow(string msg1, bool showCancel = false)
         {
             // The flag is reset before the thread starts so the wait below blocks until this
-            // window is shown.
+            // window is shown or has failed to show.
             _isShowingWaitingWindow = false;
             _waitingThread = new Thread(() =>
             {
@@ -49,6 +49,7 @@ namespace FrontDesk.Helpers
                 }
                 catch (System.Exception ex)
                 {
+                    _isShowingWaitingWindow = true;
                     MessageBox.Show($"{ex.Message}\r\n{ex.StackTrace}");
                 }
             });

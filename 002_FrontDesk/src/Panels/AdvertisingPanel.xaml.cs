@@ -206,7 +206,15 @@ namespace FrontDesk.Panels
                 return;
             }
 
-            await ZipPicsAndPostToAllLanes(dirPath, adName);
+            try
+            {
+                await ZipPicsAndPostToAllLanes(dirPath, adName);
+            }
+            catch (Exception ex)
+            {
+                WaitingWindow.CloseWaitingWindow();
+                MessageBox.Show("Upload failed - " + ex.Message);
+            }
         }
 
         /// <summary>

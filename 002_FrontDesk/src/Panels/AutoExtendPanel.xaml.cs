@@ -45,11 +45,16 @@ namespace FrontDesk.Panels
         private void btnSave_Click(object sender, RoutedEventArgs e)
         {
             var setting = OperatorSettingsManager.Instance.Settings.AutoExtend;
+            // Empty or non-numeric minutes leave the settings as they are.
+            if (!int.TryParse(txtTimeLeft.Text, out int minutes))
+            {
+                StoryBoards.ShowErrorStoryBoard("Invalid value", lblErrorMsg, txtTimeLeft, true);
+                return;
+            }
             setting.IsEnable = chkAutoExtend.IsChecked == true;
             // Cast holds because Page_Loaded always sets ItemsSource to a List of AutoExtendModel.
             setting.Conditions = (List<AutoExtendModel>)lstParams.ItemsSource;
-            // int.Parse throws on empty or non-numeric text.
-            setting.MinutesBeforeTimeFinished = int.Parse(txtTimeLeft.Text);
+            setting.MinutesBeforeTimeFinished = minutes;
             OperatorSettingsManager.Instance.SaveSettings();
             // Pushes the new on/off state to every lane after the settings are saved.
             LanesFactory.Instance.SetAutoExtendEnableToAllLanes(setting.IsEnable);

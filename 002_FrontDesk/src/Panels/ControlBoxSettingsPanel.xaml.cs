@@ -107,7 +107,7 @@ namespace FrontDesk.Panels
                         PinsetterBase.GetVersion(controlBox.Number)));
 
 
-                    var version = retVersion.Result;
+                    var version = await retVersion;
                     controlBox.AppVersion = version.ToString();
                     controlBox.CurrentAppVersion = version;
 

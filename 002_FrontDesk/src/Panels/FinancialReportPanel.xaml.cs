@@ -94,8 +94,8 @@ namespace FrontDesk.Panels
                 var lastWeekEnd = weekEnd.AddDays(-1);
                 var lastWeekFrom = $"{lastWeekStart.Day.ToString("D2")}/{lastWeekStart.Month.ToString("D2")}/{lastWeekStart.Year} 00:00";
                 this.dateFrom.SelectedDate = DateTime.ParseExact(lastWeekFrom, "dd/MM/yyyy HH:mm", ci);
-                // The end is set to 00:00, not 23:59; btnApplyFilter_Click widens any end whose
-                // hour is not 23 to 23:59:59.
+                // The end is set to 00:00, not 23:59; btnApplyFilter_Click widens every end to the
+                // whole of its day.
                 var lastWeekTo = $"{lastWeekEnd.Day.ToString("D2")}/{lastWeekEnd.Month.ToString("D2")}/{lastWeekEnd.Year} 00:00";
                 this.dateTo.SelectedDate = DateTime.ParseExact(lastWeekTo, "dd/MM/yyyy HH:mm", ci);
             }
@@ -146,10 +146,9 @@ namespace FrontDesk.Panels
             var to1 = this.dateTo.SelectedDate.Value;
 
             from = from1;
-            // An end already at hour 23, from a preset, is kept. Any other end, such as a
-            // hand-picked date at midnight, is moved to 23:59:59 that day, so the whole day
-            // counts.
-            to = to1.Hour == 23 ? to1 : (to1.Date + new TimeSpan(23, 59, 59));
+            // Every end, from a preset at 23:59 or a hand-picked date at midnight, is moved to the
+            // start of the next day, so the whole day counts.
+            to = to1.Date.AddDays(1);
 
             List<DbFinancialTransaction> list = null;
             using (var db = new Db())

@@ -215,15 +215,14 @@ namespace FrontDesk.Panels
             from = (DateTime)dateFrom.SelectedDate;
             var t = (DateTime)dateTo.SelectedDate;
             // A picker date picked by hand has time 00:00; widening it to 23:59:59 makes the To
-            // day inclusive. Preset ends at 23:59 keep their minutes, so records in the final
-            // 23:59 minute after :00 seconds fall outside.
+            // day inclusive. Preset ends at 23:59 take the seconds of that last minute too.
             if (t.Hour != 23)
             {
                 to = t.Date.Add(new TimeSpan(23, 59, 59));
             }
             else
             {
-                to = t;
+                to = t.AddSeconds(59);
             }
             _filterDateFrom = from;
             _filterDateTo = to;

@@ -324,7 +324,7 @@ namespace FrontDesk.Panels
             MainWindow.Instance.UnBlur();
         }
 
-        private void ShowScoringUi(Lane lane)
+        private async Task ShowScoringUi(Lane lane)
         {
             // If the scoring executable is absent, nothing happens and no message is shown.
             if (!File.Exists(ScoringUi.ScoringUiExe))
@@ -340,9 +340,9 @@ namespace FrontDesk.Panels
                         Arguments = $@"--ip={lane.Settings.IP} --title=""Lane {lane.Number}"""
                     };
                     p.Start();
-                    // WaitForExit blocks the UI thread until the scoring window closes, so the
-                    // main window stays blurred and the panel stays frozen meanwhile.
-                    p.WaitForExit();
+                    // The exit is awaited off the UI thread, so the main window stays blurred until
+                    // the scoring window closes while the panels keep updating.
+                    await Task.Run(() => p.WaitForExit());
                 }
             }
             catch (Exception ex)
@@ -488,7 +488,7 @@ namespace FrontDesk.Panels
             NormalMainWindow();
         }
 
-        public void GameOptoinLane(int laneNumber)
+        public async void GameOptoinLane(int laneNumber)
         {
             BlurMainWindow();
             var wnd = new GameOptionWindow(laneNumber);
@@ -538,7 +538,7 @@ namespace FrontDesk.Panels
                         return;
                     }
                     BlurMainWindow();
-                    ShowScoringUi(lane);
+                    await ShowScoringUi(lane);
                     NormalMainWindow();
                 }
 

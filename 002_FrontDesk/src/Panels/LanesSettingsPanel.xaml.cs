@@ -229,6 +229,11 @@ public partial class LanesSettingsPanel : Page
             }
 
 
+            if (coreVersionInfo == null)
+            {
+                MessageBox.Show("No compatible version is available on the server", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
             var updateFileName = coreVersionInfo.Version + ".zip";
 
             bool isUpdateFileExist = File.Exists(updateFileName);

@@ -85,11 +85,13 @@ public partial class PriceRatePanel : Page
         // The "all products" entry has no Tag.
         if (item.Tag == null)
         {
+            _selectedProductType = null;
             lstPriceRates.ItemsSource = GetPriceRatesFromDb(null);
             return;
         }
 
         var productType = (ProductTypeEnum?)item.Tag;
+        _selectedProductType = productType;
 
         lstPriceRates.ItemsSource = GetPriceRatesFromDb(productType);
     }

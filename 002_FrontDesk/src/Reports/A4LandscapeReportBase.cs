@@ -291,8 +291,9 @@ namespace FrontDesk.Reports
             this.Font = new DXFont("Arial", 9.75F);
             this.Landscape = true;
             this.Margins = new DXMargins(50F, 50F, 50F, 50F);
-            this.PageHeight = 850;
-            this.PageWidth = 1100;
+            this.PageHeight = 827;
+            this.PageWidth = 1169;
+            this.PaperKind = DevExpress.Drawing.Printing.DXPaperKind.A4;
             this.Version = "23.2";
             ((ISupportInitialize)(this)).EndInit();
         }

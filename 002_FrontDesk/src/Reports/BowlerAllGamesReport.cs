@@ -95,10 +95,9 @@ namespace FrontDesk.Reports
             }
 
             // Totals row starts under the first frame column after the game label, assuming every
-            // game has NumberOfFrames frames; e.g. 10 frames gives 5 + 48 * 10 = 485. Event is not
-            // null-checked here, unlike in the constructor, so a model with bowlers but no event
-            // throws at this line.
-            int labelX = x + frameWidth * _model.Event.NumberOfFrames;
+            // game has NumberOfFrames frames; e.g. 10 frames gives 5 + 48 * 10 = 485. A model with
+            // no event takes the frame count of the bowler's first game.
+            int labelX = x + frameWidth * (_model.Event?.NumberOfFrames ?? _model.Bowlers[0].Games.FirstOrDefault()?.Frames?.Count ?? 0);
             int labelY = y;
             controls.Add(MyTools.GetLabelWithBorders("Total", labelX, labelY, frameWidth, frameHeight / 2));
             labelX += frameWidth;

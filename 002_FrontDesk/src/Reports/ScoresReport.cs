@@ -334,7 +334,7 @@ namespace FrontDesk.Reports
             // 
             // xrPageBreak1
             // 
-            xrPageBreak1.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] { new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "([DataSource.CurrentRowIndex] + 1) % ?4 == 0 And ([DataSource.CurrentRowIndex] !=0)") });
+            xrPageBreak1.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] { new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Visible", "([DataSource.CurrentRowIndex] + 1) % 4 == 0 And ([DataSource.CurrentRowIndex] !=0)") });
             xrPageBreak1.LocationFloat = new DevExpress.Utils.PointFloat(0F, 72.96438F);
             xrPageBreak1.Name = "xrPageBreak1";
             // 

@@ -13,6 +13,8 @@ namespace FrontDesk.Services
         private static WebApiService _instance;
 
         private HttpClient _httpClient;
+        // The headers are the shared client's defaults, so posts go one at a time.
+        private readonly SemaphoreSlim _postLock = new SemaphoreSlim(1, 1);
 
         private WebApiService()
         {
@@ -52,8 +54,17 @@ namespace FrontDesk.Services
 
         public async Task<GeneralHttpResponse<T>> PostWaitToResponse<T>(string url, object postModel)
         {
-            await SetHeaders(AuthService.Instance.AuthToken);
-            var resultMessage = await MyHttpClientHelper.Post<T>(_httpClient, url, postModel);
+            GeneralHttpResponse<T> resultMessage;
+            await _postLock.WaitAsync();
+            try
+            {
+                await SetHeaders(AuthService.Instance.AuthToken);
+                resultMessage = await MyHttpClientHelper.Post<T>(_httpClient, url, postModel);
+            }
+            finally
+            {
+                _postLock.Release();
+            }
             if (resultMessage != null)
             {
                 if(!resultMessage.Success && resultMessage.HttpStatusCode== HttpStatusCode.Unauthorized)

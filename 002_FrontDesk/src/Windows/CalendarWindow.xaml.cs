@@ -131,7 +131,8 @@ public partial class CalendarWindow : Window
                             {
                                 db.Holidays.Remove( holiday );
                             }
-                            
+                            // The day is no longer stored, so marking it again adds it anew.
+                            cell.DbId = 0;
                         }
                     }
                     else

@@ -42,6 +42,7 @@ namespace FrontDesk.Windows
                 }
             }
 
+            _lane.OnReceiveNewGameInfo -= Lane_OnReceiveNewGameInfo;
             _lane.IgnoreNewGameInfo = false;            
         }
 

@@ -207,9 +207,8 @@ namespace FrontDesk.Windows
                     this.DialogResult = false;
                     return;
                 }
-                // Only a null id creates a rate; a zero id goes down the edit path, finds no row
-                // and closes with "Price rate not found".
-                if (_priceRateId == null)
+                // A null or zero id creates a rate, as in Window_Loaded.
+                if (_priceRateId == null || _priceRateId == 0)
                 {
                     // New rates are always recorded against the user with id 1.
                     var user = db.SystemUsers.FirstOrDefault(x => x.Id == 1);

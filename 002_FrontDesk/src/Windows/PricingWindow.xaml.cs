@@ -215,11 +215,12 @@ namespace FrontDesk.Windows
             // Hours and prices are committed by separate contexts. If the price save fails, hours
             // already saved stay saved.
             SaveHoursToDatabase();
-            SavePricesToDatabase();
+            bool isAllPricesValid = SavePricesToDatabase();
 
             Helpers.WaitingWindow.CloseWaitingWindow();
-            // Invalid prices do not stop the window closing with a true result.
-            DialogResult = true;
+            // Invalid prices keep the window open with their error shown.
+            if (isAllPricesValid)
+                DialogResult = true;
         }
 
         private void UpdatePriceColumnColors()
@@ -277,8 +278,9 @@ namespace FrontDesk.Windows
             }
         }
 
-        private void SavePricesToDatabase()
+        private bool SavePricesToDatabase()
         {
+            bool isAllPricesValid = true;
             using (Db dbContext = new Db())
             {
                 // 20 equals the number of cells: 5 day types × 4 slots.
@@ -293,13 +295,14 @@ namespace FrontDesk.Windows
                     {
                         continue;
                     }
-                    // TryParse uses the current culture. On a missing row or a bad value, continue
-                    // skips the remaining prices of this cell only. Prices already assigned for
-                    // this cell are still saved.
+                    // TryParse uses the current culture. On a missing row, continue skips the
+                    // remaining prices of this cell only. A bad value keeps its stored price, and
+                    // the cell's other prices are still saved.
                     if (!decimal.TryParse(_pricingCells[i].GamePrice, out value))
                     {
                         StoryBoards.ShowErrorStoryBoard("Invalid value", lblErrorMsg, _pricingCells[i].txtGame, true);
-                        continue;
+                        isAllPricesValid = false;
+                        value = lanePrice.Price;
                     }
                     lanePrice.Price = value;
 
@@ -311,7 +314,8 @@ namespace FrontDesk.Windows
                     if (!decimal.TryParse(_pricingCells[i].MinutePrice, out value))
                     {
                         StoryBoards.ShowErrorStoryBoard("Invalid value", lblErrorMsg, _pricingCells[i].txtTime, true);
-                        continue;
+                        isAllPricesValid = false;
+                        value = lanePrice.Price;
                     }
                     lanePrice.Price = value;
 
@@ -323,7 +327,8 @@ namespace FrontDesk.Windows
                     if (!decimal.TryParse(_pricingCells[i].FullSessionPrice, out value))
                     {
                         StoryBoards.ShowErrorStoryBoard("Invalid value", lblErrorMsg, _pricingCells[i].txtFullSession, true);
-                        continue;
+                        isAllPricesValid = false;
+                        value = lanePrice.Price;
                     }
                     lanePrice.Price = value;
 
@@ -335,13 +340,15 @@ namespace FrontDesk.Windows
                     if (!decimal.TryParse(_pricingCells[i].HalfSessionPrice, out value))
                     {
                         StoryBoards.ShowErrorStoryBoard("Invalid value", lblErrorMsg, _pricingCells[i].txtHalfSession, true);
-                        continue;
+                        isAllPricesValid = false;
+                        value = lanePrice.Price;
                     }
                     lanePrice.Price = value;
                 }
                 // Commits every parsed value even when some cells showed an error.
                 dbContext.SaveChanges();
             }
+            return isAllPricesValid;
         }
 
         private void chkIsSessionBase_Checked(object sender, RoutedEventArgs e)

@@ -318,12 +318,11 @@ namespace FrontDesk.Windows
             };
             
             // One activity row, stored under the left lane's number, stands for the whole
-            // cross-lane game. Its id is read back as the largest Id after saving and is shared by
-            // both lanes as GameId.
+            // cross-lane game. Its id, set by saving, is shared by both lanes as GameId.
             long gameId = 0;
             using (Db db = new Db())
             {
-                db.LaneActivities.Add(new DbLaneActivity()
+                var activity = db.LaneActivities.Add(new DbLaneActivity()
                 {
                     Time = DateTime.Now,
                     Event = LaneEvent.OpenLeague,
@@ -336,7 +335,7 @@ namespace FrontDesk.Windows
                     StrikeMode = (int)strikeMode
                 });
                 db.SaveChanges();
-                gameId = db.LaneActivities.OrderByDescending(la => la.Id).Select(la => la.Id).FirstOrDefault();
+                gameId = activity.Id;
             }
 
             // The same msg object is reused for the right lane, so LimitValue, Teams and GameId
