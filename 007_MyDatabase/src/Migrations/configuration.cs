@@ -23,7 +23,8 @@ namespace MyDatabase.Migrations {
               new DbSystemUser() {
                   Id = 1,
                   Username = "admin",
-                  PasswordHash = "<ADMIN_PASSWORD_HASH>",
+                  // The hash comes from the program's settings (App.config), so each install sets its own.
+                  PasswordHash = System.Configuration.ConfigurationManager.AppSettings["AdminPasswordHash"],
                   Permission = new DbUserPermission() {
                       Id = 1,
                       IsAdmin = true,
