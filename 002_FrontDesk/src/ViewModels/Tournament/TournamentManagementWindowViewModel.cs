@@ -66,7 +66,7 @@ public partial class TournamentManagementWindowViewModel : ObservableObject
         // code "T2", name "Spring" gives "8_T2_Spring". Only the folder name is stored, so later
         // lookups combine it with TournamentDir. Characters not allowed in a file name, path
         // separators among them, become '_', so the folder stays inside TournamentDir.
-        var optionsFileName = string.Join("_", $"{maxId + 1}_{newTournamentDbModel.TounamentId}_{newTournamentDbModel.Name}".Split(Path.GetInvalidFileNameChars()));
+        var optionsFileName = ToFileName($"{maxId + 1}_{newTournamentDbModel.TounamentId}_{newTournamentDbModel.Name}");
         newTournamentDbModel.OptionsFilePath = optionsFileName;
         var path = Path.Combine(TournamentFiles.TournamentDir, optionsFileName);
         if (!Directory.Exists(path))
@@ -120,8 +120,8 @@ public partial class TournamentManagementWindowViewModel : ObservableObject
         // Both file names share one pattern and differ only in the "event-" and "games-" prefix;
         // an empty name becomes "N", e.g. "event-N-…-L1-L8-5.json". Characters not allowed in a
         // file name, path separators among them, become '_'.
-        newEvent.OptionsFilePath = string.Join("_", $"event-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json".Split(Path.GetInvalidFileNameChars()));
-        newEvent.ScoresFilePath = string.Join("_", $"games-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json".Split(Path.GetInvalidFileNameChars()));
+        newEvent.OptionsFilePath = ToFileName($"event-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json");
+        newEvent.ScoresFilePath = ToFileName($"games-{(string.IsNullOrEmpty(newEvent.Name) ? "N" : newEvent.Name)}-{newEvent.ScoresType}-{newEvent.GameType}-{newEvent.Gender}-L{newEvent.StartLane}-L{newEvent.EndLane}-{maxId + 1}.json");
 
         // Event files go inside the selected tournament's folder, so that folder must already
         // exist.
@@ -171,4 +171,7 @@ public partial class TournamentManagementWindowViewModel : ObservableObject
         using Db db = new();
         SetupEvents = db.TournamentEvents.Where(x => x.Tournament.Id == selectedTournament.Id).ToList();
     }
+
+    // Characters not allowed in a file name, path separators among them, become '_'.
+    private static string ToFileName(string name) => string.Join("_", name.Split(Path.GetInvalidFileNameChars()));
 }
