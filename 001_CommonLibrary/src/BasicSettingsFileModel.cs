@@ -38,13 +38,13 @@ namespace CommonLibrary
                         {
                             if (!string.IsNullOrEmpty(split[0]) && !string.IsNullOrEmpty(split[1]))
                             {
-                                string temp = split[0].ToLower().Trim();
+                                string key = split[0].ToLower().Trim();
 
                                 // Contains is used rather than equality, so keys such as
                                 // "LaneNumber" or "My_LaneNumber" both match. The order of the
                                 // else-if chain decides which branch a key matching several names
                                 // takes.
-                                if (temp.Contains("lanenumber"))
+                                if (key.Contains("lanenumber"))
                                 {
                                     int id = 1;
 
@@ -56,7 +56,7 @@ namespace CommonLibrary
                                         LaneNumber = id;
                                     }
                                 }
-                                else if (temp.Contains("frontdesk"))
+                                else if (key.Contains("frontdesk"))
                                 {
                                     // Like the other yes/no keys, the value is compared in lower
                                     // case. Any other value explicitly sets it to false.
@@ -70,51 +70,51 @@ namespace CommonLibrary
                                         IsFrontDeskAvailable = false;
                                     }
                                 }
-                                else if (temp.Contains("pinsetter"))
+                                else if (key.Contains("pinsetter"))
                                 {
-                                    string tempCamParam = split[1].ToLower();
+                                    string pinsetterValue = split[1].ToLower();
                                     // A numeric value is accepted only if it names a defined enum
                                     // member; otherwise the text is matched against the known
                                     // model names below.
-                                    if (int.TryParse(tempCamParam, out int temp_id) && Enum.IsDefined(typeof(PinsetterId), temp_id))
+                                    if (int.TryParse(pinsetterValue, out int temp_id) && Enum.IsDefined(typeof(PinsetterId), temp_id))
                                     {
                                         Pinsetter = (PinsetterId)temp_id;
                                     }
                                     else
                                     {
-                                        if (tempCamParam.Contains("ball bowler") || tempCamParam.Contains("ballbowler") || tempCamParam.Contains("pk2"))
+                                        if (pinsetterValue.Contains("ball bowler") || pinsetterValue.Contains("ballbowler") || pinsetterValue.Contains("pk2"))
                                         {
                                             Pinsetter = PinsetterId.BALL_BOWLER_PK2;
                                         }
-                                        else if (tempCamParam == "brunswick.a2" || tempCamParam == "brunswick a2" || tempCamParam == "a2")
+                                        else if (pinsetterValue == "brunswick.a2" || pinsetterValue == "brunswick a2" || pinsetterValue == "a2")
                                         {
                                             Pinsetter = PinsetterId.BRUNSWICK_A2;
                                         }
-                                        else if (tempCamParam.Contains("8270") || tempCamParam.Contains("82-70"))
+                                        else if (pinsetterValue.Contains("8270") || pinsetterValue.Contains("82-70"))
                                         {
                                             // An 8270 value without "mp" or "up" leaves Pinsetter
                                             // unchanged.
-                                            if (tempCamParam.Contains("mp") || tempCamParam.Contains("up"))
+                                            if (pinsetterValue.Contains("mp") || pinsetterValue.Contains("up"))
                                             {
                                                 Pinsetter = PinsetterId.AMF_8270_MP;
                                             }
                                         }
-                                        else if (tempCamParam.Contains("8292") || tempCamParam.Contains("82-92"))
+                                        else if (pinsetterValue.Contains("8292") || pinsetterValue.Contains("82-92"))
                                         {
                                             // Both "8292" and "82-92" map to the 8290 XL member.
                                             Pinsetter = PinsetterId.AMF_8290_XL;
                                         }
-                                        else if (tempCamParam.Contains("gs98") || tempCamParam.Contains("gs 98") || tempCamParam.Contains("gs-98"))
+                                        else if (pinsetterValue.Contains("gs98") || pinsetterValue.Contains("gs 98") || pinsetterValue.Contains("gs-98"))
                                         {
                                             Pinsetter = PinsetterId.BRUNSWICK_GS98;
                                         }
-                                        else if (tempCamParam.Contains("gsx"))
+                                        else if (pinsetterValue.Contains("gsx"))
                                         {
                                             Pinsetter = PinsetterId.BRUNSWICK_GSX;
                                         }
                                     }
                                 }
-                                else if (temp.Contains("bowlerconsole"))
+                                else if (key.Contains("bowlerconsole"))
                                 {
                                     String isBowlerConsole = split[1].ToLower();
 
@@ -125,7 +125,7 @@ namespace CommonLibrary
                                         IsBowlerConsole = true;
                                     }
                                 }
-                                else if (temp.Contains("cameramodel"))
+                                else if (key.Contains("cameramodel"))
                                 {
                                     if (int.TryParse(split[1], out int temp_id) && Enum.IsDefined(typeof(eCameraModel), temp_id))
                                     {
@@ -138,7 +138,7 @@ namespace CommonLibrary
                                         else if (temp_model.Contains("38x38 3mp")) { CameraModel = eCameraModel.Shenzhen_HDV_38x38_3MP; }
                                     }
                                 }
-                                else if (temp.Contains("cameraperlane"))
+                                else if (key.Contains("cameraperlane"))
                                 {
                                     String seperateCamPerLane = split[1].ToLower();
 
@@ -147,7 +147,7 @@ namespace CommonLibrary
                                         IsSeperateCameraPerLane = true;
                                     }
                                 }
-                                else if (temp.Contains("showafterstart"))
+                                else if (key.Contains("showafterstart"))
                                 {
                                     if (int.TryParse(split[1], out int temp_id))
                                     {
