@@ -140,7 +140,7 @@ public class RelayBoard
         else
         {
             //STARTBYTE 0x55 | STARTBYTE 0xAA | CMD | LENGTH | DATA... | CHECKSUM
-            SendCommand((RelayBoardCommands)((isLeft) ? 18 : 19), new byte[] {
+            SendCommand((isLeft) ? RelayBoardCommands.CMD_TURN_ON_LEFT_RELAY : RelayBoardCommands.CMD_TURN_ON_RIGHT_RELAY, new byte[] {
                                             (byte)relays,
                                             (byte)relays,
                                             (byte)(delayToOff / 50)
