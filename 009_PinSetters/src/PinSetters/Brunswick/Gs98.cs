@@ -73,7 +73,7 @@ namespace PinSetters.Brunswick
                 if (e.Data.Length < 4)
                     return; 
                 string pins = "";
-                int num = 0;
+                int fallenPins = 0;
                 // Bits 0 to 9 are read from lowest to highest. A set bit adds "1" to Pins; a clear
                 // bit adds "0" and counts as a fallen pin. For example, 0x03F0 gives Pins
                 // "0000111111" and 4 fallen pins.
@@ -88,7 +88,7 @@ namespace PinSetters.Brunswick
                     else
                     {
                         pins += "0";
-                        num++;
+                        fallenPins++;
                     }
                     tmp >>= 1;
                 }
@@ -97,7 +97,7 @@ namespace PinSetters.Brunswick
                 {
                     IsLeft = e.Data[0] == 0,
                     IsFirstBall = e.Data[1] == 1,
-                    NumberOfFallenPins = num,
+                    NumberOfFallenPins = fallenPins,
                     Pins = pins,
                     SeqNum = _seqNum++
                 }); ;
