@@ -34,8 +34,8 @@ namespace MyControl
                 _monthToShow = value;
                 DisplayDate = new DateTime(_yearToShow, _monthToShow, 1);
                 DisplayDateStart = new DateTime(_yearToShow, _monthToShow, 1);
-                int num = DateTime.DaysInMonth(_yearToShow, _monthToShow);
-                DisplayDateEnd = new DateTime(_yearToShow, _monthToShow, num);
+                int daysInMonth = DateTime.DaysInMonth(_yearToShow, _monthToShow);
+                DisplayDateEnd = new DateTime(_yearToShow, _monthToShow, daysInMonth);
             }
         }
 
@@ -56,8 +56,8 @@ namespace MyControl
                 _yearToShow = value;
                 DisplayDate = new DateTime(_yearToShow, _monthToShow, 1);
                 DisplayDateStart = new DateTime(_yearToShow, _monthToShow, 1);
-                int num = DateTime.DaysInMonth(_yearToShow, _monthToShow);
-                DisplayDateEnd = new DateTime(_yearToShow, _monthToShow, num);
+                int daysInMonth = DateTime.DaysInMonth(_yearToShow, _monthToShow);
+                DisplayDateEnd = new DateTime(_yearToShow, _monthToShow, daysInMonth);
             }
         }
 
