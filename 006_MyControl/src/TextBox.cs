@@ -114,8 +114,8 @@ namespace MyControl
                 Storyboard.SetTarget(shakeStoryboard, targetTextBox);
 
                 // Goes to orange over 200 ms, then back over another 200 ms.
-                ColorAnimation textBoxBorderShakeStoryboardKeyFrameAnimation1 = new ColorAnimation() { To = Colors.Orange, Duration = new Duration(new TimeSpan(0, 0, 0, 0, 200)), AutoReverse = true };
-                shakeStoryboard.Children.Add(textBoxBorderShakeStoryboardKeyFrameAnimation1);
+                ColorAnimation backgroundColorAnimation = new ColorAnimation() { To = Colors.Orange, Duration = new Duration(new TimeSpan(0, 0, 0, 0, 200)), AutoReverse = true };
+                shakeStoryboard.Children.Add(backgroundColorAnimation);
                 shakeStoryboard.Begin();
             }
 
