@@ -84,14 +84,14 @@ namespace FrontDesk.Panels
                 // Step back from today to the most recent Monday, which is today when today is a
                 // Monday.
                 var weekStart = DayOfWeek.Monday;
-                var weekEnd = DateTime.Today;
-                while (weekEnd.DayOfWeek != weekStart)
-                    weekEnd = weekEnd.AddDays(-1);
+                var thisMonday = DateTime.Today;
+                while (thisMonday.DayOfWeek != weekStart)
+                    thisMonday = thisMonday.AddDays(-1);
 
                 // The previous week runs Monday to Sunday. If this week's Monday is 11 March, it
                 // is 4 March to 10 March.
-                var lastWeekStart = weekEnd.AddDays(-7);
-                var lastWeekEnd = weekEnd.AddDays(-1);
+                var lastWeekStart = thisMonday.AddDays(-7);
+                var lastWeekEnd = thisMonday.AddDays(-1);
                 var lastWeekFrom = $"{lastWeekStart.Day.ToString("D2")}/{lastWeekStart.Month.ToString("D2")}/{lastWeekStart.Year} 00:00";
                 this.dateFrom.SelectedDate = DateTime.ParseExact(lastWeekFrom, "dd/MM/yyyy HH:mm", ci);
                 // The end is set to 00:00, not 23:59; btnApplyFilter_Click widens every end to the
@@ -142,13 +142,10 @@ namespace FrontDesk.Panels
             grdFinantialTransactions.ItemsSource = null;
 
             DateTime from, to;
-            var from1 = this.dateFrom.SelectedDate.Value;
-            var to1 = this.dateTo.SelectedDate.Value;
-
-            from = from1;
+            from = this.dateFrom.SelectedDate.Value;
             // Every end, from a preset at 23:59 or a hand-picked date at midnight, is moved to the
             // start of the next day, so the whole day counts.
-            to = to1.Date.AddDays(1);
+            to = this.dateTo.SelectedDate.Value.Date.AddDays(1);
 
             List<DbFinancialTransaction> list = null;
             using (var db = new Db())

@@ -84,15 +84,15 @@ namespace FrontDesk.Panels
                     DateTime dtLastWeekFrom;
                     DateTime dtLastWeekTo;
                     DayOfWeek firstDayOfWeek = DayOfWeek.Monday;
-                    DateTime yesterday = DateTime.Today;
+                    DateTime monday = DateTime.Today;
                     // Steps back to the Monday of the current week, which is today if today is
                     // Monday; the previous Monday to Sunday is then derived from it. On Wednesday
                     // 10 Jan the range is Mon 1 Jan to Sun 7 Jan.
-                    while (yesterday.DayOfWeek != firstDayOfWeek)
-                        yesterday = yesterday.AddDays(-1);
+                    while (monday.DayOfWeek != firstDayOfWeek)
+                        monday = monday.AddDays(-1);
 
-                    dtLastWeekFrom = yesterday.AddDays(-7);
-                    dtLastWeekTo = yesterday.AddDays(-1);
+                    dtLastWeekFrom = monday.AddDays(-7);
+                    dtLastWeekTo = monday.AddDays(-1);
 
                     dateFrom.SelectedDate = DateTime.ParseExact($"{dtLastWeekFrom.Day.ToString("D2")}/{dtLastWeekFrom.Month.ToString("D2")}/{dtLastWeekFrom.Year} 00:00", "dd/MM/yyyy HH:mm", cultureInfo);
                     // The end is set at 00:00; the apply handler then widens it to 23:59:59
@@ -293,16 +293,16 @@ namespace FrontDesk.Panels
                 // the transaction count below counts the rows.
                 var result = query
                 .GroupBy(i => new { pr = i.PriceRole.Name, pn = i.PriceRole.Product.Name, prId = i.PriceRoleId, pnId = i.PriceRole.Product.Id, pri = i.PriceRole.Price },
-                (id, ic) => new
+                (key, rows) => new
                 {
-                    priceRoleName = id.pr,
-                    productName = id.pn,
-                    priceRoleId = id.prId,
-                    productId = id.pnId,
-                    price = id.pri,
-                    countQty = ic.Sum(x => x.Count),
-                    sumBeforeTax = ic.Sum(x => x.TotalPriceBeforeTax),
-                    tax = ic.Sum(x => x.TaxAmount),
+                    priceRoleName = key.pr,
+                    productName = key.pn,
+                    priceRoleId = key.prId,
+                    productId = key.pnId,
+                    price = key.pri,
+                    countQty = rows.Sum(x => x.Count),
+                    sumBeforeTax = rows.Sum(x => x.TotalPriceBeforeTax),
+                    tax = rows.Sum(x => x.TaxAmount),
                 }).ToList();
 
                 // ToList never yields null; an empty list simply leaves the grid empty and both
