@@ -351,8 +351,7 @@ namespace FrontDesk.Panels
             // any Apply the list is empty and the dates are default.
             LaneActivitiesReport report = new LaneActivitiesReport(_filterDateFrom, _filterDateTo, "", "");
             report.DataSource = _laneActivityViews;
-            DevExpress.XtraReports.UI.XtraReport xx = report;
-            PrintHelper.ShowPrintPreview(this, xx);
+            PrintHelper.ShowPrintPreview(this, report);
         }
     }
 }

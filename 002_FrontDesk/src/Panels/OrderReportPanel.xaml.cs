@@ -82,7 +82,7 @@ public partial class OrderReportPanel : Page
             // Every preset builds its bounds by formatting and reparsing with the invariant
             // culture, so the day/month order in the string must match the "dd/MM/yyyy HH:mm"
             // pattern.
-            dateFrom.SelectedDate = DateTime.ParseExact($"{$"01"}/{now.Month.ToString("D2")}/{now.Year} 00:00", "dd/MM/yyyy HH:mm", culture);
+            dateFrom.SelectedDate = DateTime.ParseExact($"01/{now.Month.ToString("D2")}/{now.Year} 00:00", "dd/MM/yyyy HH:mm", culture);
             dateTo.SelectedDate = DateTime.ParseExact($"{DateTime.DaysInMonth(now.Year, now.Month)}/{now.Month.ToString("D2")}/{now.Year} 23:59", "dd/MM/yyyy HH:mm", culture);
             return;
         }
