@@ -303,7 +303,7 @@ public partial class LanesSettingsPanel : Page
         }
 
         string tempFileName = Path.GetFileName(fileName);
-        var res=await lane.UploadFile(fileName, "/home/pi/" + tempFileName, async (p) =>
+        return await lane.UploadFile(fileName, "/home/pi/" + tempFileName, async (p) =>
         {
             await Dispatcher.InvokeAsync(() =>
             {
@@ -311,7 +311,6 @@ public partial class LanesSettingsPanel : Page
                 UpdateList();
             });
         });
-        return res;
     }
 
     private async Task UnzipUpdateFileAndRestart(int laneNumber, string fileName)
