@@ -58,11 +58,11 @@ namespace FrontDesk.Panels
 		private void grdTeams_RowDetailsVisibilityChanged(object sender, DataGridRowDetailsEventArgs e)
 		{
 			// The team is the one of the row whose details are shown.
-			var Teams = e.Row.Item as BlsTeamModel;
-			if (Teams == null)
+			var team = e.Row.Item as BlsTeamModel;
+			if (team == null)
 				return;
 
-			((DataGrid)e.DetailsElement).ItemsSource = Teams.Bowlers;
+			((DataGrid)e.DetailsElement).ItemsSource = team.Bowlers;
 		}
 		/// <summary>
 		/// Load the league main files and fill the league list

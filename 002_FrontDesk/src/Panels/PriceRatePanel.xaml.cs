@@ -174,12 +174,12 @@ public partial class PriceRatePanel : Page
     /// </summary>
     private void lstPriceRates_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
     {
-        if (sender is not ListView { SelectedItem: PriceRateViewSettings selectedBarCode })
+        if (sender is not ListView { SelectedItem: PriceRateViewSettings selectedPriceRate })
         {
             return;
         }
 
-        _selectedPriceView = selectedBarCode;
+        _selectedPriceView = selectedPriceRate;
         btnDeletePriceRate.IsEnabled = true;
         btnEditSelectedPriceRate.IsEnabled = true;
     }

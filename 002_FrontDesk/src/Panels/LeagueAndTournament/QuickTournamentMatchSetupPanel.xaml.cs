@@ -39,8 +39,8 @@ public partial class QuickTournamentMatchSetupPanel
     /// </summary>
     private void txtName_Validate(object sender, DevExpress.Xpf.Editors.ValidationEventArgs e)
     {
-        var x = (string)e.Value;
-        if (string.IsNullOrEmpty(x))
+        var name = (string)e.Value;
+        if (string.IsNullOrEmpty(name))
         {
             e.IsValid = false;
             e.ErrorType = ErrorType.Critical;
@@ -48,7 +48,7 @@ public partial class QuickTournamentMatchSetupPanel
             return;
         }
 
-        if (x.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+        if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
         {
             e.IsValid = false;
             e.ErrorType = ErrorType.Critical;
