@@ -23,7 +23,7 @@ using System.Windows.Interop;
 namespace FrontDesk.Windows
 {
     /// <summary>
-    /// Interaction logic for Quickleaguegame.xaml
+    /// Interaction logic for QuickLeagueGame.xaml
     /// </summary>
     public partial class QuickLeagueGame : ThemedWindow
     {
