@@ -71,8 +71,8 @@ namespace FrontDesk.Windows
             this.SourceInitialized += (s, e) =>
             {
                 IntPtr hwnd = new WindowInteropHelper(this).Handle;
-                int extendedStyle = GetWindowLong(hwnd, GWL_STYLE);
-                SetWindowLong(hwnd, GWL_STYLE, extendedStyle & WS_MINIMIZE);
+                int style = GetWindowLong(hwnd, GWL_STYLE);
+                SetWindowLong(hwnd, GWL_STYLE, style & WS_MINIMIZE);
             };
 
             if (left == null)
@@ -268,7 +268,7 @@ namespace FrontDesk.Windows
             // The per-lane limit is frames × players × games. For example, 10 frames, 3 players
             // and 2 games give 60. It is sent as LimitValue, and the sum of both lanes is logged
             // as OpenGame.
-            int[] pinCounts = new int[2] { numberOfFrame * NumberOfPlayer[LEFT] * numberOfGame, numberOfFrame * NumberOfPlayer[RIGHT] * numberOfGame };
+            int[] frameLimits = new int[2] { numberOfFrame * NumberOfPlayer[LEFT] * numberOfGame, numberOfFrame * NumberOfPlayer[RIGHT] * numberOfGame };
 
             var strikeMode = StrikeMode.Normal;
             if (cboGameMode.SelectedIndex == 1)
@@ -328,7 +328,7 @@ namespace FrontDesk.Windows
                     Event = LaneEvent.OpenLeague,
                     Lane = _lanes[LEFT].Number,
                     IsLeague = false,
-                    OpenGame = pinCounts[LEFT] + pinCounts[RIGHT],
+                    OpenGame = frameLimits[LEFT] + frameLimits[RIGHT],
                     OpenTime = 0,
                     IsMember = false,
                     PracticeTime = practiceTime,
@@ -340,13 +340,13 @@ namespace FrontDesk.Windows
 
             // The same msg object is reused for the right lane, so LimitValue, Teams and GameId
             // are set again before each StartLeague call.
-            msg.LimitValue = pinCounts[LEFT];
+            msg.LimitValue = frameLimits[LEFT];
             msg.Teams = new List<NetworkOpenTeam>();
             msg.Teams.Add(new NetworkOpenTeam() { Players = initialPlayers[LEFT] });
             msg.GameId = (int)gameId;
             _lanes[LEFT].StartLeague(msg);
 
-            msg.LimitValue = pinCounts[RIGHT];
+            msg.LimitValue = frameLimits[RIGHT];
             msg.Teams = new List<NetworkOpenTeam>();
             msg.Teams.Add(new NetworkOpenTeam() { Players = initialPlayers[RIGHT] });
             msg.GameId = (int)gameId;
