@@ -31,10 +31,10 @@ namespace FrontDesk.Windows
         public MainWindow()
         {
             //Open Splash Screen
-            System.Windows.SplashScreen obj = new System.Windows.SplashScreen("/Resource/img/SplashScreen.jpg");
+            System.Windows.SplashScreen splashScreen = new System.Windows.SplashScreen("/Resource/img/SplashScreen.jpg");
             // Passing true makes the splash close by itself once the application has finished
             // loading, so no explicit Close is needed.
-            obj.Show(true);
+            splashScreen.Show(true);
 
             //We execute the code below to initialize the database connection. 
             //This is an expensive method call the runs on the UI thread
@@ -135,10 +135,10 @@ namespace FrontDesk.Windows
                 {
                     // Text after the last '-'. For "5-" it is empty, so the parse fails and the
                     // format message is shown.
-                    var hotkeyIndex = txtHotKeysLaneNumber.Text.Substring(txtHotKeysLaneNumber.Text.LastIndexOf('-') + 1);
+                    var lastLaneText = txtHotKeysLaneNumber.Text.Substring(txtHotKeysLaneNumber.Text.LastIndexOf('-') + 1);
                     if (int.TryParse(
-                            txtHotKeysLaneNumber.Text.Replace("-" + hotkeyIndex, String.Empty),
-                            out int startLane) && int.TryParse(hotkeyIndex, out int lastLane))
+                            txtHotKeysLaneNumber.Text.Replace("-" + lastLaneText, String.Empty),
+                            out int startLane) && int.TryParse(lastLaneText, out int lastLane))
                     {
                         // The range takes the single lane's bounds and message.
                         if (startLane <= 0 || lastLane > LanesFactory.Instance.NumberOfLanes)
