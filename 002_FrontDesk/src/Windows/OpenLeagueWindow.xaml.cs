@@ -149,7 +149,7 @@ public partial class OpenLeagueWindow
         {
             // Both values are parsed before either list is touched, so a parse failure leaves
             // every handicap unchanged.
-            var teamAverage = int.Parse(txtBasisAverage.Text);
+            var basisAverage = int.Parse(txtBasisAverage.Text);
             // The percentage is turned into a fraction, e.g. 90 becomes 0.9.
             var factor = float.Parse(txtFactor.Text) / 100;
             
@@ -160,7 +160,7 @@ public partial class OpenLeagueWindow
                     // Worked example: basis 220, average 180, factor 0.9 gives 36. The int cast
                     // truncates toward zero, so 35 × 0.9 = 31.5 becomes 31 and -15 × 0.9 = -13.5
                     // becomes -13.
-                    team.Handicap = (int)((teamAverage - team.Average) * factor);
+                    team.Handicap = (int)((basisAverage - team.Average) * factor);
                     // Only an explicit false clamps negatives to 0. A bowler averaging above the
                     // basis keeps a negative handicap only while the box is checked.
                     if (chkAllowNegativeHandicap.IsChecked == false && team.Handicap < 0)
@@ -176,7 +176,7 @@ public partial class OpenLeagueWindow
             {
                 foreach (var team in _teamViewRight)
                 {
-                    team.Handicap = (int)((teamAverage - team.Average) * factor);
+                    team.Handicap = (int)((basisAverage - team.Average) * factor);
                     if (chkAllowNegativeHandicap.IsChecked == false && team.Handicap < 0)
                         team.Handicap = 0;
                 }
