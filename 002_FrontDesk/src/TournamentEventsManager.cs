@@ -75,16 +75,16 @@ namespace FrontDesk
             // are not cleared first.
             foreach (var item in filesFullName)
             {
-                var qmod= LoadTournamentFile(item);
-                if (qmod != null)
+                var loadedEvent= LoadTournamentFile(item);
+                if (loadedEvent != null)
                 {
-                    if (qmod.IsFinished)
+                    if (loadedEvent.IsFinished)
                     {
-                        _finishedEvents.Add(qmod);
+                        _finishedEvents.Add(loadedEvent);
                     }
                     else
                     {
-                        _currentEvents.Add(qmod);
+                        _currentEvents.Add(loadedEvent);
                     }
                 }
             }
@@ -124,16 +124,16 @@ namespace FrontDesk
             }
             try
             {
-                var qmod = JsonSerializer.Deserialize<CurrentEventModel>(System.IO.File.ReadAllText(fileName));
-                if (qmod == null)
+                var eventModel = JsonSerializer.Deserialize<CurrentEventModel>(System.IO.File.ReadAllText(fileName));
+                if (eventModel == null)
                 {
                     throw new Exception($"File {fileName} is not a valid tournament file");
                 }
                 // FileName holds the full path here, but events created by SetupQuickMatchesAsync
                 // hold only the bare name. Path.Combine returns the full path unchanged when it is
                 // already rooted, so both work.
-                qmod.FileName = fileName;
-                return qmod;
+                eventModel.FileName = fileName;
+                return eventModel;
             }
             catch (Exception e)
             {
@@ -149,8 +149,8 @@ namespace FrontDesk
             }
             // Path.Combine with a non-empty directory never returns an empty string, so the check
             // below only catches an empty _tournamentDir together with an empty name.
-            var file_name = Path.Combine(_tournamentDir, eventModel.FileName??"");
-            if (string.IsNullOrEmpty(file_name))
+            var fileName = Path.Combine(_tournamentDir, eventModel.FileName??"");
+            if (string.IsNullOrEmpty(fileName))
             {
                 throw new ArgumentNullException("fileName");
             }
@@ -158,7 +158,7 @@ namespace FrontDesk
                 WriteIndented = true
             });
             Directory.CreateDirectory(_tournamentDir);
-            File.WriteAllText(file_name, jsonString);
+            File.WriteAllText(fileName, jsonString);
         }
 
         private async Task OnTimer()
@@ -240,8 +240,8 @@ namespace FrontDesk
             {
                 return;
             }
-            var mid = gameInfo.NetworkOpenGame.LeagueOptions.MatchId;
-            if (string.IsNullOrEmpty(mid))
+            var matchId = gameInfo.NetworkOpenGame.LeagueOptions.MatchId;
+            if (string.IsNullOrEmpty(matchId))
             {
                 return;
             }
@@ -254,7 +254,7 @@ namespace FrontDesk
             {
                 // The event is looked up under the semaphore, which every change to _currentEvents
                 // takes.
-                var currentEvent = _currentEvents.FirstOrDefault(x => x.SetupModel.Id == mid);
+                var currentEvent = _currentEvents.FirstOrDefault(x => x.SetupModel.Id == matchId);
                 if (currentEvent == null)
                 {
                     return;
@@ -348,10 +348,10 @@ namespace FrontDesk
             setupModel.Id = GeneralHelpers.GetShortGuid();
             for (int i = 0; i < setupModel.LaneAssignments.Count; i++)
             {
-                var ques = setupModel.LaneAssignments[i];
-                for (int j = 0; j < ques.Bowlers.Count; j++)
+                var assignment = setupModel.LaneAssignments[i];
+                for (int j = 0; j < assignment.Bowlers.Count; j++)
                 {
-                    var b = ques.Bowlers[j];
+                    var b = assignment.Bowlers[j];
                     b.BUID = GeneralHelpers.GetShortGuid();
                 }
             }
@@ -418,22 +418,22 @@ namespace FrontDesk
                 // bowlers are not added on the terminal.
                 if (setupModel.IsAddBowlersOnLanesTerminal == false)
                 {
-                    var p= setupModel.LaneAssignments[i];
+                    var assignment= setupModel.LaneAssignments[i];
                     var myTeam = new NetworkOpenTeam
                     {
-                        Name = p.TeamName,
+                        Name = assignment.TeamName,
                         Players = [],
-                        TeamNumber = p.TeamNumber
+                        TeamNumber = assignment.TeamNumber
                     };
-                    for (int j = 0; j < p.Bowlers.Count; j++)
+                    for (int j = 0; j < assignment.Bowlers.Count; j++)
                     {
                         myTeam.Players.Add(new NetworkInitialPlayer
                         {
-                            BUID = p.Bowlers[j].BUID,
-                            FirstName = p.Bowlers[j].Name,
-                            ActualTeamNumber = p.TeamNumber,
-                            Handicap = p.Bowlers[j].Handicap,
-                            Average = p.Bowlers[j].Average,
+                            BUID = assignment.Bowlers[j].BUID,
+                            FirstName = assignment.Bowlers[j].Name,
+                            ActualTeamNumber = assignment.TeamNumber,
+                            Handicap = assignment.Bowlers[j].Handicap,
+                            Average = assignment.Bowlers[j].Average,
                             Status = NetworkBowlerStatus.Substitute
                         });
                     }
