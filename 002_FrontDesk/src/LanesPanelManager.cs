@@ -91,12 +91,12 @@ namespace FrontDesk
 				laneStatus.OnStatusChanged += LaneStatus_OnStatusChanged;
 				laneStatus.OnNewError += LaneStatus_OnNewError;
 				panel.SetStatus(laneStatus);
-				var laneStatus1 = LanesFactory.Instance.GetLane(i+1);
-				if (laneStatus1 != null)
+				var secondLane = LanesFactory.Instance.GetLane(i+1);
+				if (secondLane != null)
 				{
-					laneStatus1.Status.OnStatusChanged += LaneStatus_OnStatusChanged;
-					laneStatus1.Status.OnNewError += LaneStatus_OnNewError;
-					panel.SetStatus(laneStatus1.Status);
+					secondLane.Status.OnStatusChanged += LaneStatus_OnStatusChanged;
+					secondLane.Status.OnNewError += LaneStatus_OnNewError;
+					panel.SetStatus(secondLane.Status);
 				}
 				_lstViewPanels.Add( panel );
 			}

@@ -13,8 +13,8 @@ namespace FrontDesk.Helpers
             Ping myPing = new Ping();
             try
             {
-                var ping = myPing.Send(nameOrAddress);
-                return ping?.Status == IPStatus.Success;
+                var reply = myPing.Send(nameOrAddress);
+                return reply?.Status == IPStatus.Success;
             }
             catch (PingException)
             {
