@@ -183,8 +183,7 @@ namespace FrontDesk
                 HttpResponseMessage response = await client.GetAsync(url);
                 if (response.IsSuccessStatusCode)
                 {
-                    string result = await response.Content.ReadAsStringAsync();
-                    return result;
+                    return await response.Content.ReadAsStringAsync();
                 }
             }
             catch (Exception e) when (Logger.IsRelease)
