@@ -623,9 +623,7 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
                 return "X";
             }
 
-            string result = u.ToString("X3");
-
-            return result;
+            return u.ToString("X3");
         }
 
         /// <summary>
@@ -647,9 +645,7 @@ namespace MELBEREN.Bowling.ScoringFrontDesk.Share
                 return 0x000;
             }
 
-            short u = Convert.ToInt16(s, 16);
-
-            return u;
+            return Convert.ToInt16(s, 16);
         }
     }
 }
