@@ -33,8 +33,7 @@ public static class LaneSshCommands
     {
         // Sourcing the profile makes the variables holding the app paths available in the
         // non-login exec session.
-        var result = _tryToRunCommandsWithStringResult(host, new string[] { "source ~/.profile; $SCORING_APP --version", "source ~/.profile; $UI_APP --version" });
-        return result;
+        return _tryToRunCommandsWithStringResult(host, new string[] { "source ~/.profile; $SCORING_APP --version", "source ~/.profile; $UI_APP --version" });
     }
     public static bool UploadFile(string host, string filename, string destination, Action<ulong> uploadCallBack)
     {
