@@ -124,7 +124,7 @@ namespace FrontDesk.Services
                         {
                             var li = _scoreFile.LaneAndBowlers[i].LaneInfo;
                             Bowler_Info b = null;
-                            if (((int)initialPlayer.Flags & 1) == 1)
+                            if ((initialPlayer.Flags & NetworkInitialPlayerFlags.Added) == NetworkInitialPlayerFlags.Added)
                             {
                                 b = _scoreFile.LaneAndBowlers[i].Bowlers.
                                   SingleOrDefault(b => b.TmpScoringAppId == initialPlayer.TempScoringAppId);
@@ -166,7 +166,7 @@ namespace FrontDesk.Services
                             if (cgps.GameNumber == li.Game)
                             {
                                 b.scratch_ttl = cgps.ScratchTotal;
-                                if (cgps.Status == 2)
+                                if (cgps.Status == (int)PlayerStatus.Finished)
                                 {
                                     b.Next_Frame = 99;
                                     b.Next_Ball = 9;
@@ -204,8 +204,7 @@ namespace FrontDesk.Services
                                             new BallModel(0x80,0x80), 
                                             new BallModel(0x80,0x80), 
                                             new BallModel(0x80,0x80) };
-                                        int frameScore = 0;
-                                        b.Packed_frame[f].Score = frameScore;
+                                        b.Packed_frame[f].Score = 0;
                                         b.Packed_frame[f].SetScore(bModels);
                                     }
                                 }
