@@ -280,20 +280,20 @@ namespace FrontDesk.Services
                     lab.LaneInfo = CloneObjectUsingJson(pair.LaneInfo);
                     lab.LaneInfo.Record_ID = LaneInfoRecordId.LaneInfo;
                     lab.LaneInfo.Game = i + 1;
-                    foreach (var b2 in pair.Bowlers)
+                    foreach (var bowler in pair.Bowlers)
                     {
-                        var b1 = CloneObjectUsingJson(b2);
-                        b1.Record_ID = BowlerInfoRecordId.Bowler;
-                        b1.Game = i + 1;
+                        var bowlerCopy = CloneObjectUsingJson(bowler);
+                        bowlerCopy.Record_ID = BowlerInfoRecordId.Bowler;
+                        bowlerCopy.Game = i + 1;
                         // ReCreate Frames
-                        b1.Packed_frame = new Pack_Frame[10];
+                        bowlerCopy.Packed_frame = new Pack_Frame[10];
 
                         for (int j = 0; j < 10; j++)
                         {
-                            b1.Packed_frame[j] = new Pack_Frame();
+                            bowlerCopy.Packed_frame[j] = new Pack_Frame();
                         }
 
-                        lab.Bowlers.Add(b1);
+                        lab.Bowlers.Add(bowlerCopy);
                     }
                     scoreFile.LaneAndBowlers.Add(lab);
                 }
