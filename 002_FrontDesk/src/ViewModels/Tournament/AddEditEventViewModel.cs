@@ -220,7 +220,7 @@ namespace FrontDesk.ViewModels.Tournament
         /// </summary>
         partial void OnTournamentScoresTypeSelectedIndexChanged(int value)
         {
-            IsHadicapTournament = value == 1;
+            IsHadicapTournament = value == (int)TournamentScoresTypeEnum.Handicap;
             if (IsHadicapTournament)
             {
                 // A manually set handicap makes the computed average and percentage fields
